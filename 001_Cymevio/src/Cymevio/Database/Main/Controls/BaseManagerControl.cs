@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using App;
+using DevComponents.DotNetBar.Controls;
+using Cymevio.Analytics.Framework;
+using Cymevio.Business.Data.Base;
+using Cymevio.Common.Collection;
+using Cymevio.Common.Framework.Controls;
+using Cymevio.Common.Gui;
+using Cymevio.Common.Utility;
+using Cymevio.Common.Utility.Dialogs;
+using Cymevio.Core.Common.Database.Provider;
+using Cymevio.Database.Main.Dialogs;
+using Cymevio.Database.Main.Service;
+using Cymevio.Database.Provider.Data.Database;
+using Cymevio.Framework.Data;
+using Cymevio.Analytics.Main.Logic;
+using Cymevio.Framework.Services;
+
+namespace Cymevio.Database.Main.Controls {
+    /// <summary>
+    /// Base for manager screens: keeps a list of temp paths handed out by GetTempFileName and
+    /// GetSubFileName so they can be deleted when the control is disposed.
+    /// </summary>
+    public class BaseManagerControl : BaseWorkControl {
+        public IProjectService projectService;
+        public IApplicationService iappService;
+        public IDataService dataService;
+
+        List<string> files;
+
+        public BaseManagerControl() {
+            files = new List<string>();
+        }
+
+        /// <summary>
+        /// Called when ctontrol is disposed.
+        /// </summary>
+        public virtual void DisposeControl() {
+            DeleteTempFiles();
+        }
+
+        /// <summary>
+        /// Delete all temp files.
+        /// </summary>
+        public void DeleteTempFiles() {
+            // Each delete is attempted separately and failures are swallowed, so a locked or
+            // already removed file does not stop the rest. The list is not cleared, so a second
+            // call tries the same paths again.
+            foreach (string f in files) {
+                try {
+                    File.Delete(f);
+                } catch {
+                }
+            }
+        }
+
+        /// <summary>
+        /// Returns temp file.
+        /// </summary>
+        /// <param name="ext"></param>
+        /// <returns></returns>
+        public string GetTempFileName(string ext) {
+            // Path.GetTempFileName creates an empty ".tmp" file; it is deleted at once and only
+            // its unique name is reused, so nothing is left behind under the old extension.
+            string name = Path.GetTempFileName();
+            File.Delete(name);
+            // Cuts the four characters of ".tmp" and appends ext as given, so ext must carry its
+            // own dot, e.g. "tmpA1B2.tmp" with ".xls" gives "tmpA1B2.xls".
+            string returnStr = name.Substring(0, name.Length - 4) + ext;
+            files.Add(returnStr); //ileride silmek icin boyle yapildi geri donus degerini alinip file list e eklendi
+            return returnStr;
+        }
+
+        /// <summary>
+        /// Returns sub file name.
+        /// </summary>
+        /// <param name="fileName"></param>
+        /// <returns></returns>
+        public string GetSubFileName(string fileName) {
+            // The path is relative to the current working directory, not the system temp folder,
+            // and the file is not created here; it is only tracked for deletion.
+            string temp = String.Format(@"temp\{0}", fileName);
+            files.Add(temp);
+            return temp;
+        }
+
+        /// <summary>
+        /// Returns DataSource.
+        /// </summary>
+        /// <returns></returns>
+        public List<SourceData> GetDataSourceList() {
+            provider = Program.Provider;
+            List<SourceData> returnList = new List<SourceData>();
+            if (provider != null)
+                foreach (TableData t in provider.Server.CurrentDatabase.Tables)
+                    returnList.Add(new SourceData(t.Name, t.DbObjectType.ToString()));
+            if (provider != null)
+                foreach (ViewData v in provider.Server.CurrentDatabase.Views)
+                    returnList.Add(new SourceData(v.Name, v.DbObjectType.ToString()));
+            foreach (Cymevio.Business.Data.Query.NQueryItem i in projectService.Project.Queries)
+                returnList.Add(new SourceData(i.Name, "NQUERY"));
+            return returnList;
+        }
+
+        /// <summary>
+        /// Add Excel file.
+        /// </summary>
+        public void AddFiles(string filter) {
+            string[] fileNames = GuiUtil.OpenFile(null, filter, true);
+            // A folder named by the current tick count is made for each call, before the dialog
+            // result is checked, so it exists even when the user cancels.
+            string tempFile = Path.Combine(Path.GetTempPath(), DateTime.Now.Ticks.ToString());
+            Directory.CreateDirectory(tempFile);
+            if (fileNames != null && fileNames.Length > 0) {
+                foreach (string fileName in fileNames) {
+                    try {
+                        string shortFileName = Path.GetFileName(fileName);
+                        string tempFilePath = Path.Combine(tempFile, shortFileName);
+                        // Files are copied so later work uses the copy and not the user's
+                        // original; a second selected file with the same short name overwrites the
+                        // first copy.
+                        File.Copy(fileName, tempFilePath, true);
+                        AddItem(shortFileName, tempFilePath);
+                    } catch (Exception exc) {
+                        ims.ShowErrorDialog(exc);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Add item to search list.
+        /// </summary>
+        /// <param name="fileName"></param>
+        /// <param name="tempFilePath"></param>
+        public virtual void AddItem(string fileName, string tempFilePath) {
+        }
+
+        /// <summary>
+        /// Export selected result.
+        /// </summary>
+        public void ExportSelectedFiles(ListViewEx lvReports) {
+            if (lvReports.SelectedItems.Count == 0) return;
+            Dictionary<string, string> files = new Dictionary<string, string>();
+            foreach (ListViewItem item in lvReports.SelectedItems) {
+                BaseAnaItem reportData = (item.Tag as BaseAnaItem);
+                LoadItem(reportData);
+                // Dictionary.Add throws if two selected reports share a Name, which aborts the
+                // export.
+                files.Add(reportData.Name, reportData.FullPath);
+            }
+            FileExportDialog.Show(provider, ims,  files);
+        }
+
+        public virtual void LoadItem(BaseAnaItem repData) {
+
+        }
+
+        /// <summary>
+        /// Copy or Rename Selected Item.
+        /// </summary>
+        /// <returns></returns>
+        public bool ItemCopyAndPaste(ListViewEx lvCharts, Refactoring refoption, string archiveFolder) {
+            // Only the first selected item is copied or renamed.
+            if (lvCharts.SelectedItems.Count == 0) return false;
+            try {
+                ListViewItem item = lvCharts.SelectedItems[0];
+                BaseAnaItem itemdata = (item.Tag as BaseAnaItem);
+                LoadItem(itemdata);
+
+
+                bool returnval = false;
+                string fullPath = string.Empty;
+                string newfilepath = string.Empty;
+
+                using (TemplateCopyDialog chartCopyDialog = new TemplateCopyDialog(itemdata.FullPath, itemdata.Name, refoption)) {
+                    if (chartCopyDialog.ShowDialog(this) == DialogResult.OK) {
+                        returnval = true;
+                        newfilepath = chartCopyDialog.NewTemplatePath;
+
+
+                    }
+                }
+                if (returnval && refoption == Refactoring.Rename) {
+                    // The old archive entry is deleted only after the rename has returned the new
+                    // full path.
+                    TemplateManager.RenameTemplate(itemdata.FullPath, newfilepath, out fullPath);
+                    projectService.DeleteFile(archiveFolder, itemdata.Name, itemdata.PreviewName);
+                    itemdata.FullPath = fullPath;
+                    itemdata.Name = Path.GetFileName(fullPath);
+                    itemdata.Name = itemdata.Name;
+                    item.Text = itemdata.Name;
+                    item.Tag = itemdata;
+                    string info = Path.GetFileName(fullPath);
+                    // The renamed template is added again as an item under its new name.
+                    AddItem(info, fullPath);
+                } else if (returnval && refoption == Refactoring.Copy) {
+                    TemplateManager.CopyTemplate(itemdata.FullPath, newfilepath, out fullPath);
+                    string info = Path.GetFileName(fullPath);
+                    AddItem(info, fullPath);
+                }
+                return returnval;
+            } catch (Exception exc) {
+                ims.ShowErrorDialog(exc);
+                return false;
+            }
+        }
+    }
+
+}

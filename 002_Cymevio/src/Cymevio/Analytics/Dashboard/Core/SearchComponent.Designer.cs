@@ -1,0 +1,58 @@
+namespace Cymevio.Analytics.Dashboard.Core
+{
+    partial class SearchComponent
+    {
+        /// <summary> 
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.searchControl = new Cymevio.Database.Shared.Win.Search.SearchControl();
+            this.SuspendLayout();
+            // 
+            // searchControl
+            // 
+            this.searchControl.BackColor = System.Drawing.SystemColors.Window;
+            this.searchControl.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.searchControl.Location = new System.Drawing.Point(0, 0);
+            this.searchControl.Name = "searchControl";
+            this.searchControl.Size = new System.Drawing.Size(627, 484);
+            this.searchControl.TabIndex = 0;
+            // 
+            // SearchComponent
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.searchControl);
+            this.Name = "SearchComponent";
+            this.Size = new System.Drawing.Size(627, 484);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private Cymevio.Database.Shared.Win.Search.SearchControl searchControl;
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Forms.DataVisualization.Charting;
+
+namespace Charting.Templates.Styles
+{
+    public class RaisedChartBorderStyle : BaseChartBorderStyle
+    {
+        /// <summary>
+        /// Sets the raised border skin for this template.
+        /// </summary>
+        public override void AddFeautres(Chart chart1)
+        {
+            chart1.BorderSkin.SkinStyle = BorderSkinStyle.Raised;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Forms.DataVisualization.Charting;
+
+namespace Charting.Templates.Styles
+{
+    public class RaisedChartBorderStyle : BaseChartBorderStyle
+    {
+        /// <summary>
+        /// Gives the chart border a raised skin.
+        /// </summary>
+        public override void AddFeautres(Chart chart1)
+        {
+            chart1.BorderSkin.SkinStyle = BorderSkinStyle.Raised;
+        }
+    }
+}

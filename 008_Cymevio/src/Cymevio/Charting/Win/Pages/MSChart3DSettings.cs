@@ -1,0 +1,49 @@
+using System;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+
+namespace Cymevio.Charting.Win.Pages
+{
+    public partial class MSChart3DSettings : MSPageBase
+    {
+        public MSChart3DSettings()
+        { 
+            InitializeComponent();
+        }
+        
+        private void MSChart3DSettings_Load(object sender, EventArgs e)
+        {
+            // Assumes the container's chart is set and has at least one area; only the first area
+            // is offered.
+            var chart = MsContainer.ChartControl;
+
+            comboBox1.Items.Add(chart.ChartAreas[0]);
+            comboBox1.SelectedIndex = 0;
+        }
+
+        /// <summary>
+        /// Copies the first area's 3D and major-grid state into the check boxes.
+        /// </summary>
+        void RefreshData()
+        {
+            var chart = MsContainer.ChartControl;
+            var mta = chart.ChartAreas[0] as ChartArea;
+            checkBox4.Checked = mta.Area3DStyle.Enable3D;
+
+            checkBox3.Checked = mta.AxisX.MajorGrid.Enabled;
+
+            checkBox2.Checked = mta.AxisY.MajorGrid.Enabled;
+
+            checkBox1.Checked = mta.AxisY2.MajorGrid.Enabled;
+        }
+
+
+        protected override void OnShowing(EventArgs e)
+        {
+            base.OnShowing(e);
+
+            // Runs on every showing, so the boxes reflect changes made while the page was hidden.
+            RefreshData();
+        }
+    }
+}
