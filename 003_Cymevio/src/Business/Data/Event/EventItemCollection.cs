@@ -6,7 +6,7 @@ namespace Cymevio.Business.Data.Event
     /// <summary>
     /// Collection class for the event area of the project.
     /// </summary>
-    public   class EventItemCollection:BaseAnaItemCollection<EventItemCollection>
+    public   class EventItemCollection:BaseAnaItemCollection<NEventItem>
     {
     }
 }

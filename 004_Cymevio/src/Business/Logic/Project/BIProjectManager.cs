@@ -40,7 +40,7 @@ namespace Cymevio.Business.Logic.Project
         {
             NProjectDefinition  proj= new NProjectDefinition ();
             currentProject = proj;
-            using (ZipFile zip = new ZipFile(projectFile, Encoding.UTF8))
+            using (ZipFile zip = new ZipFile(Encoding.UTF8))
             {
 
                 zip.AddDirectoryByName("Data");
@@ -62,7 +62,7 @@ namespace Cymevio.Business.Logic.Project
 
                 string prPath = new TempFile().Path;
                 SerializationUtility.SerializeXml<Data.Project.NProjectDefinition>(CurrentProject, prPath);
-                zip.AddEntry(ProjectFileName, File.ReadAllText(prPath));
+                zip.AddEntry(ProjectFileName, File.ReadAllText(prPath), Encoding.UTF8);
 
                 zip.AddEntry("MetaInfo.txt","Version=1.0");
                 zip.Save(projectFile);
@@ -122,6 +122,9 @@ namespace Cymevio.Business.Logic.Project
         {
             if (String.IsNullOrEmpty(projectFile)) return;
 
+            // Save As starts from a copy of the open project, so its item files go with it.
+            if (projectFile != CurrentProjectFile && File.Exists(CurrentProjectFile))
+                File.Copy(CurrentProjectFile, projectFile, true);
             CurrentProjectFile = projectFile;
 
             string pPath = new TempFile().Path;
@@ -140,7 +143,7 @@ namespace Cymevio.Business.Logic.Project
             {
                 using (ZipFile zip = new ZipFile(projectFile, System.Text.Encoding.UTF8))
                 {
-                    zip.UpdateEntry(ProjectFileName, File.ReadAllText(prPath, Encoding.UTF8));
+                    zip.UpdateEntry(ProjectFileName, File.ReadAllText(prPath, Encoding.UTF8), Encoding.UTF8);
                     zip.Save();
                 }
             }

@@ -1,7 +1,6 @@
 using System;
 using Cymevio.Common.Framework.Data;
 using System.Xml.Serialization;
-using Cymevio.Common.Utility;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Cymevio.Common.Framework.Settings;
