@@ -53,43 +53,43 @@ namespace Licensing
 		internal static DateTime GetCurrentTime(){
 		    return DateTime.Now;
 		}
-		internal static l.LicenseLocation GetLicenseLocation(Object record) => ((q.LicenseRecord)record).LicenseLocation;
-		internal static g.LicenseStatus GetLicenseStatus(Object record) => ((q.LicenseRecord)record).LicenseStatus;
-		internal static void SetCustomEnabled(Object record,Boolean value) => ((q.LicenseRecord)record).Custom_Enabled = value;
-		internal static void SetExecutionsEnabled(Object record,Boolean value) => ((q.LicenseRecord)record).Executions_Enabled = value;
-		internal static void SetExecutions(Object record,Int32 value) => ((q.LicenseRecord)record).Executions = value;
-		internal static void SetExecutionsCurrent(Object record,Int32 value) => ((q.LicenseRecord)record).Executions_Current = value;
-		internal static void SetExpirationDateEnabled(Object record,Boolean value) => ((q.LicenseRecord)record).ExpirationDate_Enabled = value;
-		internal static void SetExpirationDate(Object record,DateTime value) => ((q.LicenseRecord)record).ExpirationDate = value;
-		internal static void SetExpirationDaysEnabled(Object record,Boolean value) => ((q.LicenseRecord)record).ExpirationDays_Enabled = value;
-		internal static void SetExpirationDays(Object record,Int32 value) => ((q.LicenseRecord)record).ExpirationDays = value;
-		internal static void SetExpirationDaysCurrent(Object record,Int32 value) => ((q.LicenseRecord)record).ExpirationDays_Current = value;
-		internal static void SetGlobalTimeEnabled(Object record,Boolean value) => ((q.LicenseRecord)record).GlobalTime_Enabled = value;
-		internal static void SetGlobalTime(Object record,Int32 value) => ((q.LicenseRecord)record).GlobalTime = value;
-		internal static void SetGlobalTimeCurrent(Object record,Int32 value) => ((q.LicenseRecord)record).GlobalTime_Current = value;
-		internal static void SetInstancesEnabled(Object record,Boolean value) => ((q.LicenseRecord)record).Instances_Enabled = value;
-		internal static void SetInstances(Object record,Int32 value) => ((q.LicenseRecord)record).Instances = value;
-		internal static void SetRuntimeEnabled(Object record,Boolean value) => ((q.LicenseRecord)record).Runtime_Enabled = value;
-		internal static void SetRuntime(Object record,Int32 value) => ((q.LicenseRecord)record).Runtime = value;
-		internal static Object GetLicenseInformation(Object record) => ((q.LicenseRecord)record).LicenseInformation;
+		internal static global::LicenseLocation GetLicenseLocation(Object record) => ((Cymevio.Analytics.Framework.LicenseRecord)record).LicenseLocation;
+		internal static global::LicenseStatus GetLicenseStatus(Object record) => ((Cymevio.Analytics.Framework.LicenseRecord)record).LicenseStatus;
+		internal static void SetCustomEnabled(Object record,Boolean value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).Custom_Enabled = value;
+		internal static void SetExecutionsEnabled(Object record,Boolean value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).Executions_Enabled = value;
+		internal static void SetExecutions(Object record,Int32 value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).Executions = value;
+		internal static void SetExecutionsCurrent(Object record,Int32 value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).Executions_Current = value;
+		internal static void SetExpirationDateEnabled(Object record,Boolean value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).ExpirationDate_Enabled = value;
+		internal static void SetExpirationDate(Object record,DateTime value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).ExpirationDate = value;
+		internal static void SetExpirationDaysEnabled(Object record,Boolean value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).ExpirationDays_Enabled = value;
+		internal static void SetExpirationDays(Object record,Int32 value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).ExpirationDays = value;
+		internal static void SetExpirationDaysCurrent(Object record,Int32 value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).ExpirationDays_Current = value;
+		internal static void SetGlobalTimeEnabled(Object record,Boolean value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).GlobalTime_Enabled = value;
+		internal static void SetGlobalTime(Object record,Int32 value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).GlobalTime = value;
+		internal static void SetGlobalTimeCurrent(Object record,Int32 value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).GlobalTime_Current = value;
+		internal static void SetInstancesEnabled(Object record,Boolean value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).Instances_Enabled = value;
+		internal static void SetInstances(Object record,Int32 value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).Instances = value;
+		internal static void SetRuntimeEnabled(Object record,Boolean value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).Runtime_Enabled = value;
+		internal static void SetRuntime(Object record,Int32 value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).Runtime = value;
+		internal static Object GetLicenseInformation(Object record) => ((Cymevio.Analytics.Framework.LicenseRecord)record).LicenseInformation;
 		internal static void ClearSortedList(Object list) => ((SortedList)list).Clear();
 		/// <summary>
 		/// A key already in the list, or a null key, throws ArgumentException or
 		/// ArgumentNullException.
 		/// </summary>
 		internal static void AddToSortedList(Object list,Object key,Object value) => ((SortedList)list).Add(key,value);
-		internal static void SetRequireServerValidation(Object record,Boolean value) => ((q.LicenseRecord)record).RequireLicenseServerValidation = value;
-		internal static void SetLicenseServer(Object record,Object value) => ((q.LicenseRecord)record).LicenseServer = (String)value;
-		internal static void SetHardwareId(Object record,Object value) => ((q.LicenseRecord)record).HardwareID = (String)value;
-		internal static void SetHardwareLockEnabled(Object record,Boolean value) => ((q.LicenseRecord)record).HardwareLock_Enabled = value;
-		internal static void SetHardwareLockCpu(Object record,Boolean value) => ((q.LicenseRecord)record).HardwareLock_CPU = value;
-		internal static void SetHardwareLockMac(Object record,Boolean value) => ((q.LicenseRecord)record).HardwareLock_MAC = value;
-		internal static void SetHardwareLockHdd(Object record,Boolean value) => ((q.LicenseRecord)record).HardwareLock_HDD = value;
-		internal static void SetHardwareLockMainboard(Object record,Boolean value) => ((q.LicenseRecord)record).HardwareLock_Mainboard = value;
-		internal static void SetHardwareLockOs(Object record,Boolean value) => ((q.LicenseRecord)record).HardwareLock_OS = value;
-		internal static void SetHardwareLockBios(Object record,Boolean value) => ((q.LicenseRecord)record).HardwareLock_BIOS = value;
-		internal static void SetHardwareToleranceLevel(Object record,Int32 value) => ((q.LicenseRecord)record).HardwareToleranceLevel = value;
-		internal static void SetTrialRestricted(Object record,Boolean value) => ((q.LicenseRecord)record).TrialRestricted = value;
+		internal static void SetRequireServerValidation(Object record,Boolean value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).RequireLicenseServerValidation = value;
+		internal static void SetLicenseServer(Object record,Object value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).LicenseServer = (String)value;
+		internal static void SetHardwareId(Object record,Object value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).HardwareID = (String)value;
+		internal static void SetHardwareLockEnabled(Object record,Boolean value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).HardwareLock_Enabled = value;
+		internal static void SetHardwareLockCpu(Object record,Boolean value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).HardwareLock_CPU = value;
+		internal static void SetHardwareLockMac(Object record,Boolean value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).HardwareLock_MAC = value;
+		internal static void SetHardwareLockHdd(Object record,Boolean value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).HardwareLock_HDD = value;
+		internal static void SetHardwareLockMainboard(Object record,Boolean value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).HardwareLock_Mainboard = value;
+		internal static void SetHardwareLockOs(Object record,Boolean value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).HardwareLock_OS = value;
+		internal static void SetHardwareLockBios(Object record,Boolean value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).HardwareLock_BIOS = value;
+		internal static void SetHardwareToleranceLevel(Object record,Int32 value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).HardwareToleranceLevel = value;
+		internal static void SetTrialRestricted(Object record,Boolean value) => ((Cymevio.Analytics.Framework.LicenseRecord)record).TrialRestricted = value;
 		internal static Object GetProcessName(Object process) => ((Process)process).ProcessName;
 		/// <summary>
 		/// The name is given without extension. An empty array means no process by that name.
@@ -168,6 +168,7 @@ namespace Licensing
 			internal static String CustomerKey;
 			internal static String ExtensionKey;
 			internal static String EmailKey;
+			internal static String CurrentDateKey;
 
 			public LicenseKeyNames()
 			{
@@ -446,7 +447,7 @@ namespace Licensing
 			}
 		}
 
-		private partial class LicenseData2
+		internal partial class LicenseData2
 		{
 			internal String HeaderText;
 			internal ArrayList Entries;

@@ -4,7 +4,7 @@ namespace Licensing {
 		/// <summary>
 		/// Holds the license content for the current execution.
 		/// </summary>
-		private partial class LicenseData2 {
+		internal partial class LicenseData2 {
 			private static System.Collections.Generic.Dictionary<string, int> fieldKeyIndexes;
 
 			/// <summary>
@@ -360,9 +360,9 @@ namespace Licensing {
 					catch{}
 				try{
 				// trial period has ended
-					m.LicenseService.CurrentLicense.LicenseStatus = g.LicenseStatus.EvaluationExpired;
-					if(m.LicenseService.CurrentLicense.LicenseLocation == l.LicenseLocation.HDD) m.LicenseService.CurrentLicense.LicenseStatus_HDD = m.LicenseService.CurrentLicense.LicenseStatus;
-					if(m.LicenseService.CurrentLicense.LicenseLocation == l.LicenseLocation.ExternalAssembly) m.LicenseService.CurrentLicense.LicenseStatus_ExternalAssembly = m.LicenseService.CurrentLicense.LicenseStatus;
+					Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus = global::LicenseStatus.EvaluationExpired;
+					if(Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseLocation == global::LicenseLocation.HDD) Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus_HDD = Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus;
+					if(Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseLocation == global::LicenseLocation.ExternalAssembly) Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus_ExternalAssembly = Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus;
 					if(licenseData.HddCheck){
 						// The first reminder tick comes after 90000 ms. Remind terminates the
 						// process on that first tick, so the 30000 ms repeat is only a fallback.
@@ -390,7 +390,7 @@ namespace Licensing {
 		/// <summary>
 		/// Class used to process the reminder timer callback.
 		/// </summary>
-		private class ReminderTimerCallback {
+		internal class ReminderTimerCallback {
 			/// <summary>
 			/// This field is static, so arming a new reminder replaces the reference held by any
 			/// earlier one.
@@ -464,7 +464,7 @@ namespace Licensing {
 						catch {}
 
 						try {
-							if(n.ConfigLookup.GetAssemblyPath(assemblyType.Assembly).ToString().Length > 0 && System.IO.File.Exists(n.ConfigLookup.GetAssemblyPath(assemblyType.Assembly).ToString())) ComputeHashOrZero(System.IO.Path.GetDirectoryName(n.ConfigLookup.GetAssemblyPath(assemblyType.Assembly).ToString()), ErrorMessage, store.EncryptPayload(key, iv2));
+							if(n.ConfigLookup.GetAssemblyLocation(assemblyType.Assembly).ToString().Length > 0 && System.IO.File.Exists(n.ConfigLookup.GetAssemblyLocation(assemblyType.Assembly).ToString())) ComputeHashOrZero(System.IO.Path.GetDirectoryName(n.ConfigLookup.GetAssemblyLocation(assemblyType.Assembly).ToString()), ErrorMessage, store.EncryptPayload(key, iv2));
 						}
 						catch {}
 
@@ -489,9 +489,9 @@ namespace Licensing {
 						// the third expired tick counted by either tracker.
 						if(licenseData.ExecutionsLimited && LaunchCount == ExpiredLaunchCount || !licenseData.ExecutionsLimited && ExpiredLaunchCount > 0){
 							try {
-								m.LicenseService.CurrentLicense.LicenseStatus = g.LicenseStatus.EvaluationExpired;
-								if(m.LicenseService.CurrentLicense.LicenseLocation == l.LicenseLocation.HDD) m.LicenseService.CurrentLicense.LicenseStatus_HDD = m.LicenseService.CurrentLicense.LicenseStatus;
-								if(m.LicenseService.CurrentLicense.LicenseLocation == l.LicenseLocation.ExternalAssembly) m.LicenseService.CurrentLicense.LicenseStatus_ExternalAssembly = m.LicenseService.CurrentLicense.LicenseStatus;
+								Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus = global::LicenseStatus.EvaluationExpired;
+								if(Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseLocation == global::LicenseLocation.HDD) Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus_HDD = Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus;
+								if(Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseLocation == global::LicenseLocation.ExternalAssembly) Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus_ExternalAssembly = Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus;
 								CheckTimer.Dispose();
 								if(licenseData.CpuCheck){
 									string message = licenseData.ExpirationText;
@@ -558,7 +558,7 @@ namespace Licensing {
 						// The reference date is reset to today at midnight, so the next day is
 						// counted on the first tick after the next midnight.
 						store.ExpiryDate = today;
-						m.LicenseService.CurrentLicense.ExpirationDays_Current = store.Quantity;
+						Cymevio.Analytics.Framework.LicenseService.CurrentLicense.ExpirationDays_Current = store.Quantity;
 						try{
 							string a_str1 = LicenseKeyNames.ProductCodeKey;
 							string a_str2 = VersionLabel + n.ConfigLookup.GetString(6636);
@@ -581,7 +581,7 @@ namespace Licensing {
 						catch {}
 
 						try {
-							if(n.ConfigLookup.GetAssemblyPath(assemblyType.Assembly).ToString().Length > 0 && System.IO.File.Exists(n.ConfigLookup.GetAssemblyPath(assemblyType.Assembly).ToString())) ComputeHashOrZero(System.IO.Path.GetDirectoryName(n.ConfigLookup.GetAssemblyPath(assemblyType.Assembly).ToString()), ErrorMessage, store.EncryptPayload(key, iv3));
+							if(n.ConfigLookup.GetAssemblyLocation(assemblyType.Assembly).ToString().Length > 0 && System.IO.File.Exists(n.ConfigLookup.GetAssemblyLocation(assemblyType.Assembly).ToString())) ComputeHashOrZero(System.IO.Path.GetDirectoryName(n.ConfigLookup.GetAssemblyLocation(assemblyType.Assembly).ToString()), ErrorMessage, store.EncryptPayload(key, iv3));
 						}
 						catch {}
 
@@ -606,9 +606,9 @@ namespace Licensing {
 						// expired tick.
 						if(licenseData.ExecutionsLimited && Threshold == DayCount || !licenseData.ExecutionsLimited && DayCount > 0){
 							try{
-								m.LicenseService.CurrentLicense.LicenseStatus = g.LicenseStatus.EvaluationExpired;
-								if(m.LicenseService.CurrentLicense.LicenseLocation == l.LicenseLocation.HDD) m.LicenseService.CurrentLicense.LicenseStatus_HDD = m.LicenseService.CurrentLicense.LicenseStatus;
-								if(m.LicenseService.CurrentLicense.LicenseLocation == l.LicenseLocation.ExternalAssembly) m.LicenseService.CurrentLicense.LicenseStatus_ExternalAssembly = m.LicenseService.CurrentLicense.LicenseStatus;
+								Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus = global::LicenseStatus.EvaluationExpired;
+								if(Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseLocation == global::LicenseLocation.HDD) Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus_HDD = Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus;
+								if(Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseLocation == global::LicenseLocation.ExternalAssembly) Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus_ExternalAssembly = Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus;
 								DaysTimer.Dispose();
 								if(licenseData.HardwareLimited){
 									int remaining = licenseData.DaysLimit - store.Quantity;

@@ -31,13 +31,13 @@ namespace Licensing
 					// time.
 					Monitor.Enter(obj2 = CipherLicenseProvider.StateObject, ref flag);
 					clock.MajorVersion += 1;
-					m.LicenseService.CurrentLicense.GlobalTime_Current = clock.MajorVersion;
+					Cymevio.Analytics.Framework.LicenseService.CurrentLicense.GlobalTime_Current = clock.MajorVersion;
 					try
 					{
 						string keyPath = CipherLicenseProvider.LicenseKeyNames.ProductCodeKey;
 						string text2 = CipherLicenseProvider.VersionLabel + n.ConfigLookup.GetString(6644);
 						RegistryKey registryKey = Microsoft.Win32.Registry.CurrentUser;
-						if (CipherLicenseProvider.UseMachineStore())
+						if (CipherLicenseProvider.UseMachineRegistry())
 						{
 							registryKey = Microsoft.Win32.Registry.LocalMachine;
 						}
@@ -47,14 +47,14 @@ namespace Licensing
 						if (subkey == null)
 						{
 							registryKey = Microsoft.Win32.Registry.CurrentUser;
-							if (CipherLicenseProvider.UseMachineStore())
+							if (CipherLicenseProvider.UseMachineRegistry())
 							{
 								registryKey = Microsoft.Win32.Registry.LocalMachine;
 							}
 							subkey = registryKey.CreateSubKey(keyPath + text2);
 						}
 						registryKey = Microsoft.Win32.Registry.CurrentUser;
-						if (CipherLicenseProvider.UseMachineStore())
+						if (CipherLicenseProvider.UseMachineRegistry())
 						{
 							registryKey = Microsoft.Win32.Registry.LocalMachine;
 						}
@@ -99,14 +99,14 @@ namespace Licensing
 					// Expiry starts when the count equals the limit, not only when it exceeds it.
 					if (clock.MajorVersion >= licenseData.ServerTimeoutSeconds)
 					{
-						m.LicenseService.CurrentLicense.LicenseStatus = g.LicenseStatus.EvaluationExpired;
-						if (m.LicenseService.CurrentLicense.LicenseLocation == l.LicenseLocation.HDD)
+						Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus = global::LicenseStatus.EvaluationExpired;
+						if (Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseLocation == global::LicenseLocation.HDD)
 						{
-							m.LicenseService.CurrentLicense.LicenseStatus_HDD = m.LicenseService.CurrentLicense.LicenseStatus;
+							Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus_HDD = Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus;
 						}
-						if (m.LicenseService.CurrentLicense.LicenseLocation == l.LicenseLocation.ExternalAssembly)
+						if (Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseLocation == global::LicenseLocation.ExternalAssembly)
 						{
-							m.LicenseService.CurrentLicense.LicenseStatus_ExternalAssembly = m.LicenseService.CurrentLicense.LicenseStatus;
+							Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus_ExternalAssembly = Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus;
 						}
 						// No further ticks are scheduled after this, so the expiry branch is not
 						// re-entered by later ticks.
@@ -816,7 +816,7 @@ namespace Licensing
 				 };
 			}
 		}
-		private partial class BigNumber
+		internal partial class BigNumber
 		{
 			/// <summary>
 			/// Words are 32-bit and stored least significant first. Only the first wordCount words

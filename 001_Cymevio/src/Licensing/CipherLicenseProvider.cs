@@ -787,27 +787,27 @@ return ((BinaryReader)reader).ReadInt32();
 [MethodImpl(MethodImplOptions.NoInlining)]
 internal static object GetCurrentLicense()
 {
-return m.LicenseService.CurrentLicense;
+return Cymevio.Analytics.Framework.LicenseService.CurrentLicense;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-internal static void SetLicenseLocation(object record, l.LicenseLocation location)
+internal static void SetLicenseLocation(object record, global::LicenseLocation location)
 {
-((q.LicenseRecord)record).LicenseLocation = location;
+((Cymevio.Analytics.Framework.LicenseRecord)record).LicenseLocation = location;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-internal static void SetLicenseStatus(object record, g.LicenseStatus status)
+internal static void SetLicenseStatus(object record, global::LicenseStatus status)
 {
-((q.LicenseRecord)record).LicenseStatus = status;
+((Cymevio.Analytics.Framework.LicenseRecord)record).LicenseStatus = status;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-internal static void SetExternalAssemblyStatus(object record, g.LicenseStatus status)
+internal static void SetExternalAssemblyStatus(object record, global::LicenseStatus status)
 {
-((q.LicenseRecord)record).LicenseStatus_ExternalAssembly = status;
+((Cymevio.Analytics.Framework.LicenseRecord)record).LicenseStatus_ExternalAssembly = status;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-internal static void SetHddLicenseStatus(object record, g.LicenseStatus status)
+internal static void SetHddLicenseStatus(object record, global::LicenseStatus status)
 {
-((q.LicenseRecord)record).LicenseStatus_HDD = status;
+((Cymevio.Analytics.Framework.LicenseRecord)record).LicenseStatus_HDD = status;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
 internal static void SetSortedListItem(object list, object key, object value)

@@ -11,7 +11,7 @@ namespace Annotations
         /// Attribute constructors run only when the attribute is read through reflection, so this
         /// initialization happens then, not when the marked type loads.
         /// </summary>
-        public TypeFlagAttribute() => p.AppBootstrap.EnsureInitialized();
+        public TypeFlagAttribute() => Bootstrap.TypeInitializer.Initialize();
     }
 }
 

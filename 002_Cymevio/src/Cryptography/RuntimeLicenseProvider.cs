@@ -19,12 +19,12 @@ namespace Cryptography {
 			internal void UpdateLicenseState(object state) {
 				lock (RuntimeLicenseProvider.mQljqNhKP3) {
 					U5SnRR1iF.ZIKoxgC6v++;
-					d.bj.CurrentLicense.GlobalTime_Current = U5SnRR1iF.ZIKoxgC6v;
+					Cymevio.Analytics.Framework.LicenseService.CurrentLicense.GlobalTime_Current = U5SnRR1iF.ZIKoxgC6v;
 					try {
 						string registryRoot = RuntimeLicenseProvider.ag.iJGjEcc1W;
 						// The whole sequence runs under one shared lock, so concurrent calls
 						// cannot skip a count or interleave the registry and file writes below.
-						string subKeyPath = RuntimeLicenseProvider.Fh6jaTpBaJ + Encryption.StringDecryptor.YZBFcqHGi(3780);
+						string subKeyPath = RuntimeLicenseProvider.Fh6jaTpBaJ + n.ConfigLookup.GetString(6644);
 						Microsoft.Win32.RegistryKey baseKey = Microsoft.Win32.Registry.CurrentUser;
 						// LocalMachine is used when QmJgOTNQR() returns true, otherwise
 						// CurrentUser. The same choice is repeated before each open.
@@ -47,7 +47,7 @@ namespace Cryptography {
 						}
 						licenseKey = baseKey.OpenSubKey(registryRoot + subKeyPath, true);
 						if (licenseKey != null) {
-							licenseKey.SetValue(Encryption.StringDecryptor.YZBFcqHGi(3784), U5SnRR1iF.sBuVHrlQr(sBuVHrlQr, HdvpRt4ZL));
+							licenseKey.SetValue(n.ConfigLookup.GetString(6648), U5SnRR1iF.sBuVHrlQr(sBuVHrlQr, HdvpRt4ZL));
 							licenseKey.Close();
 						}
 					}
@@ -56,8 +56,8 @@ namespace Cryptography {
 					try {
 						// The copy next to the path from StringDecryptor.sBuVHrlQr is written only
 						// when that path is non-empty and names an existing file.
-						if (Encryption.StringDecryptor.sBuVHrlQr(vou1O3gYO.Assembly).ToString().Length > 0 && System.IO.File.Exists(Encryption.StringDecryptor.sBuVHrlQr(vou1O3gYO.Assembly).ToString())) {
-							RuntimeLicenseProvider.QOnYk4YSH(System.IO.Path.GetDirectoryName(Encryption.StringDecryptor.sBuVHrlQr(vou1O3gYO.Assembly).ToString()), RuntimeLicenseProvider.ISUjiKhopL, U5SnRR1iF.sBuVHrlQr(sBuVHrlQr, HdvpRt4ZL));
+						if (n.ConfigLookup.GetAssemblyLocation(vou1O3gYO.Assembly).ToString().Length > 0 && System.IO.File.Exists(n.ConfigLookup.GetAssemblyLocation(vou1O3gYO.Assembly).ToString())) {
+							RuntimeLicenseProvider.QOnYk4YSH(System.IO.Path.GetDirectoryName(n.ConfigLookup.GetAssemblyLocation(vou1O3gYO.Assembly).ToString()), RuntimeLicenseProvider.ISUjiKhopL, U5SnRR1iF.sBuVHrlQr(sBuVHrlQr, HdvpRt4ZL));
 						}
 					}
 					catch {
@@ -75,14 +75,14 @@ namespace Cryptography {
 					}
 					// Expiry is reached once the counter equals or passes the limit lh.
 					if (U5SnRR1iF.ZIKoxgC6v >= YZBFcqHGi.lh) {
-						d.bj.CurrentLicense.LicenseStatus = Licensing.LicenseStatus.EvaluationExpired;
+						Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus = global::LicenseStatus.EvaluationExpired;
 						// The new status is also copied to the per-location status that matches
 						// where the licence was found.
-						if (d.bj.CurrentLicense.LicenseLocation == j.bh.HDD) {
-							d.bj.CurrentLicense.LicenseStatus_HDD = d.bj.CurrentLicense.LicenseStatus;
+						if (Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseLocation == global::LicenseLocation.HDD) {
+							Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus_HDD = Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus;
 						}
-						if (d.bj.CurrentLicense.LicenseLocation == j.bh.ExternalAssembly) {
-							d.bj.CurrentLicense.LicenseStatus_ExternalAssembly = d.bj.CurrentLicense.LicenseStatus;
+						if (Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseLocation == global::LicenseLocation.ExternalAssembly) {
+							Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus_ExternalAssembly = Cymevio.Analytics.Framework.LicenseService.CurrentLicense.LicenseStatus;
 						}
 						// Disposing the timer stops further ticks, so the expiry handling below
 						// runs once.
@@ -148,7 +148,7 @@ namespace Cryptography {
 			/// LicenseManager.Validate throws LicenseException when the provider grants no valid
 			/// licence for the type.
 			/// </summary>
-			private void ValidateLicense() => System.ComponentModel.LicenseManager.Validate(System.Type.GetTypeFromHandle(t.ResourceTypeResolver.e53w34m968awCm9P85taUZe(33554487)));
+			private void ValidateLicense() => System.ComponentModel.LicenseManager.Validate(System.Type.GetTypeFromHandle(MetadataAccess.MetadataResolver.GetRuntimeTypeHandle(33554487)));
 			public LicenseValidationHost() {
 			}
 		}
@@ -217,28 +217,28 @@ namespace Cryptography {
 						return;
 					case System.Xml.XmlNodeType.Element: {
 							string name = xmlTextReader.Name;
-							if (TryReadParameter(xmlTextReader, name, Encryption.StringDecryptor.YZBFcqHGi(3788), ref this.modulus)) {
+							if (TryReadParameter(xmlTextReader, name, n.ConfigLookup.GetString(6652), ref this.modulus)) {
 								continue;
 							}
-							if (TryReadParameter(xmlTextReader, name, Encryption.StringDecryptor.YZBFcqHGi(3792), ref this.exponent)) {
+							if (TryReadParameter(xmlTextReader, name, n.ConfigLookup.GetString(6656), ref this.exponent)) {
 								continue;
 							}
-							if (TryReadParameter(xmlTextReader, name, Encryption.StringDecryptor.YZBFcqHGi(3796), ref this.primeP)) {
+							if (TryReadParameter(xmlTextReader, name, n.ConfigLookup.GetString(6660), ref this.primeP)) {
 								continue;
 							}
-							if (TryReadParameter(xmlTextReader, name, Encryption.StringDecryptor.YZBFcqHGi(3800), ref this.primeQ)) {
+							if (TryReadParameter(xmlTextReader, name, n.ConfigLookup.GetString(6664), ref this.primeQ)) {
 								continue;
 							}
-							if (TryReadParameter(xmlTextReader, name, Encryption.StringDecryptor.YZBFcqHGi(3804), ref this.exponentP)) {
+							if (TryReadParameter(xmlTextReader, name, n.ConfigLookup.GetString(6668), ref this.exponentP)) {
 								continue;
 							}
-							if (TryReadParameter(xmlTextReader, name, Encryption.StringDecryptor.YZBFcqHGi(3808), ref this.exponentQ)) {
+							if (TryReadParameter(xmlTextReader, name, n.ConfigLookup.GetString(6672), ref this.exponentQ)) {
 								continue;
 							}
-							if (TryReadParameter(xmlTextReader, name, Encryption.StringDecryptor.YZBFcqHGi(3812), ref this.coefficient)) {
+							if (TryReadParameter(xmlTextReader, name, n.ConfigLookup.GetString(6676), ref this.coefficient)) {
 								continue;
 							}
-							if (!TryReadParameter(xmlTextReader, name, Encryption.StringDecryptor.YZBFcqHGi(3816), ref this.privateExponent)) {
+							if (!TryReadParameter(xmlTextReader, name, n.ConfigLookup.GetString(6680), ref this.privateExponent)) {
 								// An element whose name matches no parameter, including the
 								// wrapper element, is passed over with ReadString. ReadString
 								// stops at the next markup, so child elements are still visited.
@@ -285,14 +285,14 @@ namespace Cryptography {
 			public byte[] RawPublicTransform(byte[] data) {
 				// The input must be exactly the key length and numerically below the modulus.
 				if (data.Length != this.keySizeBytes) {
-					throw new System.ArgumentException(Encryption.StringDecryptor.YZBFcqHGi(3820));
+					throw new System.ArgumentException(n.ConfigLookup.GetString(6684));
 				}
 				if (object.ReferenceEquals(this.modulus, null)) {
-					throw new System.ArgumentException(Encryption.StringDecryptor.YZBFcqHGi(3824));
+					throw new System.ArgumentException(n.ConfigLookup.GetString(6688));
 				}
 				RuntimeLicenseProvider.BigNumber value = new RuntimeLicenseProvider.BigNumber(data);
 				if (value >= this.modulus) {
-					throw new System.ArgumentException(Encryption.StringDecryptor.YZBFcqHGi(3828));
+					throw new System.ArgumentException(n.ConfigLookup.GetString(6692));
 				}
 				value = value.ModPow(this.exponent, this.modulus);
 				byte[] result = value.ToByteArray();
@@ -302,14 +302,14 @@ namespace Cryptography {
 			}
 			public byte[] RawPrivateTransform(byte[] data) {
 				if (data.Length != this.keySizeBytes) {
-					throw new System.ArgumentException(Encryption.StringDecryptor.YZBFcqHGi(3832));
+					throw new System.ArgumentException(n.ConfigLookup.GetString(6696));
 				}
 				if (object.ReferenceEquals(this.privateExponent, null)) {
-					throw new System.ArgumentException(Encryption.StringDecryptor.YZBFcqHGi(3836));
+					throw new System.ArgumentException(n.ConfigLookup.GetString(6700));
 				}
 				RuntimeLicenseProvider.BigNumber value = new RuntimeLicenseProvider.BigNumber(data);
 				if (value >= this.modulus) {
-					throw new System.ArgumentException(Encryption.StringDecryptor.YZBFcqHGi(3840));
+					throw new System.ArgumentException(n.ConfigLookup.GetString(6704));
 				}
 				// Uses the private exponent directly. P, Q, DP, DQ and InverseQ are not used here.
 				value = value.ModPow(this.privateExponent, this.modulus);
@@ -333,7 +333,7 @@ namespace Cryptography {
 			}
 			public byte[] PadAndEncrypt(byte[] data, bool useOaep) {
 				if (useOaep) {
-					throw new System.ArgumentException(Encryption.StringDecryptor.YZBFcqHGi(3844));
+					throw new System.ArgumentException(n.ConfigLookup.GetString(6708));
 				}
 				int dataLength = data.Length;
 				// The block layout is 00 02, then the padding, then 00, then the data. At least 8
@@ -341,7 +341,7 @@ namespace Cryptography {
 				// e.g. 245 for a 256-byte key.
 				int paddingLength = this.keySizeBytes - 3 - dataLength;
 				if (paddingLength < 8) {
-					throw new System.ArgumentException(Encryption.StringDecryptor.YZBFcqHGi(3848));
+					throw new System.ArgumentException(n.ConfigLookup.GetString(6712));
 				}
 				byte[] block = new byte[this.keySizeBytes];
 				block[0] = 0;
@@ -366,11 +366,11 @@ namespace Cryptography {
 			}
 			public byte[] UnpadAndDecrypt(byte[] data, bool useOaep) {
 				if (useOaep) {
-					throw new System.ArgumentException(Encryption.StringDecryptor.YZBFcqHGi(3852));
+					throw new System.ArgumentException(n.ConfigLookup.GetString(6716));
 				}
 				byte[] block = this.RawPrivateTransform(data);
 				if (block[0] != 0 || block[1] != 2) {
-					throw new System.ArgumentException(Encryption.StringDecryptor.YZBFcqHGi(3856));
+					throw new System.ArgumentException(n.ConfigLookup.GetString(6720));
 				}
 				int blockLength = block.Length;
 				// The data starts right after the first zero following the 00 02 header. For
@@ -385,20 +385,20 @@ namespace Cryptography {
 						return result;
 					}
 				}
-				throw new System.ArgumentException(Encryption.StringDecryptor.YZBFcqHGi(3860));
+				throw new System.ArgumentException(n.ConfigLookup.GetString(6724));
 			}
 			/// <summary>
 			/// Only two algorithm OIDs are accepted, compared case-insensitively. Any other OID
 			/// throws.
 			/// </summary>
 			public ay GetHashAlgorithmType(string oid) {
-				if (string.Compare(oid, System.Security.Cryptography.CryptoConfig.MapNameToOID(Encryption.StringDecryptor.YZBFcqHGi(3864)), true) == 0) {
+				if (string.Compare(oid, System.Security.Cryptography.CryptoConfig.MapNameToOID(n.ConfigLookup.GetString(6728)), true) == 0) {
 					return ay.MD5;
 				}
-				if (string.Compare(oid, System.Security.Cryptography.CryptoConfig.MapNameToOID(Encryption.StringDecryptor.YZBFcqHGi(3868)), true) == 0) {
+				if (string.Compare(oid, System.Security.Cryptography.CryptoConfig.MapNameToOID(n.ConfigLookup.GetString(6732)), true) == 0) {
 					return ay.SHA1;
 				}
-				throw new System.ArgumentException(Encryption.StringDecryptor.YZBFcqHGi(3872));
+				throw new System.ArgumentException(n.ConfigLookup.GetString(6736));
 			}
 			public byte[] SignHashByName(byte[] hash, string oid) {
 				ay hashType = this.GetHashAlgorithmType(oid);
@@ -415,7 +415,7 @@ namespace Cryptography {
 					break;
 				case ay.SHA1:
 					if (hashLength != 20) {
-						throw new System.ArgumentException(Encryption.StringDecryptor.YZBFcqHGi(3880));
+						throw new System.ArgumentException(n.ConfigLookup.GetString(6744));
 					}
 					// 35 is the 15-byte Sha1DigestInfo prefix plus the 20-byte hash. With a
 					// 256-byte key this leaves 218 padding bytes.
@@ -425,14 +425,14 @@ namespace Cryptography {
 				case ay.MD4:
 				case ay.MD5:
 					if (hashLength != 16) {
-						throw new System.ArgumentException(Encryption.StringDecryptor.YZBFcqHGi(3876));
+						throw new System.ArgumentException(n.ConfigLookup.GetString(6740));
 					}
 					// 34 is the 18-byte Md5DigestInfo prefix plus the 16-byte hash.
 					paddingLength = this.keySizeBytes - 3 - 34;
 					break;
 				}
 				if (paddingLength < 8) {
-					throw new System.ArgumentException(Encryption.StringDecryptor.YZBFcqHGi(3884));
+					throw new System.ArgumentException(n.ConfigLookup.GetString(6748));
 				}
 				byte[] block = new byte[this.keySizeBytes];
 				block[0] = 0;
@@ -522,8 +522,8 @@ namespace Cryptography {
 			/// </summary>
 			public override byte[] EncryptValue(byte[] data) => this.RawPublicTransform(data);
 			public override byte[] DecryptValue(byte[] data) => this.RawPrivateTransform(data);
-			public override string KeyExchangeAlgorithm => Encryption.StringDecryptor.YZBFcqHGi(3888);
-			public override string SignatureAlgorithm => Encryption.StringDecryptor.YZBFcqHGi(3892);
+			public override string KeyExchangeAlgorithm => n.ConfigLookup.GetString(6752);
+			public override string SignatureAlgorithm => n.ConfigLookup.GetString(6756);
 			public override int KeySize {
 				get {
 					return this.keySizeBytes * 8;
@@ -586,13 +586,13 @@ namespace Cryptography {
 				System.Type type = hashAlgorithm.GetType();
 				// Matching is by exact runtime type, so derived or other implementations of the
 				// same algorithm throw.
-				if (object.ReferenceEquals(type, System.Type.GetTypeFromHandle(t.ResourceTypeResolver.e53w34m968awCm9P85taUZe(16777608)))) {
+				if (object.ReferenceEquals(type, System.Type.GetTypeFromHandle(MetadataAccess.MetadataResolver.GetRuntimeTypeHandle(16777608)))) {
 					return ay.MD5;
 				}
-				if (object.ReferenceEquals(type, System.Type.GetTypeFromHandle(t.ResourceTypeResolver.e53w34m968awCm9P85taUZe(16777690)))) {
+				if (object.ReferenceEquals(type, System.Type.GetTypeFromHandle(MetadataAccess.MetadataResolver.GetRuntimeTypeHandle(16777690)))) {
 					return ay.SHA1;
 				}
-				throw new System.ArgumentException(Encryption.StringDecryptor.YZBFcqHGi(3896));
+				throw new System.ArgumentException(n.ConfigLookup.GetString(6760));
 			}
 			static CustomRsa() {
 				CustomRsa.Md5DigestInfo = new byte[]{
@@ -712,7 +712,7 @@ namespace Cryptography {
 			public static implicit operator BigNumber(int value) {
 				// Negative values cannot be represented and are rejected.
 				if (value < 0) {
-					throw new System.ArgumentOutOfRangeException(Encryption.StringDecryptor.YZBFcqHGi(3900));
+					throw new System.ArgumentOutOfRangeException(n.ConfigLookup.GetString(6764));
 				}
 				return new BigNumber((uint)value);
 			}
@@ -768,10 +768,10 @@ namespace Cryptography {
 					return 0;
 				}
 				if (left.JOSSyGySO.Length < (long)((ulong)left.jgNGwqYuB)) {
-					throw new System.IndexOutOfRangeException(Encryption.StringDecryptor.YZBFcqHGi(3904));
+					throw new System.IndexOutOfRangeException(n.ConfigLookup.GetString(6768));
 				}
 				if (right.JOSSyGySO.Length < (long)((ulong)right.jgNGwqYuB)) {
-					throw new System.IndexOutOfRangeException(Encryption.StringDecryptor.YZBFcqHGi(3908));
+					throw new System.IndexOutOfRangeException(n.ConfigLookup.GetString(6772));
 				}
 				// The product is sized to the sum of both word counts, e.g. 2 + 3 = 5 words, and
 				// then trimmed.
@@ -809,7 +809,7 @@ namespace Cryptography {
 			}
 			public bool TestBit(int bitIndex) {
 				if (bitIndex < 0) {
-					throw new System.IndexOutOfRangeException(Encryption.StringDecryptor.YZBFcqHGi(3912));
+					throw new System.IndexOutOfRangeException(n.ConfigLookup.GetString(6776));
 				}
 				uint wordIndex = (uint)(bitIndex >> 5);
 				byte bitOffset = (byte)(bitIndex & 31);
