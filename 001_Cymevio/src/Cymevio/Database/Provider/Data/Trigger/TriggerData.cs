@@ -1,0 +1,9 @@
+namespace Cymevio.Database.Provider.Data.Trigger
+{
+    public class TriggerData : DbBaseData
+    {
+        public TriggerData(string name) : base(name, DbObjectType.Trigger)
+        {
+        }
+    }
+}
