@@ -269,7 +269,8 @@ internal class Localized : Cymevio.Business.Main.Localized {
     }
     
     /// <summary>
-    ///   Looks up a localized string similar to SQL.
+    ///   Looks up a localized string similar to QueryEditor (the name of the SQL editor's tab, which
+    ///   the workbench asks to save on close).
     /// </summary>
     internal static string Sql {
         get {

@@ -15,45 +15,15 @@ using Xunit;
 
 namespace Cymevio.Tests
 {
-    /// <summary>
-    /// Against the servers .ci/run starts; CYMEVIO_MARIADB and CYMEVIO_PGSQL point elsewhere.
-    /// </summary>
     public class ProviderTests : TempFolder
     {
-        public static readonly string MariaDb = Environment.GetEnvironmentVariable("CYMEVIO_MARIADB")
-            ?? "Server=127.0.0.1;Port=3306;User ID=cymevio;Password=cymevio;Database=cymevio_test";
-        public static readonly string PgSql = Environment.GetEnvironmentVariable("CYMEVIO_PGSQL")
-            ?? "Host=127.0.0.1;Port=5432;Username=postgres;Database=cymevio_test";
-
-        public static IEnumerable<object[]> Kinds()
-        {
-            yield return new object[] { ProviderType.MariaDB };
-            yield return new object[] { ProviderType.PgSql };
-            yield return new object[] { ProviderType.SQLite };
-        }
-
-        /// <summary>
-        /// A provider connected to a database that holds customers, orders and a view of both.
-        /// </summary>
         private DatabaseProvider Connected(ProviderType kind)
         {
-            string connection = kind == ProviderType.MariaDB ? MariaDb : kind == ProviderType.PgSql ? PgSql
-                : "Data Source=" + Path.Combine(Dir, "shop.db");
-            DatabaseProvider provider = ProviderFactory.CreateProvider(kind);
-            provider.Connect(connection, true);
-            foreach (string statement in new[] {
-                "DROP VIEW IF EXISTS big_orders", "DROP TABLE IF EXISTS orders", "DROP TABLE IF EXISTS customers",
-                "CREATE TABLE customers (id INT NOT NULL PRIMARY KEY, name VARCHAR(40) NOT NULL)",
-                "CREATE TABLE orders (id INT NOT NULL PRIMARY KEY, customer_id INT, amount INT, FOREIGN KEY (customer_id) REFERENCES customers (id))",
-                "INSERT INTO customers VALUES (1, 'Ada'), (2, 'Bob'), (3, 'Cem'), (4, 'Dora'), (5, 'Eli')",
-                "INSERT INTO orders VALUES (1, 1, 50), (2, 1, 500), (3, 4, 700)",
-                "CREATE VIEW big_orders AS SELECT id, amount FROM orders WHERE amount > 100" })
-                provider.ExecuteSelect(statement);
-            return provider;
+            return Databases.Shop(kind, Dir);
         }
 
         [Theory]
-        [MemberData(nameof(Kinds))]
+        [MemberData(nameof(Databases.Kinds), MemberType = typeof(Databases))]
         public void ConnectAndBrowseTheDatabase(ProviderType kind)
         {
             using (DatabaseProvider provider = Connected(kind))
@@ -92,7 +62,7 @@ namespace Cymevio.Tests
         }
 
         [Theory]
-        [MemberData(nameof(Kinds))]
+        [MemberData(nameof(Databases.Kinds), MemberType = typeof(Databases))]
         public void LoadTablesPageByPageViewsAndStatements(ProviderType kind)
         {
             using (DatabaseProvider provider = Connected(kind))
@@ -113,7 +83,7 @@ namespace Cymevio.Tests
         }
 
         [Theory]
-        [MemberData(nameof(Kinds))]
+        [MemberData(nameof(Databases.Kinds), MemberType = typeof(Databases))]
         public void AQueryDefinitionGivesOneNamedTablePerStatement(ProviderType kind)
         {
             using (DatabaseProvider provider = Connected(kind))
@@ -134,7 +104,7 @@ namespace Cymevio.Tests
         [Fact]
         public void TheConnectionDialogBuildsAConnectionThatConnectsAndRefusesAMissingName()
         {
-            MySqlConnectionStringBuilder server = new MySqlConnectionStringBuilder(MariaDb);
+            MySqlConnectionStringBuilder server = new MySqlConnectionStringBuilder(Databases.MariaDb);
             string refusal = null;
             ConnectionData data = null;
             Timer timer = new Timer { Interval = 100 };

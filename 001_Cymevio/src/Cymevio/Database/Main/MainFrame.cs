@@ -1439,13 +1439,13 @@ namespace Cymevio.Database.Main
 			string content = File.ReadAllText(filePath);
 
 			if (filePath.EndsWith(".sql", StringComparison.OrdinalIgnoreCase))
-				workbenchManager.AddQueryEditor(this, typeof(SQLEditorControl), Localized.SqlEditor, Localized.Sql, title, content, Images.sql_script_new16);
+				workbenchManager.AddQueryEditor(this, typeof(SqlQueryControl), Localized.SqlEditor, Localized.Sql, filePath, content, Images.sql_script_new16);
 			else if (filePath.EndsWith(".mongo", StringComparison.OrdinalIgnoreCase))
-				workbenchManager.AddQueryEditor(this, typeof(MongoEditorControl), Localized.MongoEditor, Localized.Mongo, title, content, Images.sql_script_new16);
+				workbenchManager.AddQueryEditor(this, typeof(MongoEditorControl), Localized.MongoEditor, Localized.Mongo, filePath, content, Images.sql_script_new16);
 			else if (filePath.EndsWith(".flinq", StringComparison.OrdinalIgnoreCase))
-				workbenchManager.AddQueryEditor(this, typeof(FSharpQueryEditor), Localized.FSharpQueryEditor, Localized.FSharp, title, content, Images.Linq_16x16);
+				workbenchManager.AddQueryEditor(this, typeof(FSharpQueryEditor), Localized.FSharpQueryEditor, Localized.FSharp, filePath, content, Images.Linq_16x16);
 			else if (filePath.EndsWith(".linq", StringComparison.OrdinalIgnoreCase))
-				workbenchManager.AddQueryEditor(this, typeof(LinqToDatabaseControl), Localized.Linq, Localized.Linq, title, content, Images.Linq_16x16);
+				workbenchManager.AddQueryEditor(this, typeof(LinqToDatabaseControl), Localized.Linq, Localized.Linq, filePath, content, Images.Linq_16x16);
 		}
 
 		/// <summary>
@@ -1454,7 +1454,7 @@ namespace Cymevio.Database.Main
 		private void AddQueryEditor(string title, string content)
 		{
 			if ((Program.Provider != null) && (Program.Provider.ProviderType != ProviderType.Mongo))
-				workbenchManager.AddQueryEditor(this, typeof(SQLEditorControl), "Sql Editör", "Sql", title, content, Images.sql_script_new16);
+				workbenchManager.AddQueryEditor(this, typeof(SqlQueryControl), "Sql Editör", "QueryEditor", title, content, Images.sql_script_new16);
 			else
 				workbenchManager.AddQueryEditor(this, typeof(MongoEditorControl), "Mongo Editör", "Mongo", title, content, Images.sql_script_new16);
 		}
@@ -1516,7 +1516,7 @@ namespace Cymevio.Database.Main
 		/// </summary>
 		public void AddQueryControl<T>(Image img, string queryType, string title, string content) where T : class
 		{
-			if (typeof(T) == typeof(SQLEditorControl))
+			if (typeof(T) == typeof(SqlQueryControl))
 				img = Images.sql_script_new16;
 			workbenchManager.AddQueryEditor(this, typeof(T), title, queryType, "", content, img);
 		}

@@ -96,6 +96,12 @@ namespace Cymevio.Database.Provider
         /// </summary>
         public abstract object LoadData(string name, int page, int pageCount);
 
+        /// <summary>
+        /// Writes the changes made to data that LoadData gave back, under its result's id; gives
+        /// the number of rows written.
+        /// </summary>
+        public abstract int UpdateData(Guid dataAdapterId, DataTable table);
+
         public abstract DataTable ExecuteSelect(string statement);
 
         public abstract DataTable ExecuteSelect(string statement, int page, int pageCount);

@@ -1,3 +1,5 @@
+using Cymevio.Common.Framework.Settings;
+
 namespace Cymevio.Framework.Services
 {
     /// <summary>
@@ -5,5 +7,6 @@ namespace Cymevio.Framework.Services
     /// </summary>
     public interface IEditorService
     {
+        EditorSettings EditorSettings { get; }
     }
 }

@@ -1,4 +1,5 @@
 using System.Drawing;
+using Cymevio.Database.Provider.Data;
 
 namespace Cymevio.Framework.Services
 {
@@ -10,5 +11,7 @@ namespace Cymevio.Framework.Services
         T AddWorkbenchControl<T>(Image img, string name, string title, bool canAddMore, object hint) where T : class;
 
         void ShowProperties(string proType, object obj, string name);
+
+        void SelectData(string name, DataViewType gridView, DbBaseData dbData);
     }
 }

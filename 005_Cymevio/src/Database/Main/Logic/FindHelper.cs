@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Cymevio.Common.Framework.Settings;
-using Cymevio.Database.Main.Controls.Editor;
 using System.Text.RegularExpressions;
-using Cymevio.Database.Main.Controls.FindReplace;
 
 namespace Cymevio.Database.Main.Logic
 {

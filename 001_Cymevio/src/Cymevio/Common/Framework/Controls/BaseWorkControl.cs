@@ -13,7 +13,7 @@ namespace Cymevio.Common.Framework.Controls
     {
         protected DatabaseProvider provider;
         protected IFrameworkServiceProvider ifsp;
-        protected IMessageService ims;
+        public IMessageService ims;
         protected IMainService mainService;
         protected bool silenceUI;
 

@@ -9,5 +9,15 @@ namespace Cymevio.Database.Data.Settings
     [Serializable]
     public class VisualizerSettings : BaseSettings
     {
+        private bool showRecordPanel = true;
+
+        /// <summary>
+        /// The advanced data view shows the fields of the current row beside the grid.
+        /// </summary>
+        public bool ShowRecordPanel
+        {
+            get { return showRecordPanel; }
+            set { showRecordPanel = value; }
+        }
     }
 }

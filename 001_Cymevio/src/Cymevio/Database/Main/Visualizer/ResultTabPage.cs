@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using Cymevio.Common.Script;
 using Cymevio.Framework.Services;
 using Cymevio.Database.Shared.Win.DataView;
 
@@ -19,6 +18,11 @@ namespace Cymevio.Database.Main.Visualizer
             dataVis.ims = ims;
             dataVis.Dock = DockStyle.Fill;
             this.Controls.Add(dataVis);
+        }
+
+        public void PopulateData(System.Data.DataTable table)
+        {
+            dataVis.PopulateData(table);
         }
 
         private bool disposed = false;

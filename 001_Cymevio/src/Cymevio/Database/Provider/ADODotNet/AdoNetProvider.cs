@@ -17,6 +17,7 @@ namespace Cymevio.Database.Provider.ADODotNet
         private DbConnection connection;
         private string connectionString;
         private bool forcedOpen;
+        private readonly Dictionary<Guid, string> statements = new Dictionary<Guid, string>();
 
         public AdoNetProvider(ProviderType providerType, SqlDialect dialect) : base(providerType)
         {
@@ -182,19 +183,36 @@ namespace Cymevio.Database.Provider.ADODotNet
         {
             DataTable table = ExecuteSelect(statement);
             table.TableName = name;
-            return new DataSelectResult { Data = table };
+            return Result(table, statement);
         }
 
         public override DataSelectResult LoadData(string name, string statement, int page, int pageCount)
         {
             DataTable table = ExecuteSelect(statement, page, pageCount);
             table.TableName = name;
-            return new DataSelectResult { Data = table };
+            return Result(table, statement);
         }
 
         public override object LoadData(string name, int page, int pageCount)
         {
             return LoadData(name, GetSelectCmd(name, null), page, pageCount).Data;
+        }
+
+        /// <summary>
+        /// The statement of the data decides the table written to; its key finds the rows.
+        /// </summary>
+        public override int UpdateData(Guid dataAdapterId, DataTable table)
+        {
+            string statement;
+            if (!statements.TryGetValue(dataAdapterId, out statement))
+                throw new InvalidOperationException("The data to update was not loaded by this provider.");
+            using (Opened())
+            using (DbDataAdapter adapter = Adapter(statement))
+            using (DbCommandBuilder builder = dialect.Factory.CreateCommandBuilder())
+            {
+                builder.DataAdapter = adapter;
+                return adapter.Update(table);
+            }
         }
 
         public override DataTable ExecuteSelect(string statement)
@@ -218,6 +236,13 @@ namespace Cymevio.Database.Provider.ADODotNet
         public override void Dispose()
         {
             Disconnect();
+        }
+
+        private DataSelectResult Result(DataTable table, string statement)
+        {
+            DataSelectResult result = new DataSelectResult { Data = table };
+            statements[result.Id] = statement;
+            return result;
         }
 
         private DbDataAdapter Adapter(string statement)
