@@ -1,5 +1,4 @@
 using System.Data;
-using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Cymevio.Database.Main.Controls;
@@ -7,46 +6,12 @@ using Cymevio.Database.Main.Visualizer;
 using Cymevio.Database.Provider;
 using Cymevio.Database.Provider.Data;
 using Cymevio.Database.Shared.Win.DataView;
-using Cymevio.Framework.Services;
 using Xunit;
 
 namespace Cymevio.Tests
 {
     public class WorkbenchTests : TempFolder
     {
-        /// <summary>
-        /// The main window as the panels see it: the provider and the data it was asked to show.
-        /// </summary>
-        private class MainWindow : IFrameworkServiceProvider, IMainService
-        {
-            public MainWindow(DatabaseProvider provider)
-            {
-                Provider = provider;
-            }
-
-            public DatabaseProvider Provider { get; private set; }
-            public string Selected { get; private set; }
-
-            public T GetService<T>() where T : class
-            {
-                return this as T;
-            }
-
-            public T AddWorkbenchControl<T>(Image img, string name, string title, bool canAddMore, object hint) where T : class
-            {
-                return null;
-            }
-
-            public void ShowProperties(string proType, object obj, string name)
-            {
-            }
-
-            public void SelectData(string name, DataViewType gridView, DbBaseData dbData)
-            {
-                Selected = name + " " + gridView + " " + dbData.DbObjectType;
-            }
-        }
-
         private static void Click(Control control, string button)
         {
             control.Controls.OfType<ToolStrip>().Single().Items[button].PerformClick();

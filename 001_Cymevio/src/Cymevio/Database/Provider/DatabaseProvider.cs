@@ -84,6 +84,16 @@ namespace Cymevio.Database.Provider
 
         public abstract string GetSelectCmd(string name, DbBaseData data);
 
+        /// <summary>
+        /// A name of an object or column as this kind of database reads it.
+        /// </summary>
+        public abstract string QuoteName(string name);
+
+        /// <summary>
+        /// A text as a literal of this kind of database.
+        /// </summary>
+        public abstract string QuoteValue(string value);
+
         public abstract DataSelectResult LoadData(string name, string statement);
 
         /// <summary>
@@ -105,6 +115,11 @@ namespace Cymevio.Database.Provider
         public abstract DataTable ExecuteSelect(string statement);
 
         public abstract DataTable ExecuteSelect(string statement, int page, int pageCount);
+
+        /// <summary>
+        /// Runs a statement with its parameters, named as they are in the statement (@name).
+        /// </summary>
+        public abstract DataTable ExecuteSelect(string statement, Dictionary<string, object> parameters);
 
         public abstract void Dispose();
     }

@@ -13,5 +13,7 @@ namespace Cymevio.Framework.Services
         void ShowProperties(string proType, object obj, string name);
 
         void SelectData(string name, DataViewType gridView, DbBaseData dbData);
+
+        void ExecuteQuery(string queryText, string queryName);
     }
 }

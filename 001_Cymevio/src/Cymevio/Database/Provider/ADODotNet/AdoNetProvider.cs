@@ -179,6 +179,16 @@ namespace Cymevio.Database.Provider.ADODotNet
             return "SELECT * FROM " + dialect.QuoteName(name);
         }
 
+        public override string QuoteName(string name)
+        {
+            return dialect.QuoteName(name);
+        }
+
+        public override string QuoteValue(string value)
+        {
+            return dialect.QuoteLiteral(value);
+        }
+
         public override DataSelectResult LoadData(string name, string statement)
         {
             DataTable table = ExecuteSelect(statement);
@@ -230,6 +240,24 @@ namespace Cymevio.Database.Provider.ADODotNet
             using (Opened())
             using (DbDataAdapter adapter = Adapter(statement))
                 adapter.Fill((Math.Max(page, 1) - 1) * pageCount, pageCount, table);
+            return table;
+        }
+
+        public override DataTable ExecuteSelect(string statement, Dictionary<string, object> parameters)
+        {
+            DataTable table = new DataTable();
+            using (Opened())
+            using (DbDataAdapter adapter = Adapter(statement))
+            {
+                foreach (KeyValuePair<string, object> parameter in parameters)
+                {
+                    DbParameter dbParameter = adapter.SelectCommand.CreateParameter();
+                    dbParameter.ParameterName = parameter.Key;
+                    dbParameter.Value = parameter.Value ?? DBNull.Value;
+                    adapter.SelectCommand.Parameters.Add(dbParameter);
+                }
+                adapter.Fill(table);
+            }
             return table;
         }
 

@@ -41,6 +41,14 @@ namespace Cymevio.Database.Provider.ADODotNet
         public abstract void LoadTriggers(DbConnection connection, string schema, string name, List<TriggerData> triggers);
 
         /// <summary>
+        /// A text as a string literal: quotes doubled.
+        /// </summary>
+        public virtual string QuoteLiteral(string value)
+        {
+            return "'" + value.Replace("'", "''") + "'";
+        }
+
+        /// <summary>
         /// A name as the server reads it: each part of "schema.name" quoted.
         /// </summary>
         public string QuoteName(string name)
