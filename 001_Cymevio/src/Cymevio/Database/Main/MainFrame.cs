@@ -1419,9 +1419,9 @@ namespace Cymevio.Database.Main
 		private void AddLinqQueryEditor(string title, string content)
 		{
 			if ((Program.Provider != null) && (Program.Provider.ProviderType != ProviderType.Mongo))
-				workbenchManager.AddQueryEditor(this, typeof(LinqToDatabaseControl), Localized.Linq, "Linq", title, content, Images.Linq_16x16);
+				workbenchManager.AddQueryEditor(this, typeof(LinqToDSQueryControl), Localized.Linq, "LinqToDSEditor", title, content, Images.Linq_16x16);
 			else
-				workbenchManager.AddQueryEditor(this, typeof(LinqToDatabaseControl), Localized.LinqMongo, "Linq", title, content, Images.Linq_16x16);
+				workbenchManager.AddQueryEditor(this, typeof(LinqToDSQueryControl), Localized.LinqMongo, "LinqToDSEditor", title, content, Images.Linq_16x16);
 		}
 
 		private void AddFSharpLinqQueryEditor(string title, string content)
@@ -1445,7 +1445,7 @@ namespace Cymevio.Database.Main
 			else if (filePath.EndsWith(".flinq", StringComparison.OrdinalIgnoreCase))
 				workbenchManager.AddQueryEditor(this, typeof(FSharpQueryEditor), Localized.FSharpQueryEditor, Localized.FSharp, filePath, content, Images.Linq_16x16);
 			else if (filePath.EndsWith(".linq", StringComparison.OrdinalIgnoreCase))
-				workbenchManager.AddQueryEditor(this, typeof(LinqToDatabaseControl), Localized.Linq, Localized.Linq, filePath, content, Images.Linq_16x16);
+				workbenchManager.AddQueryEditor(this, typeof(LinqToDSQueryControl), Localized.Linq, "LinqToDSEditor", filePath, content, Images.Linq_16x16);
 		}
 
 		/// <summary>
