@@ -224,7 +224,8 @@ internal class Localized : Cymevio.Business.Main.Localized {
     }
     
     /// <summary>
-    ///   Looks up a localized string similar to Mongo.
+    ///   Looks up a localized string similar to JsonQueryEditor (the name of the Mongo editor's tab,
+    ///   which the workbench asks to save on close).
     /// </summary>
     internal static string Mongo {
         get {

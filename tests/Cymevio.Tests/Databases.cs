@@ -16,6 +16,9 @@ namespace Cymevio.Tests
         public static readonly string PgSql = Environment.GetEnvironmentVariable("CYMEVIO_PGSQL")
             ?? "Host=127.0.0.1;Port=5432;Username=postgres;Database=cymevio_test";
 
+        public static readonly string MongoDb = Environment.GetEnvironmentVariable("CYMEVIO_MONGODB")
+            ?? "mongodb://127.0.0.1:27017/cymevio_test";
+
         public static IEnumerable<object[]> Kinds()
         {
             yield return new object[] { ProviderType.MariaDB };

@@ -1441,7 +1441,7 @@ namespace Cymevio.Database.Main
 			if (filePath.EndsWith(".sql", StringComparison.OrdinalIgnoreCase))
 				workbenchManager.AddQueryEditor(this, typeof(SqlQueryControl), Localized.SqlEditor, Localized.Sql, filePath, content, Images.sql_script_new16);
 			else if (filePath.EndsWith(".mongo", StringComparison.OrdinalIgnoreCase))
-				workbenchManager.AddQueryEditor(this, typeof(MongoEditorControl), Localized.MongoEditor, Localized.Mongo, filePath, content, Images.sql_script_new16);
+				workbenchManager.AddQueryEditor(this, typeof(JsonQueryControl), Localized.MongoEditor, Localized.Mongo, filePath, content, Images.sql_script_new16);
 			else if (filePath.EndsWith(".flinq", StringComparison.OrdinalIgnoreCase))
 				workbenchManager.AddQueryEditor(this, typeof(FSharpQueryEditor), Localized.FSharpQueryEditor, Localized.FSharp, filePath, content, Images.Linq_16x16);
 			else if (filePath.EndsWith(".linq", StringComparison.OrdinalIgnoreCase))
@@ -1456,7 +1456,7 @@ namespace Cymevio.Database.Main
 			if ((Program.Provider != null) && (Program.Provider.ProviderType != ProviderType.Mongo))
 				workbenchManager.AddQueryEditor(this, typeof(SqlQueryControl), "Sql Editör", "QueryEditor", title, content, Images.sql_script_new16);
 			else
-				workbenchManager.AddQueryEditor(this, typeof(MongoEditorControl), "Mongo Editör", "Mongo", title, content, Images.sql_script_new16);
+				workbenchManager.AddQueryEditor(this, typeof(JsonQueryControl), "Mongo Editör", "JsonQueryEditor", title, content, Images.sql_script_new16);
 		}
 
 		private void miRQuery_Click(object sender, EventArgs e)

@@ -1,5 +1,6 @@
 using System;
 using Cymevio.Database.Provider.ADODotNet;
+using Cymevio.Database.Provider.Mongo;
 
 namespace Cymevio.Database.Provider
 {
@@ -22,6 +23,8 @@ namespace Cymevio.Database.Provider
                 case ProviderType.MsSql:
                 case ProviderType.SqlAzure:
                     return new AdoNetProvider(providerType, new MsSqlDialect());
+                case ProviderType.Mongo:
+                    return new MongoProvider();
                 default:
                     throw new NotSupportedException(string.Format("Connections to {0} databases are not supported.", providerType));
             }

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Cymevio.Database.Provider;
 using Cymevio.Framework.Data;
 using Mono.Data.Sqlite;
+using MongoDB.Driver;
 using MySqlConnector;
 using Npgsql;
 
@@ -210,6 +211,14 @@ namespace Cymevio.Common.Framework.Connection
                     else
                         msSql.IntegratedSecurity = true;
                     return msSql.ConnectionString;
+                case ProviderType.Mongo:
+                    MongoUrlBuilder mongo = new MongoUrlBuilder { Server = new MongoServerAddress(server, port > 0 ? port : 27017), DatabaseName = database };
+                    if (user.Length > 0)
+                    {
+                        mongo.Username = user;
+                        mongo.Password = txtPassword.Text;
+                    }
+                    return mongo.ToString();
                 default:
                     DbConnectionStringBuilder other = new DbConnectionStringBuilder();
                     other["Server"] = server;

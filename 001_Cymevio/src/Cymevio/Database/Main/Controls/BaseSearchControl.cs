@@ -10,7 +10,7 @@ namespace Cymevio.Database.Main.Controls
 {
     /// <summary>
     /// What the searches of the current database share: the text to find, the list of what was
-    /// found (table, column, row) and opening a found row's table.
+    /// found (table or collection, column or field, row or document) and opening where it was.
     /// </summary>
     public abstract class BaseSearchControl : BaseWorkControl
     {
@@ -107,7 +107,7 @@ namespace Cymevio.Database.Main.Controls
             }
         }
 
-        protected void AddResult(TableData table, string column, string row)
+        protected void AddResult(DbBaseData table, string column, string row)
         {
             ListViewItem item = new ListViewItem(new[] { table.Name, column, row });
             item.Tag = table;
@@ -118,8 +118,8 @@ namespace Cymevio.Database.Main.Controls
         {
             if (lvResults.SelectedItems.Count > 0 && mainService != null)
             {
-                TableData table = (TableData)lvResults.SelectedItems[0].Tag;
-                mainService.SelectData(table.Name, DataViewType.Default, table);
+                DbBaseData data = (DbBaseData)lvResults.SelectedItems[0].Tag;
+                mainService.SelectData(data.Name, data.DbObjectType == DbObjectType.Collection ? DataViewType.BsonDataViewer : DataViewType.Default, data);
             }
         }
     }

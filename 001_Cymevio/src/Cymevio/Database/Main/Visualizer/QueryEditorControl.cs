@@ -167,6 +167,14 @@ namespace Cymevio.Database.Main.Visualizer
             results.TabPages.Add(page);
         }
 
+        protected void AddView(string title, Control view)
+        {
+            TabPage page = new TabPage(title);
+            view.Dock = DockStyle.Fill;
+            page.Controls.Add(view);
+            results.TabPages.Add(page);
+        }
+
         protected void AddOutput(string title, string text)
         {
             TabPage page = new TabPage(title);
