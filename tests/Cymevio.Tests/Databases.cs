@@ -27,7 +27,8 @@ namespace Cymevio.Tests
         }
 
         /// <summary>
-        /// A provider connected to a database that holds customers, orders and a view of both.
+        /// A provider connected to a database that holds customers, orders and a view of both, and
+        /// none of the tables that imports make.
         /// </summary>
         public static DatabaseProvider Shop(ProviderType kind, string dir)
         {
@@ -37,6 +38,7 @@ namespace Cymevio.Tests
             provider.Connect(connection, true);
             foreach (string statement in new[] {
                 "DROP VIEW IF EXISTS big_orders", "DROP TABLE IF EXISTS orders", "DROP TABLE IF EXISTS customers",
+                "DROP TABLE IF EXISTS people", "DROP TABLE IF EXISTS items",
                 "CREATE TABLE customers (id INT NOT NULL PRIMARY KEY, name VARCHAR(40) NOT NULL)",
                 "CREATE TABLE orders (id INT NOT NULL PRIMARY KEY, customer_id INT, amount INT, FOREIGN KEY (customer_id) REFERENCES customers (id))",
                 "INSERT INTO customers VALUES (1, 'Ada'), (2, 'Bob'), (3, 'Cem'), (4, 'Dora'), (5, 'Eli')",

@@ -121,6 +121,18 @@ namespace Cymevio.Database.Provider
         /// </summary>
         public abstract DataTable ExecuteSelect(string statement, Dictionary<string, object> parameters);
 
+        /// <summary>
+        /// Runs a statement that changes data or structure, with its parameters; gives the number
+        /// of rows it changed.
+        /// </summary>
+        public abstract int ExecuteCommand(string statement, Dictionary<string, object> parameters);
+
+        /// <summary>
+        /// The column type of this kind of database for values of a .NET type; a key column gets
+        /// a type that can be indexed.
+        /// </summary>
+        public abstract string TypeName(Type type, bool key);
+
         public abstract void Dispose();
     }
 }

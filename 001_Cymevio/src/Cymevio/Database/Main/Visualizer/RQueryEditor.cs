@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Globalization;
 using System.IO;
-using System.Linq;
 using System.Text;
 using Cymevio.Common.IO;
+using Cymevio.Database.Logic.Export;
 
 namespace Cymevio.Database.Main.Visualizer
 {
@@ -30,7 +29,7 @@ namespace Cymevio.Database.Main.Visualizer
                 {
                     TempFile data = new TempFile();
                     files.Add(data);
-                    WriteCsv(table.Value, data.Path);
+                    DataExportManager.WriteCsv(table.Value, data.Path);
                     script.AppendLine("assign(" + Literal(table.Key) + ", read.csv(" + Literal(data.Path) + ", stringsAsFactors = FALSE, check.names = FALSE))");
                 }
                 script.AppendLine(text);
@@ -53,24 +52,6 @@ namespace Cymevio.Database.Main.Visualizer
         private static string Literal(string text)
         {
             return "\"" + text.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
-        }
-
-        /// <summary>
-        /// A header, then a line a row; fields quoted where they must be, nulls left empty.
-        /// </summary>
-        private static void WriteCsv(DataTable table, string path)
-        {
-            StringBuilder csv = new StringBuilder();
-            csv.AppendLine(string.Join(",", table.Columns.Cast<DataColumn>().Select(column => Field(column.ColumnName))));
-            foreach (DataRow row in table.Rows)
-                csv.AppendLine(string.Join(",", row.ItemArray.Select(value => value is DBNull ? ""
-                    : Field(value is IFormattable ? ((IFormattable)value).ToString(null, CultureInfo.InvariantCulture) : value.ToString()))));
-            File.WriteAllText(path, csv.ToString());
-        }
-
-        private static string Field(string value)
-        {
-            return value.IndexOfAny(new[] { ',', '"', '\n', '\r' }) >= 0 ? "\"" + value.Replace("\"", "\"\"") + "\"" : value;
         }
     }
 }

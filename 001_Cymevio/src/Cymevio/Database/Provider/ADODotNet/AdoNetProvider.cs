@@ -249,16 +249,37 @@ namespace Cymevio.Database.Provider.ADODotNet
             using (Opened())
             using (DbDataAdapter adapter = Adapter(statement))
             {
-                foreach (KeyValuePair<string, object> parameter in parameters)
-                {
-                    DbParameter dbParameter = adapter.SelectCommand.CreateParameter();
-                    dbParameter.ParameterName = parameter.Key;
-                    dbParameter.Value = parameter.Value ?? DBNull.Value;
-                    adapter.SelectCommand.Parameters.Add(dbParameter);
-                }
+                AddParameters(adapter.SelectCommand, parameters);
                 adapter.Fill(table);
             }
             return table;
+        }
+
+        public override int ExecuteCommand(string statement, Dictionary<string, object> parameters)
+        {
+            using (Opened())
+            using (DbCommand command = connection.CreateCommand())
+            {
+                command.CommandText = statement;
+                AddParameters(command, parameters);
+                return command.ExecuteNonQuery();
+            }
+        }
+
+        private static void AddParameters(DbCommand command, Dictionary<string, object> parameters)
+        {
+            foreach (KeyValuePair<string, object> parameter in parameters)
+            {
+                DbParameter dbParameter = command.CreateParameter();
+                dbParameter.ParameterName = parameter.Key;
+                dbParameter.Value = parameter.Value ?? DBNull.Value;
+                command.Parameters.Add(dbParameter);
+            }
+        }
+
+        public override string TypeName(Type type, bool key)
+        {
+            return dialect.TypeName(type, key);
         }
 
         public override void Dispose()

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
@@ -25,6 +26,20 @@ namespace Cymevio.Database.Provider.ADODotNet
         protected override string SchemaFilter
         {
             get { return "TABLE_CATALOG = DB_NAME()"; }
+        }
+
+        public override string TypeName(Type type, bool key)
+        {
+            if (type == typeof(int)) return "INT";
+            if (type == typeof(long)) return "BIGINT";
+            if (type == typeof(short) || type == typeof(byte) || type == typeof(sbyte)) return "SMALLINT";
+            if (type == typeof(decimal)) return "DECIMAL(28,8)";
+            if (type == typeof(double)) return "FLOAT";
+            if (type == typeof(float)) return "REAL";
+            if (type == typeof(bool)) return "BIT";
+            if (type == typeof(DateTime)) return "DATETIME2";
+            if (type == typeof(byte[])) return "VARBINARY(MAX)";
+            return key ? "NVARCHAR(450)" : "NVARCHAR(MAX)";
         }
 
         public override string QuoteIdentifier(string identifier)

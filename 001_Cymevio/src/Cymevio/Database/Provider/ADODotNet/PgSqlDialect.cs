@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
@@ -24,6 +25,20 @@ namespace Cymevio.Database.Provider.ADODotNet
         protected override string SchemaFilter
         {
             get { return "TABLE_SCHEMA NOT IN ('pg_catalog', 'information_schema')"; }
+        }
+
+        public override string TypeName(Type type, bool key)
+        {
+            if (type == typeof(int)) return "INTEGER";
+            if (type == typeof(long)) return "BIGINT";
+            if (type == typeof(short) || type == typeof(byte) || type == typeof(sbyte)) return "SMALLINT";
+            if (type == typeof(decimal)) return "NUMERIC";
+            if (type == typeof(double)) return "DOUBLE PRECISION";
+            if (type == typeof(float)) return "REAL";
+            if (type == typeof(bool)) return "BOOLEAN";
+            if (type == typeof(DateTime)) return "TIMESTAMP";
+            if (type == typeof(byte[])) return "BYTEA";
+            return "TEXT";
         }
 
         public override string QuoteIdentifier(string identifier)

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
@@ -21,6 +22,11 @@ namespace Cymevio.Database.Provider.ADODotNet
         public abstract string DatabaseKey { get; }
 
         public abstract string QuoteIdentifier(string identifier);
+
+        /// <summary>
+        /// The column type for values of a .NET type; key columns get one that can be indexed.
+        /// </summary>
+        public abstract string TypeName(Type type, bool key);
 
         /// <summary>
         /// The schema that plain names belong to.

@@ -24,6 +24,15 @@ namespace Cymevio.Database.Provider.ADODotNet
             get { return "Data Source"; }
         }
 
+        public override string TypeName(Type type, bool key)
+        {
+            if (type == typeof(int) || type == typeof(long) || type == typeof(short) || type == typeof(byte) || type == typeof(sbyte) || type == typeof(bool)) return "INTEGER";
+            if (type == typeof(double) || type == typeof(float)) return "REAL";
+            if (type == typeof(decimal)) return "NUMERIC";
+            if (type == typeof(byte[])) return "BLOB";
+            return "TEXT";
+        }
+
         public override string QuoteIdentifier(string identifier)
         {
             return "\"" + identifier.Replace("\"", "\"\"") + "\"";

@@ -191,6 +191,16 @@ namespace Cymevio.Database.Provider.Mongo
             throw new NotSupportedException("Commands take no parameters.");
         }
 
+        public override int ExecuteCommand(string statement, Dictionary<string, object> parameters)
+        {
+            throw new NotSupportedException("Commands take no parameters.");
+        }
+
+        public override string TypeName(Type type, bool key)
+        {
+            throw new NotSupportedException("Collections have no column types.");
+        }
+
         public override void Dispose()
         {
             Disconnect();
