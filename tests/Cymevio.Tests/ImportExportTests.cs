@@ -15,28 +15,6 @@ namespace Cymevio.Tests
 {
     public class ImportExportTests : TempFolder
     {
-        /// <summary>
-        /// When the dialog of that title shows, sets its inputs and clicks OK; a dialog that an
-        /// error keeps open is then cancelled.
-        /// </summary>
-        private static void OnDialog(string title, Action<Func<string, Control>> inputs)
-        {
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += delegate
-            {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title && f.Visible);
-                if (form == null)
-                    return;
-                timer.Stop();
-                Control Field(string name) => form.Controls.Find(name, false).Single();
-                inputs(Field);
-                ((Button)Field("btnOk")).PerformClick();
-                if (form.DialogResult == DialogResult.None)
-                    form.DialogResult = DialogResult.Cancel;
-            };
-            timer.Start();
-        }
-
         private static void Check(Control tables, params string[] names)
         {
             CheckedListBox list = (CheckedListBox)tables;
@@ -59,10 +37,10 @@ namespace Cymevio.Tests
                 foreach (string statement in new[] { "DROP VIEW big_orders", "DROP TABLE orders", "DROP TABLE customers" })
                     pg.ExecuteSelect(statement);
                 MainWindow window = new MainWindow(maria);
-                OnDialog("Package Export", field => { Check(field("clbTables"), "customers", "orders"); field("txtFile").Text = file; });
+                Dialogs.OnShown("Package Export", field => { Check(field("clbTables"), "customers", "orders"); field("txtFile").Text = file; });
                 using (PackageExportDialog dialog = new PackageExportDialog(window, maria, null, new PackageExportSettings()))
                     dialog.ShowDialog();
-                OnDialog("Package Import", field => field("txtFile").Text = file);
+                Dialogs.OnShown("Package Import", field => field("txtFile").Text = file);
                 using (PackageImportDialog dialog = new PackageImportDialog(pg, window))
                     dialog.ShowDialog();
 
@@ -82,7 +60,7 @@ namespace Cymevio.Tests
             using (DatabaseProvider maria = Databases.Shop(ProviderType.MariaDB, Dir))
             {
                 MainWindow window = new MainWindow(maria);
-                OnDialog("Data Export", field => { Check(field("clbTables"), "orders"); field("txtFolder").Text = Dir; });
+                Dialogs.OnShown("Data Export", field => { Check(field("clbTables"), "orders"); field("txtFolder").Text = Dir; });
                 MultipleDataExportDialog.Show(null, maria, window);
 
                 Assert.Equal(new[] { "id,customer_id,amount", "1,1,50", "2,1,500", "3,4,700" }, File.ReadAllLines(Path.Combine(Dir, "orders.csv")));
@@ -115,10 +93,10 @@ namespace Cymevio.Tests
             using (DatabaseProvider pg = Databases.Shop(ProviderType.PgSql, Dir))
             {
                 MainWindow window = new MainWindow(pg);
-                OnDialog("CSV Import", field => { field("txtFile").Text = people; field("cbTable").Text = "people"; });
+                Dialogs.OnShown("CSV Import", field => { field("txtFile").Text = people; field("cbTable").Text = "people"; });
                 using (DataImportDialog dialog = new DataImportDialog(pg, window))
                     dialog.ShowDialog();
-                OnDialog("Import Data", field =>
+                Dialogs.OnShown("Import Data", field =>
                 {
                     field("txtDelimiter").Text = ";";
                     field("txtFile").Text = more;
@@ -162,7 +140,7 @@ namespace Cymevio.Tests
             using (DatabaseProvider maria = Databases.Shop(ProviderType.MariaDB, Dir))
             {
                 MainWindow window = new MainWindow(maria);
-                OnDialog("XML Import", field => { field("txtFile").Text = file; field("txtTable").Text = "items"; });
+                Dialogs.OnShown("XML Import", field => { field("txtFile").Text = file; field("txtTable").Text = "items"; });
                 using (XmlImportDialog dialog = new XmlImportDialog(maria, window))
                     dialog.ShowDialog();
 
@@ -181,14 +159,17 @@ namespace Cymevio.Tests
                 { "Sales", FileWith("tmp1.xml", "<report/>") },
                 { "Costs", FileWith("tmp2.chart", "chart") }
             };
-            MainWindow window = new MainWindow(null);
-            OnDialog("Export Files", field => field("txtFolder").Text = folder);
-            FileExportDialog.Show(null, window, files);
-            Directory.CreateDirectory(folder);
-            OnDialog("Export Files", field => field("txtFolder").Text = folder);
-            FileExportDialog.Show(null, window, files);
+            string refusal = null;
+            Dialogs.OnShown("Export Files", field =>
+            {
+                field("txtFolder").Text = folder;
+                ((Button)field("btnOk")).PerformClick();
+                refusal = field("lbError").Text;
+                Directory.CreateDirectory(folder);
+            });
+            FileExportDialog.Show(null, new MainWindow(null), files);
 
-            Assert.Equal(new[] { "Error: Choose an existing folder." }, window.Messages);
+            Assert.Equal("Choose an existing folder.", refusal);
             Assert.Equal("<report/>", File.ReadAllText(Path.Combine(folder, "Sales.xml")));
             Assert.Equal("chart", File.ReadAllText(Path.Combine(folder, "Costs.chart")));
         }

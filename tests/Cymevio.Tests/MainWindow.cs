@@ -2,6 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using Cymevio.Analytics.Framework;
+using Cymevio.Business.Data.Base;
+using Cymevio.Business.Data.Project;
+using Cymevio.Business.Logic.Project;
+using Cymevio.Framework.Data;
 using Cymevio.Database.Provider;
 using Cymevio.Database.Provider.Data;
 using Cymevio.Framework.Services;
@@ -10,13 +15,17 @@ namespace Cymevio.Tests
 {
     /// <summary>
     /// The main window as the panels and dialogs see it: the data and queries it was asked to
-    /// show, the messages it showed and the progress it was told.
+    /// show, the messages it showed, the progress it was told, and the project's files kept by a
+    /// project manager as the main window keeps them.
     /// </summary>
-    public class MainWindow : IFrameworkServiceProvider, IMainService, IMessageService, IProgressBarService
+    public class MainWindow : IFrameworkServiceProvider, IMainService, IMessageService, IProgressBarService, IProjectService
     {
-        public MainWindow(DatabaseProvider provider)
+        private readonly BIProjectManager projectManager;
+
+        public MainWindow(DatabaseProvider provider, BIProjectManager projectManager = null)
         {
             Provider = provider;
+            this.projectManager = projectManager;
         }
 
         public DatabaseProvider Provider { get; private set; }
@@ -101,5 +110,32 @@ namespace Cymevio.Tests
         {
             Progress.Add(0);
         }
+
+        public NProjectDefinition Project => projectManager.CurrentProject;
+        public void PopulateTables() { }
+        public void PopulateViews() { }
+        public void ChangeDatabase(string dbName) { }
+        public ConnectionData GetConnection(string connId) => null;
+        public void Disconnect() { }
+        public void RefreshList() { }
+        public bool Connect() => false;
+        public bool Connect(ConnectionData cd) => false;
+        public bool NewProject() => false;
+        public void OpenProject() { }
+        public bool OpenProject(string filePath) => projectManager.OpenProject(filePath) != null;
+        public void AddConnection() { }
+        public void SaveProject() => projectManager.SaveProject();
+        public void SaveAsProject() { }
+        public void DeleteFile(string folder, string fileName) => projectManager.DeleteFile(folder, fileName);
+        public void DeleteFile(string folder, string fileName, string subFileName) => projectManager.DeleteFile(folder, fileName, subFileName);
+        public void GetProjectFile(string folder, string fileName, string filePath) => projectManager.ExtractFile(folder, fileName, filePath);
+        public string GetProjectFile(string folder, string fileName) => projectManager.ExtractFile(folder, fileName);
+        public void UpdateProjectFile(string folder, string fileName, string filePath) => projectManager.UpdateFile(folder, fileName, filePath);
+        public void UpdateProjectFile(string folder, string fileName, string fileFullPath, string subFileName, string subFilePath) => projectManager.UpdateFile(folder, fileName, fileFullPath, subFileName, subFilePath);
+        public void AddProjectFile(string folder, string fileName, string fileFullPath) => projectManager.AddFile(folder, fileName, fileFullPath);
+        public void AddProjectFile(string folder, string fileName, string fileFullPath, string subFileName, string subFilePath) => projectManager.AddFile(folder, fileName, fileFullPath, subFileName, subFilePath);
+        public void ShowProperties(object obj) { }
+        public void AddAnaItem(BaseAnaItem item) { }
+        public void RemoveAnaItem(BaseAnaItem item) { }
     }
 }

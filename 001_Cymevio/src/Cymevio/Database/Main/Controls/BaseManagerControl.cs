@@ -186,17 +186,17 @@ namespace Cymevio.Database.Main.Controls {
                 }
                 if (returnval && refoption == Refactoring.Rename) {
                     // The old archive entry is deleted only after the rename has returned the new
-                    // full path.
+                    // full path; the preview keeps its entry.
                     TemplateManager.RenameTemplate(itemdata.FullPath, newfilepath, out fullPath);
-                    projectService.DeleteFile(archiveFolder, itemdata.Name, itemdata.PreviewName);
+                    projectService.DeleteFile(archiveFolder, itemdata.Name);
                     itemdata.FullPath = fullPath;
                     itemdata.Name = Path.GetFileName(fullPath);
                     itemdata.Name = itemdata.Name;
                     item.Text = itemdata.Name;
                     item.Tag = itemdata;
-                    string info = Path.GetFileName(fullPath);
-                    // The renamed template is added again as an item under its new name.
-                    AddItem(info, fullPath);
+                    // The renamed item is already in the project and the list, so only its file
+                    // is archived again, under the new name.
+                    projectService.AddProjectFile(archiveFolder, itemdata.Name, fullPath);
                 } else if (returnval && refoption == Refactoring.Copy) {
                     TemplateManager.CopyTemplate(itemdata.FullPath, newfilepath, out fullPath);
                     string info = Path.GetFileName(fullPath);

@@ -51,7 +51,7 @@ namespace Cymevio.Database.Main.Controls
 		DataSetManager dataSetManager = new DataSetManager();
 		ReportDesignerManager reportDesigner;        
         string subFileExtensin = ".dll";
-		string archiveFolder = "MasterData";
+		string archiveFolder = "Queries";
 		private DevComponents.DotNetBar.Controls.ListViewEx lvUsers;
 		private System.Windows.Forms.ColumnHeader columnHeader1;
         private Cymevio.Database.Provider.Logic.QueryMachine queryMachine = new QueryMachine();        
@@ -217,7 +217,7 @@ namespace Cymevio.Database.Main.Controls
            var path = tempfile.Substring(0, tempfile.Length - 4);                            
            if (queryType == NQueryType.SQL)
                 path += ".cymevio.sql";
-            else if (queryType == NQueryType.Json)
+            else if (queryType == NQueryType.JSON)
                 path += ".Cymevio.Json";            
             return path;
         }
@@ -351,7 +351,7 @@ namespace Cymevio.Database.Main.Controls
 
         private void btnAddJsonQuery_Click(object sender, EventArgs e)
         {
-            AddQuery(NQueryType.Json);
+            AddQuery(NQueryType.JSON);
         }
 
 		/// <summary>

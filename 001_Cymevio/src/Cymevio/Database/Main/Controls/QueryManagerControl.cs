@@ -38,7 +38,7 @@ namespace Cymevio.Database.Main.Controls
 		private DataSetManager dataSetManager = new DataSetManager();
         private ReportDesignerManager reportDesigner;
         private string subFileExtensin = ".repdef";
-		private string archiveFolder = "Archive";
+		private string archiveFolder = "Queries";
 		private QueryMachine queryMachine = new QueryMachine();
 		private string filter = "XML Report Files (*.repdef)|*.repdef";
 		
@@ -165,9 +165,9 @@ namespace Cymevio.Database.Main.Controls
             string name = new TempFile().Path;
             string s = name.Substring(0, name.Length - 4);
 
-            if (queryType == NQueryType.Sql)
+            if (queryType == NQueryType.SQL)
                 s += ".qrydef";
-            else if (queryType == NQueryType.Json)
+            else if (queryType == NQueryType.JSON)
                 s += ".qrydef";
             return s;
         }
@@ -263,7 +263,7 @@ namespace Cymevio.Database.Main.Controls
 		
 		void btnAddSQLQuery_Click(object sender, EventArgs e)
         {
-        	AddQuery(NQueryType.Sql);
+        	AddQuery(NQueryType.SQL);
         }
 		
         void AddQuery(NQueryType queryType)
@@ -292,7 +292,7 @@ namespace Cymevio.Database.Main.Controls
 
         void btnAddJsonQuery_Click(object sender, EventArgs e)
         {
-            AddQuery(NQueryType.Json);
+            AddQuery(NQueryType.JSON);
         }
 
 		bool ReportExists(NQueryItem repData)

@@ -454,7 +454,7 @@ namespace Cymevio.Database.Main.Controls
                 string wherestr = "";
                 // The data set is built before the report file exists; if this throws, the catch
                 // shows the error and no report item is added.
-                dataSetManager.GetDataSet(projectService, provider, tableList, true, ref wherestr);
+                dataSetManager.GetDataSet(projectService, provider, tableList, true, out wherestr);
                 // The wait cursor is reset only on the success path; an exception skips the reset
                 // below.
                 Cursor.Current = Cursors.WaitCursor;

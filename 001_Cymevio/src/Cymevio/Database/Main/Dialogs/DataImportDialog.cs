@@ -14,7 +14,7 @@ namespace Cymevio.Database.Main.Dialogs
     /// CSV import into a new or existing table: the file's columns are listed with the table
     /// column each goes to, which may be changed or cleared to leave the column out.
     /// </summary>
-    internal class DataImportDialog : TransferDialog
+    internal class DataImportDialog : InputDialog
     {
         private readonly IProgressBarService progress;
         private readonly TextBox txtFile;

@@ -10,7 +10,7 @@ namespace Cymevio.Database.Main.Dialogs
     /// Saves project item files to a folder, each under its item's name with its file's
     /// extension; a file of that name there is replaced.
     /// </summary>
-    internal class FileExportDialog : TransferDialog
+    internal class FileExportDialog : InputDialog
     {
         private readonly Dictionary<string, string> files;
         private readonly TextBox txtFolder;

@@ -11,7 +11,7 @@ namespace Cymevio.Database.Main.Dialogs
     /// Exports the rows of each checked table to a file of its name in the chosen folder, as CSV,
     /// XML or Excel.
     /// </summary>
-    internal class MultipleDataExportDialog : TransferDialog
+    internal class MultipleDataExportDialog : InputDialog
     {
         private static readonly string[] Extensions = { ".csv", ".xml", ".xls" };
         private readonly CheckedListBox clbTables;

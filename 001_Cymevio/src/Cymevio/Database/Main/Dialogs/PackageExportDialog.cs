@@ -13,7 +13,7 @@ namespace Cymevio.Database.Main.Dialogs
     /// Exports the checked tables of the current database, structure and rows, into one package
     /// file. A selected table, if given, starts checked.
     /// </summary>
-    internal class PackageExportDialog : TransferDialog
+    internal class PackageExportDialog : InputDialog
     {
         private readonly PackageExportSettings settings;
         private readonly CheckedListBox clbTables;

@@ -10,7 +10,7 @@ namespace Cymevio.Database.Main.Dialogs
     /// <summary>
     /// Imports a package's tables and rows into the current database.
     /// </summary>
-    internal class PackageImportDialog : TransferDialog
+    internal class PackageImportDialog : InputDialog
     {
         internal const string Filter = "Data packages (*.xml)|*.xml";
         private readonly TextBox txtFile;

@@ -12,7 +12,7 @@ namespace Cymevio.Database.Main.Dialogs
     /// Bulk import: loads the rows of an XML data file (a DataTable's or DataSet's XML, with or
     /// without its schema) into a new or existing table.
     /// </summary>
-    internal class XmlImportDialog : TransferDialog
+    internal class XmlImportDialog : InputDialog
     {
         private readonly TextBox txtFile;
         private readonly TextBox txtTable;

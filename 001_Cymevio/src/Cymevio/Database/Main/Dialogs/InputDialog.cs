@@ -10,16 +10,17 @@ using Cymevio.Framework.Services;
 namespace Cymevio.Database.Main.Dialogs
 {
     /// <summary>
-    /// The frame of the import and export dialogs: rows of a caption and an input, then OK and
-    /// Cancel. OK runs the dialog's work; an error is shown and the dialog stays open.
+    /// The frame of the input, import and export dialogs: rows of a caption and an input, then OK
+    /// and Cancel. OK runs the dialog's work; an error is shown above the buttons and the dialog
+    /// stays open.
     /// </summary>
-    internal abstract class TransferDialog : Form
+    internal abstract class InputDialog : Form
     {
         protected readonly DatabaseProvider provider;
         protected readonly IMessageService ims;
         private int top = 12;
 
-        protected TransferDialog(string title, DatabaseProvider provider, IMessageService ims)
+        protected InputDialog(string title, DatabaseProvider provider, IMessageService ims)
         {
             this.provider = provider;
             this.ims = ims;
@@ -96,6 +97,8 @@ namespace Cymevio.Database.Main.Dialogs
 
         protected void AddButtons()
         {
+            Label lbError = AddRow("lbError", "", new Label(), 34);
+            lbError.ForeColor = Color.Red;
             Button btnOk = new Button();
             btnOk.Name = "btnOk";
             btnOk.Text = "OK";
@@ -110,7 +113,7 @@ namespace Cymevio.Database.Main.Dialogs
                 }
                 catch (Exception exp)
                 {
-                    ims.ShowErrorDialog(exp);
+                    lbError.Text = exp.Message;
                 }
                 finally
                 {
