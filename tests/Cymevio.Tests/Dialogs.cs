@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -12,6 +13,21 @@ namespace Cymevio.Tests
         /// </summary>
         public static void OnShown(string title, Action<Func<string, Control>> inputs)
         {
+            WhenShown(title, form =>
+            {
+                Control Field(string name) => form.Controls.Find(name, false).Single();
+                inputs(Field);
+                ((Button)Field("btnOk")).PerformClick();
+                if (form.DialogResult == DialogResult.None)
+                    form.DialogResult = DialogResult.Cancel;
+            });
+        }
+
+        /// <summary>
+        /// Works on the window of that title once it shows.
+        /// </summary>
+        public static void WhenShown(string title, Action<Form> work)
+        {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += delegate
             {
@@ -19,13 +35,34 @@ namespace Cymevio.Tests
                 if (form == null)
                     return;
                 timer.Stop();
-                Control Field(string name) => form.Controls.Find(name, false).Single();
-                inputs(Field);
-                ((Button)Field("btnOk")).PerformClick();
-                if (form.DialogResult == DialogResult.None)
-                    form.DialogResult = DialogResult.Cancel;
+                work(form);
             };
             timer.Start();
+        }
+
+        /// <summary>
+        /// Clicks the toolbar or menu item of that text in a window's bars.
+        /// </summary>
+        public static void ClickItem(Form form, string text)
+        {
+            foreach (ToolStrip strip in All(form).OfType<ToolStrip>())
+                foreach (ToolStripItem item in strip.Items)
+                    if (item.Text == text)
+                    {
+                        item.PerformClick();
+                        return;
+                    }
+            throw new InvalidOperationException("No item " + text);
+        }
+
+        public static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                yield return control;
+                foreach (Control child in All(control))
+                    yield return child;
+            }
         }
     }
 }

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 namespace Charting.Templates
 {
     using Charting.Templates.Styles;
-    using Charting.Templates.Utils;
     using System.Windows.Forms.DataVisualization.Charting;
-    using Cymevio.Optimising;
     using System.Drawing.Imaging;
 
     /// <summary>

@@ -8,11 +8,7 @@ using Cymevio.Analytics.Framework;
 using Cymevio.Database.Provider;
 using Cymevio.Common.Framework.Settings;
 using Cymevio.Framework.Core;
-using Cymevio.Business.Logic.Esp;
-using Cymevio.Business.Logic.Dashboard;
 using Cymevio.Business.Logic.Report;
-using Cymevio.Business.Logic.Query;
-using Cymevio.BI.Logic.Report;
 
 namespace Cymevio.Business.Logic.Base
 {

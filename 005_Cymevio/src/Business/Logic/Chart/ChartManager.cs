@@ -101,6 +101,7 @@ namespace Cymevio.Business.Logic.Chart
                 }
                 MSChartDesignerForm cd = new MSChartDesignerForm();
                 cd.ChartPath = citem.FullPath;
+                cd.PreviewPath = citem.PreviewPath;
 
                 List<SourceData> tableList = new List<SourceData>();
                 tableList.Add(new SourceData(tableName, String.Empty));

@@ -143,13 +143,16 @@ namespace Cymevio.Analytics.Chart.Core
                 var chartdefinitionfile = tempFile2.Path;
 
                 // The container XML is stored under ChartDataName, the entry OpenFile and
-                // GetTableName read back.
-                SerializationUtility.SerializeXml<ChartDataContainer>(chartDataContainer, chartdefinitionfile);
+                // GetTableName read back, and the definition of an empty chart under ChartDefName.
+                SerializationUtility.SerializeXml<ChartDataContainer>(chartDataContainer, tchartdatafile);
+                using (var chart = new System.Windows.Forms.DataVisualization.Charting.Chart())
+                    chart.Serializer.Save(chartdefinitionfile);
 
-                FileStream fs = new FileStream(chartdefinitionfile, FileMode.Open, FileAccess.Read);
+                FileStream fs = new FileStream(tchartdatafile, FileMode.Open, FileAccess.Read);
                 // DotNetZip reads the stream only during Save, so it is closed after saving, not
                 // before.
                 zip.AddEntry(ChartDataName, fs);
+                zip.AddEntry(ChartDefName, File.ReadAllBytes(chartdefinitionfile));
                 
                 zip.AddEntry("MetaInfo.txt", "Version=1.0");
 

@@ -1,4 +1,3 @@
-using Nevron.Chart.WinForm;
 using System.Windows.Forms.DataVisualization.Charting;
 
 namespace Cymevio.Charting.Win

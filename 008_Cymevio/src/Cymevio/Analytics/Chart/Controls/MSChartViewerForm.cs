@@ -102,7 +102,7 @@ namespace Cymevio.Analytics.Chart.Controls
         /// </summary>
         private void btnSave_Click(object sender, EventArgs e)
         {
-            string file = GuiUtil.SaveFile("png", "Image File (*.png)|*.png");
+            string file = GuiUtil.SaveFile("Image File (*.png)|*.png", "png");
             // An empty path means the save dialog was cancelled, and nothing is written.
             if (file.Length == 0)
                 return;
@@ -279,7 +279,7 @@ namespace Cymevio.Analytics.Chart.Controls
             // btnSave
             // 
             this.btnSave.ButtonStyle = eButtonStyle.ImageAndText;
-            this.btnSave.Image = Cymevio.Charting.Win.Resources.save16;
+            this.btnSave.Image = Cymevio.Business.Main.Images.save16;
             this.btnSave.Name = "btnSave";
             this.btnSave.Text = "Save";
             this.btnSave.Click += new EventHandler(this.btnSave_Click);
@@ -287,7 +287,7 @@ namespace Cymevio.Analytics.Chart.Controls
             // btnPreview
             // 
             this.btnPreview.ButtonStyle = eButtonStyle.ImageAndText;
-            this.btnPreview.Image = Cymevio.Charting.Win.Resources.PrintPreviewHS;
+            this.btnPreview.Image = Cymevio.Business.Main.Images.PrintPreviewHS;
             this.btnPreview.Name = "btnPreview";
             this.btnPreview.Text = "Preview";
             this.btnPreview.Click += new EventHandler(this.btnPreview_Click);
@@ -296,7 +296,7 @@ namespace Cymevio.Analytics.Chart.Controls
             // 
             this.btnPrint.BeginGroup = true;
             this.btnPrint.ButtonStyle = eButtonStyle.ImageAndText;
-            this.btnPrint.Image = Cymevio.Charting.Win.Resources.printer;
+            this.btnPrint.Image = Cymevio.Business.Main.Images.printer;
             this.btnPrint.Name = "btnPrint";
             this.btnPrint.Text = "Print";
             this.btnPrint.Click += new EventHandler(this.btnPrint_Click);
@@ -304,7 +304,7 @@ namespace Cymevio.Analytics.Chart.Controls
             // miSave
             // 
             this.miSave.ButtonStyle = eButtonStyle.ImageAndText;
-            this.miSave.Image = Cymevio.Charting.Win.Resources.save16;
+            this.miSave.Image = Cymevio.Business.Main.Images.save16;
             this.miSave.Name = "miSave";
             this.miSave.Text = "Save";
             this.miSave.Click += new EventHandler(this.btnSave_Click);

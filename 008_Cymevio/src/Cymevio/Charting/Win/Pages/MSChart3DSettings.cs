@@ -38,6 +38,24 @@ namespace Cymevio.Charting.Win.Pages
         }
 
 
+        /// <summary>
+        /// Writes a changed check box back to the first area, so the chart shows the change.
+        /// </summary>
+        void CheckBox_CheckedChanged(object sender, EventArgs e)
+        {
+            var chart = MsContainer.ChartControl;
+            var mta = chart.ChartAreas[0];
+            if (sender == checkBox4)
+                mta.Area3DStyle.Enable3D = checkBox4.Checked;
+            else if (sender == checkBox3)
+                mta.AxisX.MajorGrid.Enabled = checkBox3.Checked;
+            else if (sender == checkBox2)
+                mta.AxisY.MajorGrid.Enabled = checkBox2.Checked;
+            else
+                mta.AxisY2.MajorGrid.Enabled = checkBox1.Checked;
+            chart.Invalidate();
+        }
+
         protected override void OnShowing(EventArgs e)
         {
             base.OnShowing(e);

@@ -1,0 +1,16 @@
+using System.Drawing;
+
+namespace Charting.Templates.Styles
+{
+    public class BlueChartAreaStyle : BaseChartAreaStyle
+    {
+        /// <summary>
+        /// Sets only the back colour of the base's chart area and leaves its other properties as
+        /// they are.
+        /// </summary>
+        public override void AddFeatreus()
+        {
+            chartArea1.BackColor = Color.RoyalBlue;
+        }
+    }
+}
