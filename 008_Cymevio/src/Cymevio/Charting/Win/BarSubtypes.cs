@@ -1,5 +1,3 @@
-using Cymevio.Optimising;
-
 namespace Cymevio.Charting.Win
 {
     /// <summary>

@@ -119,6 +119,7 @@ namespace Cymevio.Charting.Win
             this.chartTypeList.UseCompatibleStateImageBehavior = false;
             this.chartTypeList.View = System.Windows.Forms.View.Details;
             this.chartTypeList.SelectedIndexChanged += new System.EventHandler(this.ChartTypeList_SelectedIndexChanged);
+            this.chartTypeList.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ChartTypeList_MouseDown);
             // 
             // columnHeader1
             // 
@@ -165,7 +166,7 @@ namespace Cymevio.Charting.Win
             this.item2d,
             this.item3d});
             this.comboBoxItem1.Name = "comboBoxItem1";
-            this.comboBoxItem1.Click += new System.EventHandler(this.Combo2Dor3D_SelectedIndexChanged);
+            this.comboBoxItem1.SelectedIndexChanged += new System.EventHandler(this.Combo2Dor3D_SelectedIndexChanged);
             // 
             // item2d
             // 
@@ -253,9 +254,8 @@ namespace Cymevio.Charting.Win
 
             foreach (ChartSerieData sdata in cdata.Series)
             {
-                // Every added series gets the type of the stored chart type, not a type per
-                // series, so a bar chart gets only bar series.
-                nst = GetSerieType(cdata.ChartType);
+                // Each added series gets its own stored type.
+                nst = GetSerieType(sdata.SerieType);
                 ns = this.chartDocument.Charts[0].Series.Add(nst);
 
                 ns.Name = sdata.Name;
@@ -558,8 +558,12 @@ namespace Cymevio.Charting.Win
 			m_arrSubtypeArrays.Add(stockTypes);
 			m_arrSubtypeArrays.Add(floatBarTypes);
 			m_arrSubtypeArrays.Add(gridSurfaceTypes);
-			m_arrSubtypeArrays.Add(smoothLineTypes);
-			m_arrSubtypeArrays.Add(stepLineTypes);
+			// Each array stands at its WizardChartType position; types with no subtypes listed
+			// get an empty one.
+			while (m_arrSubtypeArrays.Count <= (int)WizardChartType.wctStepLine)
+				m_arrSubtypeArrays.Add(new WizardTypeInfo[0]);
+			m_arrSubtypeArrays[(int)WizardChartType.wctSmoothLine] = smoothLineTypes;
+			m_arrSubtypeArrays[(int)WizardChartType.wctStepLine] = stepLineTypes;
 		}
         #endregion
 
@@ -785,8 +789,8 @@ namespace Cymevio.Charting.Win
 
 		private void Combo2Dor3D_SelectedIndexChanged(object sender, System.EventArgs e)
 			{
-			// Index 0 is "2D Charts" and any other index is 3D. This handler also runs on the bar
-			// combo's Click, so it reads the combo's current index each time.
+			// Index 0 is "2D Charts" and any other index is 3D. This handler runs for both combos,
+			// so it reads the bar combo's current index each time.
 			if (this.comboBoxItem1.SelectedIndex == 0)
 				{
 				m_Enable3D = false;

@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Drawing;
 using System.IO;
@@ -6,14 +7,15 @@ using System.Windows.Forms.DataVisualization.Charting;
 using DevComponents.DotNetBar;
 using Cymevio.Analytics.Chart.Core;
 using Cymevio.Analytics.Chart.Core.Data;
+using Cymevio.Charting.Core.Data;
 using Cymevio.Charting.Win;
 
 namespace Cymevio.Analytics.Chart.Controls
 {
     /// <summary>
     /// The chart designer: a new chart for a table, or a chart file opened, shown beside the side
-    /// panel where its type, series, title, legend and 3D are set. Save writes the chart file and,
-    /// where a preview path is given, a picture of the chart there.
+    /// panel where its type, series, title, legend and 3D are set, or through the chart wizard.
+    /// Save writes the chart file and, where a preview path is given, a picture of the chart there.
     /// </summary>
     public class MSChartDesignerForm : Form
     {
@@ -36,11 +38,15 @@ namespace Cymevio.Analytics.Chart.Controls
             btnSave.ButtonStyle = eButtonStyle.ImageAndText;
             btnSave.Image = Cymevio.Business.Main.Images.save16;
             btnSave.Click += delegate { SaveChart(); };
+            ButtonItem btnWizard = new ButtonItem();
+            btnWizard.Name = "btnWizard";
+            btnWizard.Text = "Chart Wizard";
+            btnWizard.Click += delegate { RunWizard(); };
             ButtonItem btnClose = new ButtonItem();
             btnClose.Name = "btnClose";
             btnClose.Text = "Close";
             btnClose.Click += delegate { Close(); };
-            bar.Items.AddRange(new BaseItem[] { btnSave, btnClose });
+            bar.Items.AddRange(new BaseItem[] { btnSave, btnWizard, btnClose });
             settings.Dock = DockStyle.Left;
             settings.ChartControl = msChartControl.Chart;
             msChartControl.Dock = DockStyle.Fill;
@@ -90,6 +96,31 @@ namespace Cymevio.Analytics.Chart.Controls
             ChartData.TableName = tableName;
             msChartControl.Chart.ChartAreas.Add(new ChartArea("Default"));
             msChartControl.Chart.Legends.Add(new Legend());
+        }
+
+        /// <summary>
+        /// The wizard chooses the chart's type, subtype and 3D; its type is given to every series
+        /// (the wizard's "Bar" is a column chart). Cancel keeps the chart as it was.
+        /// </summary>
+        public void RunWizard()
+        {
+            string type = ChartData.ChartType, subType = ChartData.ChartSubType;
+            bool enable3D = ChartData.Enable3D;
+            using (ChartWizardForm wizard = new ChartWizardForm(ChartData, DataTable))
+                if (wizard.ShowDialog(this) != DialogResult.OK)
+                {
+                    ChartData.ChartType = type;
+                    ChartData.ChartSubType = subType;
+                    ChartData.Enable3D = enable3D;
+                    return;
+                }
+            SerieChartType serieType;
+            if (Enum.TryParse(ChartData.ChartType == "Bar" ? "Column" : ChartData.ChartType.Replace(" ", ""), out serieType))
+                foreach (ChartSerieData serie in ChartData.Series)
+                    serie.ChartType = serieType;
+            foreach (ChartArea area in msChartControl.Chart.ChartAreas)
+                area.Area3DStyle.Enable3D = ChartData.Enable3D;
+            msChartControl.VisualizeChart();
         }
 
         public void SaveChart()
