@@ -165,7 +165,7 @@ namespace Cymevio.Database.Main.Controls
             {
                 repData.FullPath = GetTempFileName(chartExt);
                 repData.PreviewName = GetSubFileName(repData.Name);
-                repData.PreviewPath = GetSubFileName(repData.FullPath);
+                repData.PreviewPath = repData.FullPath + "_Preview.png";
             }
         }
 
