@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using Cymevio.BI.Data.Report;
@@ -50,7 +51,10 @@ namespace Cymevio.BI.Reporting
                 // the registered data.
                 report.Compile();
                 report.Render(false);
-                report.ExportDocument(Stimulsoft.Report.StiExportFormat.Pdf, exportFullPath);
+                // The file's extension names the format (e.g. ".xml" or ".Png"); PDF otherwise.
+                RepExportFormat format;
+                Enum.TryParse(Path.GetExtension(exportFullPath).TrimStart('.'), true, out format);
+                report.ExportDocument(ReportUtility.GetExportFormat(format), exportFullPath);
             }
             finally
             {

@@ -73,7 +73,7 @@ namespace Cymevio.Database.Main.Controls
         private DataSetManager dataSetManager = new DataSetManager();
         private ReportDesignerManager reportDesigner;
         private string subFileExtensin = ".docrep";
-        private string ext = "*.rep";
+        private string ext = ".rep";
         private string filter = "Report |*.rep";
 
         /// <summary>
@@ -513,13 +513,13 @@ namespace Cymevio.Database.Main.Controls
         private void GetTempFile(NReportItem repData)
         {
             // Temp paths are assigned once per item and kept on it, so later views, edits and
-            // previews reuse the same extracted files. The preview name and path are derived from
-            // the report name and temp path by GetSubFileName.
+            // previews reuse the same extracted files. The preview name comes from GetSubFileName;
+            // the preview path is where the designer saves the thumbnail, beside the report file.
             if (string.IsNullOrEmpty(repData.FullPath))
             {
                 repData.FullPath = GetTempFileName(ext);
                 repData.PreviewName = GetSubFileName(repData.Name);
-                repData.PreviewPath = GetSubFileName(repData.FullPath);
+                repData.PreviewPath = repData.FullPath + "_Preview.png";
             }
         }
 
