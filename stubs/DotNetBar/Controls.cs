@@ -352,6 +352,26 @@ namespace DevComponents.DotNetBar.Controls
             }
         }
 
+        /// <summary>
+        /// The panel with everything on it, drawn into the bitmap. (Mono's Control.DrawToBitmap
+        /// draws a control without its children, so each visible child is drawn in turn.)
+        /// </summary>
+        public new void DrawToBitmap(Bitmap bitmap, Rectangle targetBounds)
+        {
+            DrawWithChildren(this, bitmap, targetBounds.Location);
+        }
+
+        private static void DrawWithChildren(Control control, Bitmap bitmap, Point at)
+        {
+            control.DrawToBitmap(bitmap, new Rectangle(at, control.Size));
+            for (int i = control.Controls.Count - 1; i >= 0; i--)
+            {
+                Control child = control.Controls[i];
+                if (child.Visible)
+                    DrawWithChildren(child, bitmap, new Point(at.X + child.Left, at.Y + child.Top));
+            }
+        }
+
         public Rectangle OpenBounds
         {
             get { return isOpen ? Bounds : openBounds; }

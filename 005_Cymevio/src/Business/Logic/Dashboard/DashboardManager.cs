@@ -8,26 +8,18 @@ using Cymevio.Database.Logic.Import;
 using Cymevio.Database.Provider;
 using Cymevio.Analytics.Chart.Core;
 using Cymevio.Analytics.Framework;
-using Cymevio.Database.Shared.Controls.Dialogs;
-using Cymevio.Database.Shared.Logic;
 using Cymevio.Framework.Base;
 using Cymevio.Business.Logic.Base;
 using Cymevio.Framework.Services;
 using Cymevio.Framework.Core;
 using System.Windows.Forms;
 using Cymevio.Analytics.Dashboard.Gui.Win;
-using Cymevio.BI.Dashboard.Logic.Project;
 using Cymevio.Business.Logic.Project;
 using Cymevio.Business.Data.Project;
-using Cymevio.Analytics.Pivot.Gui.Win;
-using Cymevio.Database.Logic.Analyze;
 using Cymevio.Analytics.Dashboard.Controls.Dialogs;
 using Cymevio.Business.Data.Base;
-using Cymevio.BI.Data.Olap;
-using Cymevio.BI.Data.Pivot;
 using Cymevio.BI.Data.Report;
 using System.IO;
-using Cymevio.Analytics.Data;
 using Cymevio.Common.IO;
 
 namespace Cymevio.Business.Logic.Dashboard          

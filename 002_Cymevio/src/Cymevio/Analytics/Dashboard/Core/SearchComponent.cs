@@ -18,7 +18,6 @@ using Cymevio.Analytics.Framework;
 
 using Cymevio.Analytics.Dashboard.Core.Data;
 
-using Cymevio.Analytics.Dashboard.Core.Base;
 using Cymevio.Analytics.Dashboard.Core.Logic;
 using Cymevio.Analytics.Dashboard.Core.Visualizer;
 

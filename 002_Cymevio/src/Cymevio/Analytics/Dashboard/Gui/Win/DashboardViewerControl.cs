@@ -13,17 +13,13 @@ using Cymevio.Business.Logic.Project;
 using Cymevio.Framework.Services;
 using Cymevio.Analytics.Dashboard.Core;
 using Cymevio.Analytics.Dashboard.Core.Visualizer;
-using Cymevio.Database.Shared.Win.Gui;
 using Cymevio.Database.Shared.Win.Search;
 using Cymevio.Dashboard.Core;
-using Cymevio.Dashboard.Core.Data;
-using Cymevio.Business.Logic.Data;
 
 using Cymevio.Analytics.Dashboard.Core.Data;
 using Cymevio.Analytics.Dashboard.Controls;
 
 using Cymevio.Analytics.Dashboard.Core.Logic;
-using Cymevio.Common.OleDb;
 using Cymevio.Common.Utility;
 
 

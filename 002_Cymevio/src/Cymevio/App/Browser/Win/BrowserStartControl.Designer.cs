@@ -1,6 +1,6 @@
 namespace Cymevio.App.Browser.Win
 {
-    partial class StartControl
+    partial class BrowserStartControl
     {
         /// <summary> 
         /// Required designer variable.
@@ -107,14 +107,14 @@ namespace Cymevio.App.Browser.Win
             this.btnSettings.Text = "Settings";
             this.btnSettings.Visible = false;
             // 
-            // StartControl
+            // BrowserStartControl
             // 
             this.AutoScroll = true;
             this.BackColor = System.Drawing.Color.SteelBlue;
             this.Controls.Add(this.bar1);
             this.Controls.Add(this.itemPanel1);
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.Name = "StartControl";
+            this.Name = "BrowserStartControl";
             this.Size = new System.Drawing.Size(851, 645);
             this.SlideOutButtonVisible = false;
             this.SlideSide = DevComponents.DotNetBar.Controls.eSlideSide.Right;

@@ -23,13 +23,13 @@ using Cymevio.Analytics.Dashboard.Controls.Dialogs;
 
 namespace Cymevio.App.Browser.Win
 {
-    public partial class StartControl : SlidePanel
+    public partial class BrowserStartControl : SlidePanel
     {
         BrowserFrame dbViewerForm;
         Random RandGen;
         #region Basic Function
 
-        public StartControl()
+        public BrowserStartControl()
         {
             // One generator is shared for the control's lifetime. Random instances created in
             // quick succession can share a time-based seed and repeat the same colours.
@@ -54,11 +54,12 @@ namespace Cymevio.App.Browser.Win
             foreach (NDashboardItem db in project.Dashboards )
             {
                 //extract to image
-                db.PreviewName = db.Name + ".jpg";
+                // The preview as the Dashboards panel stores it: the dashboard's name with "_sub",
+                // in the dashboards' folder.
+                db.PreviewName = db.Name + "_sub";
                 // GetTempFileName creates a new empty file with a unique name on every call. The
                 // preview is extracted into it.
                 db.PreviewPath = Path.GetTempFileName();
-                projectManager.ExtractFile("Dashboard", db.PreviewName, db.PreviewPath);
                 
                 // For example, "Sales.xml" becomes the tile text "Sales".
                 string text = Path.GetFileNameWithoutExtension (db.Name);
@@ -76,8 +77,9 @@ namespace Cymevio.App.Browser.Win
                 Image image = null;
                 try
                 {
-                    // If the preview cannot be read, the exception is swallowed and image stays
-                    // null, so the frame has no background.
+                    // If the preview is missing or cannot be read, the exception is swallowed and
+                    // image stays null, so the frame has no background.
+                    projectManager.ExtractFile(DashboardManager.URL_DASHBOARD, db.PreviewName, db.PreviewPath);
                     Bitmap map = new Bitmap(db.PreviewPath);
                     image = map.GetThumbnailImage(250, 150, null, IntPtr.Zero);
                     // Disposing the source bitmap releases its lock on the temp file. The

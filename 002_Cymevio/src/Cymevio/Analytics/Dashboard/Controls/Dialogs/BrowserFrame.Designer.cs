@@ -7,7 +7,7 @@ using DevComponents.DotNetBar;
 
 namespace Cymevio.Analytics.Dashboard.Controls.Dialogs
 {
-    public partial class AppBrowser
+    public partial class BrowserFrame
     {
         /// <summary>
         /// Required designer variable.
@@ -36,7 +36,7 @@ namespace Cymevio.Analytics.Dashboard.Controls.Dialogs
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AppBrowser));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BrowserFrame));
             this.pageSlider = new DevComponents.DotNetBar.Controls.PageSlider();
             this.bar1 = new DevComponents.DotNetBar.Bar();
             this.labelItem1 = new DevComponents.DotNetBar.LabelItem();
@@ -113,7 +113,7 @@ namespace Cymevio.Analytics.Dashboard.Controls.Dialogs
             this.startControl.TabIndex = 3;
             this.startControl.UsesBlockingAnimation = false;
             // 
-            // AppBrowser
+            // BrowserFrame
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -122,7 +122,7 @@ namespace Cymevio.Analytics.Dashboard.Controls.Dialogs
             this.Controls.Add(this.bar1);
             this.Controls.Add(this.startControl);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
-            this.Name = "AppBrowser";
+            this.Name = "BrowserFrame";
             this.Text = "Cymevio - Análise e apresentação";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             this.Load += new System.EventHandler(this.DashboardViewerForm_Load);

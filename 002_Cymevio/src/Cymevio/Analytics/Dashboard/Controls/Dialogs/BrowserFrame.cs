@@ -21,7 +21,7 @@ using DevComponents.DotNetBar.Metro;
 
 namespace Cymevio.Analytics.Dashboard.Controls.Dialogs
 {
-    public partial class AppBrowser : Form
+    public partial class BrowserFrame : Form
     {
         #region Variables
 
@@ -38,7 +38,7 @@ namespace Cymevio.Analytics.Dashboard.Controls.Dialogs
 
         #region Methods
 
-        public AppBrowser()
+        public BrowserFrame()
         {
             InitializeComponent();
 
@@ -178,7 +178,7 @@ namespace Cymevio.Analytics.Dashboard.Controls.Dialogs
             // The click handler reads the target page back from Tag, so Tag must always hold a
             // PageSliderPage or the cast gives null.
             btn.Tag = page1;
-            btn.Image = Properties.Resources.Dashboard_16x16;
+            btn.Image = Cymevio.Business.Main.Images.Dashboard_16x16;
             btn.ButtonStyle = eButtonStyle.ImageAndText;
             // The button count keeps names distinct when two pages share a dashboard name, e.g.
             // "btnStart" plus 1 gives "btnStart1" for the first button after the title label.
@@ -237,16 +237,20 @@ namespace Cymevio.Analytics.Dashboard.Controls.Dialogs
 
         public void InitViewer()
         {
-            ProjectBrowseForm dlg = new ProjectBrowseForm();
-            // On cancel, project and projectManager keep their earlier values, null on first show,
-            // and are still handed to the start panel.
-            if (dlg.ShowDialog() == DialogResult.OK)
+            // A project is asked for only when none was given; on cancel there is none, and the
+            // start panel stays empty.
+            if (this.project == null)
             {
-                this.project = dlg.project;
-                this.projectManager = dlg.projectManager;
+                ProjectBrowseForm dlg = new ProjectBrowseForm();
+                if (dlg.ShowDialog() == DialogResult.OK)
+                {
+                    this.project = dlg.project;
+                    this.projectManager = dlg.projectManager;
+                }
             }
 
-            startControl.AddDashboards(this, this.projectManager, this.project);
+            if (this.project != null)
+                startControl.AddDashboards(this, this.projectManager, this.project);
 
             this.styleManager1.ManagerStyle = Style;
         }
