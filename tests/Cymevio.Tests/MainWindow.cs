@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Cymevio.Analytics.Framework;
 using Cymevio.Business.Data.Base;
@@ -115,7 +116,7 @@ namespace Cymevio.Tests
         public void PopulateTables() { }
         public void PopulateViews() { }
         public void ChangeDatabase(string dbName) { }
-        public ConnectionData GetConnection(string connId) => null;
+        public ConnectionData GetConnection(string connId) => Project.ConnectionContainer.Connections.First(connection => connection.Id == connId);
         public void Disconnect() { }
         public void RefreshList() { }
         public bool Connect() => false;

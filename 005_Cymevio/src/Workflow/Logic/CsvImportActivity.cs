@@ -11,8 +11,7 @@ using Cymevio.Business.Logic.Activities;
 namespace Cymevio.Workflow.Logic
 {
     /// <summary>
-    /// Imports a CSV file into TargetTable using the connection the project service returns for an
-    /// empty id.
+    /// Imports a CSV file into TargetTable over the project connection ConnectionId names.
     /// </summary>
     [ActivitiyCategory(ActivityCategory.Common)]
     public sealed class CsvImportActivity : NativeActivity
@@ -42,12 +41,11 @@ namespace Cymevio.Workflow.Logic
             ilog.Log("Executing CsvImportActivity...");
 
             string csvFile = context.GetValue(this.CsvFile);
-            // The CsvFolder and ConnectionId arguments are read or declared but do not affect the
-            // import.
+            // The CsvFolder argument is read but does not affect the import.
             context.GetValue(this.CsvFolder);
             string tableName = context.GetValue(this.TargetTable);
 
-            ConnectionData cdata = ips.GetConnection("");
+            ConnectionData cdata = ips.GetConnection(context.GetValue(this.ConnectionId));
 
             using (DatabaseProvider provider = ProviderFactory.CreateProvider(cdata.ProviderType))
             {
@@ -60,7 +58,7 @@ namespace Cymevio.Workflow.Logic
                 im.OnEIEvent += new Cymevio.Framework.Base.BaseIEManager.EIEventHandler(csvImport_OnEIEvent);
                 im.OnEIEventFinished+= new Cymevio.Framework.Base.BaseIEManager.EIEventFinisHandler(csvImport_OnEIEventFinished);
             
-                im.ImportData(csvFile, tableName, null, new CsvImportParameters());
+                im.ImportData(csvFile, tableName, provider, new CsvImportParameters());
                 
                 // This line is skipped if ImportData throws, and the provider is then only
                 // disposed by the using block.

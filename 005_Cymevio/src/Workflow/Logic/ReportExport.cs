@@ -51,10 +51,11 @@ namespace Cymevio.Workflow.Logic
             
             NReportItem ri = new NReportItem();
             ri.Name = reportName;
-            // The report is copied from the project's "Reports" folder into a temp file path. The
+            // The report is copied from the project's "Report" folder, where the Reports panel
+            // archives it, into a temp file path. The
             // TempFile object is not disposed here.
             ri.FullPath = new TempFile().Path;
-            ips.GetProjectFile("Reports", ri.Name, ri.FullPath);
+            ips.GetProjectFile("Report", ri.Name, ri.FullPath);
 
             string filePath = System.IO.Path.Combine(exportFolder, System.IO.Path.GetFileNameWithoutExtension(reportName) + exportExtension + "." + exportFormat);
             ReportManager rm = new ReportManager(ims);

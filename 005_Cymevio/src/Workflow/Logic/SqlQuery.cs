@@ -1,5 +1,4 @@
 using System.Activities;
-using Cymevio.Analytics.Data;
 using Cymevio.Analytics.Framework;
 using Cymevio.Business.Data.Query;
 using Cymevio.Common.IO;
@@ -14,8 +13,8 @@ using Cymevio.Business.Logic.Activities;
 namespace Cymevio.Workflow.Logic
 {
     /// <summary>
-    /// Runs a saved query from the project and outputs its DataSet, using the connection returned
-    /// for an empty id.
+    /// Runs a saved query from the project and outputs its DataSet, over the project connection
+    /// ConnectionId names.
     /// </summary>
     public sealed class SqlQuery : CodeActivity
     {
@@ -41,7 +40,7 @@ namespace Cymevio.Workflow.Logic
             qi.Name = name;                                      
             qi.FullPath = new TempFile().Path;
             ips.GetProjectFile("Queries", qi.Name, qi.FullPath);            
-            ConnectionData cdata = ips.GetConnection("");
+            ConnectionData cdata = ips.GetConnection(context.GetValue(this.ConnectionId));
                        
             try
             {                

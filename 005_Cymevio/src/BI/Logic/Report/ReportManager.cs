@@ -177,6 +177,9 @@ namespace Cymevio.BI.Logic.Report
             repexp.LoadReport(repData.FullPath);
             repexp.GetTableList();
             List<DataSet> dataSetList = new List<DataSet>();
+            // The report's sources read "MainDataSet.<table>", the name DataSetManager gives the
+            // data of reports, so the caller's data set is registered under it.
+            dataSet.DataSetName = "MainDataSet";
             // The single data set is passed as a one-element list.
             dataSetList.Add(dataSet);
             repexp.ExportReport(provider, dataSetList, repData, exportFullPath, true);

@@ -1,7 +1,4 @@
 using System;
-using System.Activities.Presentation.Model;
-using System.Activities.Presentation.View;
-using System.Activities.Presentation.PropertyEditing;
 using System.Activities;
 using System.Activities.Statements;
 using Cymevio.Database.Provider;

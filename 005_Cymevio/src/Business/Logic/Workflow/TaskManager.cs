@@ -7,18 +7,11 @@ using Cymevio.Database.Logic.Import;
 using Cymevio.Database.Provider;
 using Cymevio.Analytics.Chart.Core;
 using Cymevio.Analytics.Framework;
-using Cymevio.Database.Shared.Controls.Dialogs;
-using Cymevio.Database.Shared.Logic;
 using Cymevio.Workflow.Core;
 using Cymevio.Framework.Base;
 using Cymevio.Business.Logic.Base;
-using Cymevio.Business.Logic.Query;
 using Cymevio.Framework.Services;
 using Cymevio.Framework.Core;
-using Cymevio.BI.Logic.Olap;
-using Cymevio.Database.Logic.Analyze;
-using Cymevio.BI.Logic.Dashboard;
-using Cymevio.Analytics.Data;
 using Cymevio.Workflow.Designer;
 using Cymevio.Business.Data.Workflow;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.Windows.Forms;
+using Cymevio.BI.Data.Chart;
 using Cymevio.Business.Data.Base;
 using Cymevio.Business.Data.Workflow;
 using Cymevio.Business.Logic.Base;
@@ -10,7 +11,6 @@ using Cymevio.Framework.Services;
 using Cymevio.Workflow.Core;
 using Cymevio.Workflow.Logic;
 using Cymevio.Workflow.Designer;
-using Cymevio.Workflow.Wpf;
 using Cymevio.Business.Main;
 using Cymevio.Analytics.Framework;
 using Cymevio.Business.Logic.Activities;

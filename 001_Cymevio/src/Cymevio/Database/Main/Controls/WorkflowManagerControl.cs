@@ -85,7 +85,7 @@ namespace Cymevio.Database.Main.Controls
         /// preview. Add, update, get and delete calls must all use the same value.
         /// </summary>
         private string archiveFolder = "Workflow_ui";
-        private string chartExt = "nwf";
+        private string chartExt = ".nwf";
         private string filter = "Cymevio Analytics Chart (*.nwf)|*.nwf";
         private DataSetManager dataSetManager = new DataSetManager();
 
