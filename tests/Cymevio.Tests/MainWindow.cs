@@ -9,6 +9,7 @@ using Cymevio.Business.Data.Project;
 using Cymevio.Business.Logic.Project;
 using Cymevio.Framework.Data;
 using Cymevio.Database.Provider;
+using Cymevio.Database.Main;
 using Cymevio.Database.Provider.Data;
 using Cymevio.Framework.Services;
 
@@ -19,7 +20,7 @@ namespace Cymevio.Tests
     /// show, the messages it showed, the progress it was told, and the project's files kept by a
     /// project manager as the main window keeps them.
     /// </summary>
-    public class MainWindow : IFrameworkServiceProvider, IMainService, IMessageService, IProgressBarService, IProjectService
+    public class MainWindow : IFrameworkServiceProvider, IMainService, IMessageService, IProgressBarService, IProjectService, IConnectionService
     {
         private readonly BIProjectManager projectManager;
 
@@ -120,7 +121,8 @@ namespace Cymevio.Tests
         public void Disconnect() { }
         public void RefreshList() { }
         public bool Connect() => false;
-        public bool Connect(ConnectionData cd) => false;
+        public ConnectionData Connected { get; private set; }
+        public bool Connect(ConnectionData cd) { Connected = cd; return true; }
         public bool NewProject() => false;
         public void OpenProject() { }
         public bool OpenProject(string filePath) => projectManager.OpenProject(filePath) != null;
@@ -138,5 +140,11 @@ namespace Cymevio.Tests
         public void ShowProperties(object obj) { }
         public void AddAnaItem(BaseAnaItem item) { }
         public void RemoveAnaItem(BaseAnaItem item) { }
+
+        public string ProjectFilePath { get; set; }
+        public NProjectDefinition ProjectCurrent { get => Project; set { } }
+        public void RemoveConnection(ConnectionData data) => Project.ConnectionContainer.Connections.Remove(data);
+        public void AddConnection(Control parent) { }
+        public void EditConnection(Control parent, ConnectionData data) { }
     }
 }

@@ -36,6 +36,7 @@ namespace Cymevio.Database.Main.Dialogs
         protected T AddRow<T>(string name, string caption, T input, int height) where T : Control
         {
             Label label = new Label();
+            label.Name = "caption" + name;
             label.Text = caption;
             label.SetBounds(12, top + 3, 110, 20);
             input.Name = name;
