@@ -2,6 +2,7 @@
 // the tree is a Windows Forms TreeView and its nodes are TreeNodes, with the members the program
 // uses on top.
 using System;
+using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -66,6 +67,11 @@ namespace DevComponents.AdvTree
             get { return base.Parent as Node; }
         }
 
+        public new NodeCollection Nodes
+        {
+            get { return new NodeCollection(base.Nodes); }
+        }
+
         internal void ShowImage()
         {
             int shown = IsExpanded && imageExpandedIndex >= 0 ? imageExpandedIndex : imageIndex;
@@ -74,8 +80,61 @@ namespace DevComponents.AdvTree
         }
     }
 
+    /// <summary>
+    /// The child nodes of a tree or a node, as Nodes.
+    /// </summary>
+    public class NodeCollection : IEnumerable
+    {
+        private readonly TreeNodeCollection nodes;
+
+        internal NodeCollection(TreeNodeCollection nodes)
+        {
+            this.nodes = nodes;
+        }
+
+        public Node this[int index]
+        {
+            get { return (Node)nodes[index]; }
+        }
+
+        public int Count
+        {
+            get { return nodes.Count; }
+        }
+
+        public int Add(Node node)
+        {
+            return nodes.Add(node);
+        }
+
+        public void Remove(Node node)
+        {
+            nodes.Remove(node);
+        }
+
+        public bool Contains(Node node)
+        {
+            return nodes.Contains(node);
+        }
+
+        public void Clear()
+        {
+            nodes.Clear();
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return nodes.GetEnumerator();
+        }
+    }
+
     public class AdvTree : TreeView, ISupportInitialize
     {
+        public new NodeCollection Nodes
+        {
+            get { return new NodeCollection(base.Nodes); }
+        }
+
         public AdvTree()
         {
             BackgroundStyle = new ElementStyle();

@@ -11,7 +11,6 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;
 using App;
 using Cymevio.Business.Main;
-using Cymevio.Common.Configuration;
 using Cymevio.Common.Gui;
 using Cymevio.Common.Reflection;
 using Cymevio.Common.Utility;
@@ -21,16 +20,13 @@ using Cymevio.Database.Main.Data.Settings;
 using Cymevio.Database.Provider;
 using Cymevio.Database.Provider.Data;
 using Cymevio.Database.Provider.Data.Database;
-using Cymevio.Database.Provider.Data.Database.Codes;
 using Cymevio.Database.Provider.Util;
 using Cymevio.Framework;
 using Cymevio.Framework.Core;
 using Cymevio.Framework.Data;
 using Cymevio.Framework.Dialogs;
-using Cymevio.Framework.Misc;
 using Cymevio.Framework.Query;
 using Cymevio.Framework.Services;
-using Cymevio.Framework.Utility;
 using Cymevio.Business.Logic.Project;
 
 namespace Cymevio.Database.Main
@@ -63,6 +59,24 @@ namespace Cymevio.Database.Main
             AppPath = Application.StartupPath;
             AppUserManualPath = AppPath + @"\Help";
             Providers = new List<ProviderType>();
+        }
+
+        /// <summary>
+        /// Keeps the main window, the project manager, the workbench and the settings; creates the
+        /// connection worker and the progress manager, and fills the provider list.
+        /// </summary>
+        public ApplicationManager(Form mainFrame, BIProjectManager projectManager, WorkbenchManager editorManager, AppSettings settings)
+        {
+            this.mainFrame = mainFrame;
+            this.projectManager = projectManager;
+            this.editorManager = editorManager;
+            appSettings = settings;
+            productWorkspace = settings.GeneralSettings.Workspace;
+            trialMsg = LicenseManager.LicenseInfo;
+            connectionWorker = new BackgroundWorker();
+            InitConnectionWorker();
+            progBarMan = new ProgressBarManager();
+            InitProviders();
         }
 
         //**********************  connection event  *********************

@@ -99,7 +99,7 @@ namespace Cymevio.Database.Main
 
             BuildInfo = Localized.BuildNo + Application.ProductVersion;
             LicenseInfo = _licInfo;
-            App.Program.SetLicenseInfo(LicenseInfo);
+            global::App.Program.SetLicenseInfo(LicenseInfo);
         }
     }
 }

@@ -11,10 +11,7 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro;
 using DevComponents.DotNetBar.Metro.ColorTables;
 using DevComponents.DotNetBar.Rendering;
-using Cymevio.Analytics.Data.Import.Xml;
 using Cymevio.Analytics.Framework;
-using Cymevio.Analytics.Logic.Win.Dialogs;
-using Cymevio.Analytics.Reporting.Templates;
 using Cymevio.Business.Data.Base;
 using Cymevio.Business.Data.Project;
 using Cymevio.Business.Logic.Project;
@@ -27,6 +24,7 @@ using Cymevio.Common.Gui;
 using Cymevio.Common.Util;
 using Cymevio.Database.Logic.Win.Dialogs;
 using Cymevio.Database.Main.Controls;
+using Cymevio.Database.Data.Settings;
 using Cymevio.Database.Main.Data.Settings;
 using Cymevio.Database.Main.Dialogs;
 using Cymevio.Database.Main.Service;
@@ -40,7 +38,6 @@ using Cymevio.Framework.Data;
 using Cymevio.Framework.Dialogs;
 using Cymevio.Framework.Query;
 using Cymevio.Framework.Services;
-using Cymevio.Workflow.Gui.Wpf;
 using db = Cymevio.Database.Provider;
 using Image = System.Drawing.Image;
 
@@ -254,7 +251,7 @@ namespace Cymevio.Database.Main
 
 		public bool TrialExpired()
 		{
-			return db.LicenseManager.TrialExpired;
+			return LicenseManager.TrialExpired;
 		}
 
 		/// <summary>
@@ -263,13 +260,13 @@ namespace Cymevio.Database.Main
 		/// </summary>
 		public bool CheckFreeVersion()
 		{
-			if (db.LicenseManager.TrialExpired)
+			if (LicenseManager.TrialExpired)
 			{
 				TrialExpiredForm f2 = new TrialExpiredForm(this);
 				f2.SetLogo(Images.BIStudioLogo);
 				f2.ShowDialog();
 			}
-			return db.LicenseManager.TrialExpired;
+			return LicenseManager.TrialExpired;
 		}
 
 		public string FormatDataViewTitle(string name)
@@ -734,16 +731,16 @@ namespace Cymevio.Database.Main
 		/// </summary>
 		public bool CheckExpirationDaysLockAndExit()
 		{
-			if (db.LicenseManager.TrialExpired)
+			if (LicenseManager.TrialExpired)
 			{
 				AppManager.CheckFreeVersion();
 				Application.Exit();
 				return false;
 			}
 
-			if (!db.LicenseManager.IsLicensed)
+			if (!LicenseManager.IsLicensed)
 			{
-				if (db.LicenseManager.DaysLeft < 45)
+				if (LicenseManager.DaysLeft < 45)
 					AppManager.ShowTrialWindow();
 				return false;
 			}
@@ -1081,7 +1078,7 @@ namespace Cymevio.Database.Main
 			miFulltextSearch.Enabled = enable;
 			btnFulltextSearch.Enabled = enable;
 
-			if (db.LicenseManager.TrialExpired && !db.LicenseManager.IsEnterpriseLicensed)
+			if (LicenseManager.TrialExpired && !LicenseManager.IsEnterpriseLicensed)
 			{
 				miFulltextSearch.Visible = false;
 				btnFulltextSearch.Visible = false;
@@ -1622,12 +1619,12 @@ namespace Cymevio.Database.Main
 
 		public bool IsDemoVersion
 		{
-			get { return db.LicenseManager.IsLicensed; }
+			get { return LicenseManager.IsLicensed; }
 		}
 
 		public bool IsEnterpriseLicense
 		{
-			get { return db.LicenseManager.IsEnterpriseLicensed; }
+			get { return LicenseManager.IsEnterpriseLicensed; }
 		}
 
 		/// <summary>

@@ -66,5 +66,18 @@ namespace Cymevio.Common.Framework.Controls
             listView.Items[0].Selected = true;
             listView.Items[0].Focused = true;
         }
+
+        /// <summary>
+        /// Licensed, or in a trial that has not run out.
+        /// </summary>
+        protected bool IsLicense()
+        {
+            return Cymevio.Database.Main.LicenseManager.IsLicensed || !Cymevio.Database.Main.LicenseManager.TrialExpired;
+        }
+
+        protected bool IsDesignMode()
+        {
+            return DesignMode;
+        }
     }
 }

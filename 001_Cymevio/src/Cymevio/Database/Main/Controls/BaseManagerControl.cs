@@ -10,13 +10,10 @@ using Cymevio.Common.Collection;
 using Cymevio.Common.Framework.Controls;
 using Cymevio.Common.Gui;
 using Cymevio.Common.Utility;
-using Cymevio.Common.Utility.Dialogs;
-using Cymevio.Core.Common.Database.Provider;
 using Cymevio.Database.Main.Dialogs;
 using Cymevio.Database.Main.Service;
 using Cymevio.Database.Provider.Data.Database;
 using Cymevio.Framework.Data;
-using Cymevio.Analytics.Main.Logic;
 using Cymevio.Framework.Services;
 
 namespace Cymevio.Database.Main.Controls {

@@ -1,11 +1,9 @@
 using Cymevio.BI.Data.Chart;
 using Cymevio.Business.Data.Base;
 using Cymevio.Business.Logic.Chart;
-using Cymevio.Business.Logic.Data;
 using Cymevio.Business.Logic.Report;
 using Cymevio.Business.Logic.Workflow;
 using Cymevio.Business.Reporting.Logic;
-using Cymevio.Business.Roles.Logic;
 using Cymevio.Common.Collection;
 using System;
 using System.Collections.Generic;

@@ -12,23 +12,13 @@ using Cymevio.Framework.Services;
 using Cymevio.Business.Data.Base;
 using Cymevio.Business.Logic.Dashboard;
 using Cymevio.Business.Logic.Report;
-using Cymevio.Business.Data.Report;
-using Cymevio.Business.Data.Dataset;
 using Cymevio.Database.Provider.ADODotNet;
-using Cymevio.Business.Driver.Azure.AnalyticsService;
 using System.Collections.Generic;
 using Cymevio.Common.Drawing;
 using Cymevio.Business.Gui.Win;
-using Cymevio.Common.Net;
 using Cymevio.Business.Logic.Chart;
-using Cymevio.Business.Logic.Inbuilt;
-using Cymevio.Database.Shared.Helper;
-using Cymevio.Scripting.Engine;
 using Cymevio.BI.Data.Dashboard;
-using Cymevio.Business.BIManager.Logic;
 using Cymevio.Business.Reporting.Logic;
-using Cymevio.Data.Dataset;
-using Cymevio.Common.Helper;
 
 
 

@@ -13,32 +13,22 @@ using DevComponents.DotNetBar.Rendering;
 using Cymevio.Analytics.Framework;
 using Cymevio.Analytics.Logic;
 using Cymevio.Analytics.Logic.Win.UI;
-using Cymevio.Analytics.Reporting;
 
-using Cymevio.Business.Data.Json;
 using Cymevio.Business.Logic.Report;
 using Cymevio.Business.Reporting.Logic;
-using Cymevio.Business.Visual.Win;
 
 using Cymevio.Business.Data.Base;
 using Cymevio.Business.Data.Query;
 using Cymevio.Business.Logic;
 using Cymevio.Database.Provider;
-using Cymevio.Container;
-using Cymevio.Container.Service;
 using Cymevio.Database.Main.Dialogs;
 using Cymevio.Database.Main.Service;
 using Cymevio.Database.Provider.Logic;
-using Cymevio.Database.Shared.Win.Control;
-using Cymevio.Database.Shared.Win.UI;
 using Cymevio.Framework;
 using Cymevio.Framework.Data;
-using Cymevio.Framework.Resource;
 using Cymevio.Framework.Services;
-using Cymevio.BI.Logic.BusinessObject;
 using Cymevio.BI.Logic.Report;
 using Cymevio.BI.Logic;
-using Cymevio.Database.Main.Extension;
 
 
 

@@ -5,30 +5,21 @@ using System.Data;
 using System.Windows.Forms;
 using Cymevio.Common.IO;
 using System.IO;
-using Cymevio.Database.Main.Wizards;
 using Cymevio.Analytics.Framework;
-using Cymevio.Analytics.Framework.UI.Dialogs;
-using Cymevio.Framework.UI.Forms;
-using Cymevio.Framework.Common;
 using Cymevio.Framework.Services;
 using Cymevio.Database.Main.Dialogs;
-using Cymevio.Database.Main.Documents;
 using Cymevio.BI.Logic.Report;
 using Cymevio.Database.Main.Service;
-using Cymevio.Framework.Logic.Enum;
 using Cymevio.Framework.Data;
-using Cymevio.BI.UI.Dialog;
 using Cymevio.Business.Data.Base;
 using Cymevio.Database.Provider.Logic;
 using Cymevio.Common.Collection;
-using Cymevio.Analytics.Data;
 using Cymevio.Business.Data.Query;
 using Cymevio.Business.Logic.Report;
 using Cymevio.Business.Reporting.Logic;
 using Cymevio.Analytics.Logic.Win;
 using Cymevio.Analytics.Logic.Win.UI;
 using Cymevio.Database.Provider;
-using Cymevio.BI.Main.Dialogs;
 
 namespace Cymevio.Database.Main.Controls
 {

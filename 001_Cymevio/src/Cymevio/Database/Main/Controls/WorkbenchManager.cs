@@ -12,22 +12,12 @@ using Cymevio.Common.Gui;
 using Cymevio.Common.IO;
 using Cymevio.Common.Framework.Settings;
 using Cymevio.Database.Main.Service;
-using Cymevio.Database.Main.UI.Help;
-using Cymevio.Database.Main.UI.Visualizer.Control;
 using Cymevio.Database.Provider;
 using Cymevio.Database.Provider.Data;
-using Cymevio.Database.Main.UI.Dialog;
 using Cymevio.Database.Main.Visualizer;
-using Cymevio.Database.Query;
-using Cymevio.Database.Query.Editor;
-using Cymevio.Database.Reference;
 using Cymevio.Framework.Query;
 using Cymevio.Framework.Services;
-using Cymevio.Database.Main.Strings;
 using Cymevio.Database.Shared.Win.DataView;
-using Cymevio.Database.Shared.Win.Editor;
-using Cymevio.Database.Shared.Win.Info;
-using Cymevio.Database.Shared.Logic.Analysis;
 
 namespace Cymevio.Database.Main.Controls
 {

@@ -8,25 +8,18 @@ using System.IO;
 
 using Cymevio;
 using Cymevio.Framework.Services;
-using Cymevio.Run.Framework;
 using Cymevio.Business.Main;
-using Cymevio.Common.File;
-using Cymevio.Common.Database;
 using Cymevio.Common.Drawing;
 using Cymevio.Common.Collection;
 using Cymevio.Business.Data.Base;
-using Cymevio.Business.Data.Report;
-using Cymevio.Analytics.Data;
 using Cymevio.Analytics.Framework;
 using Cymevio.Business.Logic.Report;
 using Cymevio.Database.Main.Dialogs;
 using Cymevio.Business.Reporting.Logic;
 using Cymevio.Common.Utility;
 using Cymevio.Database.Provider;
-using Cymevio.Common.Component.Managers;
 using Cymevio.Business.Logic.Workflow;
 using Cymevio.Business.Data.Workflow;
-using Cymevio.Business.Data.Data.Workflow;
 using Cymevio.Database.Main.Service;
 
 namespace Cymevio.Database.Main.Controls
