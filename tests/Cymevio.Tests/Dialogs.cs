@@ -43,16 +43,24 @@ namespace Cymevio.Tests
         /// <summary>
         /// Clicks the toolbar or menu item of that text in a window's bars.
         /// </summary>
-        public static void ClickItem(Form form, string text)
+        public static void ClickItem(Control window, string text)
         {
-            foreach (ToolStrip strip in All(form).OfType<ToolStrip>())
-                foreach (ToolStripItem item in strip.Items)
-                    if (item.Text == text)
-                    {
-                        item.PerformClick();
-                        return;
-                    }
-            throw new InvalidOperationException("No item " + text);
+            ToolStripItem found = All(window).OfType<ToolStrip>().SelectMany(strip => Items(strip.Items)).FirstOrDefault(item => item.Text == text);
+            if (found == null)
+                throw new InvalidOperationException("No item " + text);
+            found.PerformClick();
+        }
+
+        private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                yield return item;
+                ToolStripDropDownItem dropDown = item as ToolStripDropDownItem;
+                if (dropDown != null)
+                    foreach (ToolStripItem sub in Items(dropDown.DropDownItems))
+                        yield return sub;
+            }
         }
 
         public static IEnumerable<Control> All(Control parent)

@@ -278,12 +278,12 @@ namespace Cymevio.Database.Main
 		{}
 
 		/// <summary>
-		/// IApplicationService is served by AppManager. Every other type is answered by this form,
+		/// IMessageService is served by AppManager. Every other type is answered by this form,
 		/// which gives null when the form does not implement T.
 		/// </summary>
 		public T GetService<T>() where T : class
 		{
-			if (typeof(T) == typeof(IApplicationService))
+			if (typeof(T) == typeof(IMessageService))
 				return AppManager as T;
 			if (typeof(T) == typeof(IProjectService))
 				return this as T;
@@ -647,7 +647,9 @@ namespace Cymevio.Database.Main
 				files = System.IO.Directory.GetFiles(dir, "*.bilayer");
 
 			AppManager.OpenProjectSelector(this, files, projectFilePath);
-			OpenProject(projectFilePath);
+			// The selector opens the project chosen in it; without one the given path is opened.
+			if (project == null)
+				OpenProject(projectFilePath);
 
 			// Asks the update server at most once every 90 days. If the last check was on day 0,
 			// the next one happens on the first start after day 90. The timestamp is renewed

@@ -71,7 +71,7 @@ namespace Cymevio.Database.Main.Controls
             // 
             // columnHeader1
             // 
-            this.columnHeader1.Text = "";
+            this.columnHeader1.Text = "Name";
             this.columnHeader1.Width = 652;
             // 
             // bar1
@@ -94,14 +94,14 @@ namespace Cymevio.Database.Main.Controls
             this.bar1.Style = DevComponents.DotNetBar.eDotNetBarStyle.Metro;
             this.bar1.TabIndex = 4;
             this.bar1.TabStop = false;
-            this.bar1.Text = "";
+            this.bar1.Text = "bar1";
             // 
             // btnNewReport
             // 
             this.btnNewReport.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
             this.btnNewReport.Image = Cymevio.Business.Main.Images.Reports_Pie_Chart_New;
             this.btnNewReport.Name = "";
-            this.btnNewReport.Text = "";
+            this.btnNewReport.Text = "New";
             this.btnNewReport.Click += new System.EventHandler(this.btnNewReport_Click);
             // 
             // buttonItem2
@@ -109,7 +109,7 @@ namespace Cymevio.Database.Main.Controls
             this.buttonItem2.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
             this.buttonItem2.Image = Cymevio.Business.Main.Images.Reports_Pie_Chart_Configuration;
             this.buttonItem2.Name = "";
-            this.buttonItem2.Text = "";
+            this.buttonItem2.Text = "Edit";
             this.buttonItem2.Click += new System.EventHandler(this.btnEditReport_Click);
             // 
             // btnDeleteReport
@@ -118,7 +118,7 @@ namespace Cymevio.Database.Main.Controls
             this.btnDeleteReport.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
             this.btnDeleteReport.Image = Cymevio.Business.Main.Images.Reports_Pie_Chart_Delete;
             this.btnDeleteReport.Name = "";
-            this.btnDeleteReport.Text = "";
+            this.btnDeleteReport.Text = "Delete";
             this.btnDeleteReport.Click += new System.EventHandler(this.btnDeleteReport_Click);
             // 
             // buttonItem3
@@ -127,21 +127,21 @@ namespace Cymevio.Database.Main.Controls
             this.buttonItem3.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
             this.buttonItem3.Image = Cymevio.Business.Main.Images.Reports_Pie_Chart_Search;
             this.buttonItem3.Name = "";
-            this.buttonItem3.Text = "";
+            this.buttonItem3.Text = "View";
             this.buttonItem3.Click += new System.EventHandler(this.btnViewReport_Click);
             // 
             // lbItems
             // 
             this.lbItems.ItemAlignment = DevComponents.DotNetBar.eItemAlignment.Far;
             this.lbItems.Name = "";
-            this.lbItems.Text = "";
+            this.lbItems.Text = "0 item(s)";
             // 
             // buttonItem7
             // 
             this.buttonItem7.Image = Cymevio.Business.Main.Images.application_view_detail;
             this.buttonItem7.ItemAlignment = DevComponents.DotNetBar.eItemAlignment.Far;
             this.buttonItem7.Name = "";
-            this.buttonItem7.Text = "";
+            this.buttonItem7.Text = "Details";
             this.buttonItem7.Click += new System.EventHandler(this.buttonItem7_Click);
             // 
             // buttonItem8
@@ -149,7 +149,7 @@ namespace Cymevio.Database.Main.Controls
             this.buttonItem8.Image = Cymevio.Business.Main.Images.application_view_icons;
             this.buttonItem8.ItemAlignment = DevComponents.DotNetBar.eItemAlignment.Far;
             this.buttonItem8.Name = "";
-            this.buttonItem8.Text = "";
+            this.buttonItem8.Text = "Small Icons";
             this.buttonItem8.Click += new System.EventHandler(this.buttonItem8_Click);
             // 
             // Large
@@ -157,7 +157,7 @@ namespace Cymevio.Database.Main.Controls
             this.Large.Image = Cymevio.Business.Main.Images.application_view_icons;
             this.Large.ItemAlignment = DevComponents.DotNetBar.eItemAlignment.Far;
             this.Large.Name = "";
-            this.Large.Text = "";
+            this.Large.Text = "Large Icons";
             this.Large.Click += new System.EventHandler(this.Large_Click);
             // 
             // splitContainer1
@@ -207,12 +207,12 @@ namespace Cymevio.Database.Main.Controls
             // 
             // chRepName
             // 
-            this.chRepName.Text = "";
+            this.chRepName.Text = "Name";
             this.chRepName.Width = 350;
             // 
             // columnHeader2
             // 
-            this.columnHeader2.Text = "";
+            this.columnHeader2.Text = "Description";
             this.columnHeader2.Width = 300;
             // 
             // contextMenu
@@ -239,7 +239,7 @@ namespace Cymevio.Database.Main.Controls
             this.viewReportToolStripMenuItem.Image = Cymevio.Business.Main.Images.Reports_Pie_Chart_Search;
             this.viewReportToolStripMenuItem.Name = "";
             this.viewReportToolStripMenuItem.Size = new System.Drawing.Size(205, 22);
-            this.viewReportToolStripMenuItem.Text = "";
+            this.viewReportToolStripMenuItem.Text = "View Chart";
             this.viewReportToolStripMenuItem.Click += new System.EventHandler(this.btnViewReport_Click);
             // 
             // toolStripSeparator1
@@ -252,7 +252,7 @@ namespace Cymevio.Database.Main.Controls
             this.editReportToolStripMenuItem.Image = Cymevio.Business.Main.Images.Reports_Pie_Chart_Configuration;
             this.editReportToolStripMenuItem.Name = "";
             this.editReportToolStripMenuItem.Size = new System.Drawing.Size(205, 22);
-            this.editReportToolStripMenuItem.Text = "";
+            this.editReportToolStripMenuItem.Text = "Edit Chart";
             this.editReportToolStripMenuItem.Click += new System.EventHandler(this.btnEditReport_Click);
             // 
             // toolStripSeparator5
@@ -265,7 +265,7 @@ namespace Cymevio.Database.Main.Controls
             this.deleteReportToolStripMenuItem.Image = Cymevio.Business.Main.Images.Reports_Pie_Chart_Delete;
             this.deleteReportToolStripMenuItem.Name = "";
             this.deleteReportToolStripMenuItem.Size = new System.Drawing.Size(205, 22);
-            this.deleteReportToolStripMenuItem.Text = "";
+            this.deleteReportToolStripMenuItem.Text = "Delete Chart";
             this.deleteReportToolStripMenuItem.Click += new System.EventHandler(this.btnDeleteReport_Click);
             // 
             // toolStripSeparator2
@@ -278,7 +278,7 @@ namespace Cymevio.Database.Main.Controls
             this.renameReportToolStripMenuItem.Image = Cymevio.Business.Main.Images.RenameFolderHS;
             this.renameReportToolStripMenuItem.Name = "";
             this.renameReportToolStripMenuItem.Size = new System.Drawing.Size(205, 22);
-            this.renameReportToolStripMenuItem.Text = "";
+            this.renameReportToolStripMenuItem.Text = "Rename";
             this.renameReportToolStripMenuItem.Click += new System.EventHandler(this.renameReportToolStripMenuItem_Click);
             // 
             // copyReportToolStripMenuItem
@@ -286,7 +286,7 @@ namespace Cymevio.Database.Main.Controls
             this.copyReportToolStripMenuItem.Image = Cymevio.Business.Main.Images.CopyHS;
             this.copyReportToolStripMenuItem.Name = "";
             this.copyReportToolStripMenuItem.Size = new System.Drawing.Size(205, 22);
-            this.copyReportToolStripMenuItem.Text = "";
+            this.copyReportToolStripMenuItem.Text = "Copy";
             this.copyReportToolStripMenuItem.Click += new System.EventHandler(this.copyReportToolStripMenuItem_Click);
             // 
             // toolStripSeparator3
@@ -298,14 +298,14 @@ namespace Cymevio.Database.Main.Controls
             // 
             this.addExistingItemToolStripMenuItem.Name = "";
             this.addExistingItemToolStripMenuItem.Size = new System.Drawing.Size(205, 22);
-            this.addExistingItemToolStripMenuItem.Text = "";
+            this.addExistingItemToolStripMenuItem.Text = "Add Existing Item...";
             this.addExistingItemToolStripMenuItem.Click += new System.EventHandler(this.btnAddReport_Click);
             // 
             // exportSelectedFileToolStripMenuItem
             // 
             this.exportSelectedFileToolStripMenuItem.Name = "";
             this.exportSelectedFileToolStripMenuItem.Size = new System.Drawing.Size(205, 22);
-            this.exportSelectedFileToolStripMenuItem.Text = "";
+            this.exportSelectedFileToolStripMenuItem.Text = "Export Selected File(s)...";
             this.exportSelectedFileToolStripMenuItem.Click += new System.EventHandler(this.exportSelectedFileToolStripMenuItem_Click);
             // 
             // toolStripSeparator4
@@ -318,18 +318,18 @@ namespace Cymevio.Database.Main.Controls
             this.refreshToolStripMenuItem.Image = Cymevio.Business.Main.Images.refresh_16x16;
             this.refreshToolStripMenuItem.Name = "";
             this.refreshToolStripMenuItem.Size = new System.Drawing.Size(205, 22);
-            this.refreshToolStripMenuItem.Text = "";
+            this.refreshToolStripMenuItem.Text = "Refresh";
             this.refreshToolStripMenuItem.Click += new System.EventHandler(this.refreshToolStripMenuItem_Click);
             // 
             // imageListLarge
             // 
-            this.imageListLarge.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("")));
+            this.imageListLarge.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageListLarge.ImageStream")));
             this.imageListLarge.TransparentColor = System.Drawing.Color.Transparent;
             this.imageListLarge.Images.SetKeyName(0, "");
             // 
             // imageList1
             // 
-            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("")));
+            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "");
             // 

@@ -66,7 +66,7 @@ namespace Cymevio.Database.Main.Controls
 			// 
 			// columnHeader1
 			// 
-			this.columnHeader1.Text = "";
+			this.columnHeader1.Text = "Name";
 			this.columnHeader1.Width = 652;
 			// 
 			// bar1
@@ -89,7 +89,7 @@ namespace Cymevio.Database.Main.Controls
 			this.bar1.Style = DevComponents.DotNetBar.eDotNetBarStyle.Metro;
 			this.bar1.TabIndex = 4;
 			this.bar1.TabStop = false;
-			this.bar1.Text = "";
+			this.bar1.Text = "bar1";
 			// 
 			// btnNewReport
 			// 
@@ -100,18 +100,18 @@ namespace Cymevio.Database.Main.Controls
 			this.btnNewReport.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] {
 			this.btnAddSQLQuery,
 			this.btnAddJsonQuery});
-			this.btnNewReport.Text = "";
+			this.btnNewReport.Text = "New";
 			// 
 			// btnAddSQLQuery
 			// 
 			this.btnAddSQLQuery.Name = "btnAddSQLQuery";
-			this.btnAddSQLQuery.Text = "";
+			this.btnAddSQLQuery.Text = "New SQL query";
 			this.btnAddSQLQuery.Click += new System.EventHandler(this.btnAddSQLQuery_Click);
 			// 
 			// btnAddJsonQuery
 			// 
 			this.btnAddJsonQuery.Name = "btnAddJsonQuery";
-			this.btnAddJsonQuery.Text = "";
+			this.btnAddJsonQuery.Text = "New JSON query";
 			this.btnAddJsonQuery.Click += new System.EventHandler(this.btnAddJsonQuery_Click);
 			// 
 			// buttonItem2
@@ -119,7 +119,7 @@ namespace Cymevio.Database.Main.Controls
 			this.buttonItem2.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
 			this.buttonItem2.Image = global::Cymevio.Business.Main.Images.Datasource_SQL_Script_Settings;
 			this.buttonItem2.Name = "buttonItem2";
-			this.buttonItem2.Text = "";
+			this.buttonItem2.Text = "Edit";
 			this.buttonItem2.Click += new System.EventHandler(this.btnEditReport_Click);
 			// 
 			// btnDeleteReport
@@ -128,7 +128,7 @@ namespace Cymevio.Database.Main.Controls
 			this.btnDeleteReport.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
 			this.btnDeleteReport.Image = global::Cymevio.Business.Main.Images.Datasource_SQL_Script_Delete;
 			this.btnDeleteReport.Name = "btnDeleteReport";
-			this.btnDeleteReport.Text = "";
+			this.btnDeleteReport.Text = "Delete";
 			this.btnDeleteReport.Click += new System.EventHandler(this.btnDeleteReport_Click);
 			// 
 			// buttonItem3
@@ -137,21 +137,21 @@ namespace Cymevio.Database.Main.Controls
 			this.buttonItem3.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
 			this.buttonItem3.Image = global::Cymevio.Business.Main.Images.Datasource_SQL_Script_View;
 			this.buttonItem3.Name = "buttonItem3";
-			this.buttonItem3.Text = "";
+			this.buttonItem3.Text = "Run";
 			this.buttonItem3.Click += new System.EventHandler(this.btnViewReport_Click);
 			// 
 			// lbItems
 			// 
 			this.lbItems.ItemAlignment = DevComponents.DotNetBar.eItemAlignment.Far;
 			this.lbItems.Name = "lbItems";
-			this.lbItems.Text = "";
+			this.lbItems.Text = "0 item(s)";
 			// 
 			// buttonItem7
 			// 
 			this.buttonItem7.Image = global::Cymevio.Business.Main.Images.application_view_detail;
 			this.buttonItem7.ItemAlignment = DevComponents.DotNetBar.eItemAlignment.Far;
 			this.buttonItem7.Name = "buttonItem7";
-			this.buttonItem7.Text = "";
+			this.buttonItem7.Text = "Details";
 			this.buttonItem7.Click += new System.EventHandler(this.buttonItem7_Click);
 			// 
 			// buttonItem8
@@ -159,7 +159,7 @@ namespace Cymevio.Database.Main.Controls
 			this.buttonItem8.Image = global::Cymevio.Business.Main.Images.application_view_icons;
 			this.buttonItem8.ItemAlignment = DevComponents.DotNetBar.eItemAlignment.Far;
 			this.buttonItem8.Name = "buttonItem8";
-			this.buttonItem8.Text = "";
+			this.buttonItem8.Text = "Small Icons";
 			this.buttonItem8.Click += new System.EventHandler(this.buttonItem8_Click);
 			// 
 			// Large
@@ -167,7 +167,7 @@ namespace Cymevio.Database.Main.Controls
 			this.Large.Image = global::Cymevio.Business.Main.Images.application_view_icons;
 			this.Large.ItemAlignment = DevComponents.DotNetBar.eItemAlignment.Far;
 			this.Large.Name = "Large";
-			this.Large.Text = "";
+			this.Large.Text = "Large Icons";
 			this.Large.Click += new System.EventHandler(this.Large_Click);
 			// 
 			// lvReports
@@ -197,17 +197,17 @@ namespace Cymevio.Database.Main.Controls
 			// 
 			// chRepName
 			// 
-			this.chRepName.Text = "";
+			this.chRepName.Text = "Name";
 			this.chRepName.Width = 388;
 			// 
 			// chQueryType
 			// 
-			this.chQueryType.Text = "";
+			this.chQueryType.Text = "Type";
 			this.chQueryType.Width = 166;
 			// 
 			// columnHeader2
 			// 
-			this.columnHeader2.Text = "";
+			this.columnHeader2.Text = "Description";
 			this.columnHeader2.Width = 354;
 			// 
 			// contextMenu
@@ -234,7 +234,7 @@ namespace Cymevio.Database.Main.Controls
 			this.viewReportToolStripMenuItem.Image = global::Cymevio.Business.Main.Images.Datasource_SQL_Script_View;
 			this.viewReportToolStripMenuItem.Name = "viewReportToolStripMenuItem";
 			this.viewReportToolStripMenuItem.Size = new System.Drawing.Size(230, 22);
-			this.viewReportToolStripMenuItem.Text = "";
+			this.viewReportToolStripMenuItem.Text = "Run Query";
 			this.viewReportToolStripMenuItem.Click += new System.EventHandler(this.btnViewReport_Click);
 			// 
 			// toolStripSeparator1
@@ -247,7 +247,7 @@ namespace Cymevio.Database.Main.Controls
 			this.editReportToolStripMenuItem.Image = global::Cymevio.Business.Main.Images.Datasource_SQL_Script_Settings;
 			this.editReportToolStripMenuItem.Name = "editReportToolStripMenuItem";
 			this.editReportToolStripMenuItem.Size = new System.Drawing.Size(230, 22);
-			this.editReportToolStripMenuItem.Text = "";
+			this.editReportToolStripMenuItem.Text = "Edit Query";
 			this.editReportToolStripMenuItem.Click += new System.EventHandler(this.btnEditReport_Click);
 			// 
 			// toolStripSeparator5
@@ -260,7 +260,7 @@ namespace Cymevio.Database.Main.Controls
 			this.deleteReportToolStripMenuItem.Image = global::Cymevio.Business.Main.Images.Datasource_SQL_Script_Delete;
 			this.deleteReportToolStripMenuItem.Name = "deleteReportToolStripMenuItem";
 			this.deleteReportToolStripMenuItem.Size = new System.Drawing.Size(230, 22);
-			this.deleteReportToolStripMenuItem.Text = "";
+			this.deleteReportToolStripMenuItem.Text = "Delete Query";
 			this.deleteReportToolStripMenuItem.Click += new System.EventHandler(this.btnDeleteReport_Click);
 			// 
 			// toolStripSeparator2
@@ -273,7 +273,7 @@ namespace Cymevio.Database.Main.Controls
 			this.renameReportToolStripMenuItem.Image = global::Cymevio.Business.Main.Images.RenameFolderHS;
 			this.renameReportToolStripMenuItem.Name = "renameReportToolStripMenuItem";
 			this.renameReportToolStripMenuItem.Size = new System.Drawing.Size(230, 22);
-			this.renameReportToolStripMenuItem.Text = "";
+			this.renameReportToolStripMenuItem.Text = "Rename";
 			this.renameReportToolStripMenuItem.Click += new System.EventHandler(this.renameReportToolStripMenuItem_Click);
 			// 
 			// copyReportToolStripMenuItem
@@ -281,7 +281,7 @@ namespace Cymevio.Database.Main.Controls
 			this.copyReportToolStripMenuItem.Image = global::Cymevio.Business.Main.Images.CopyHS;
 			this.copyReportToolStripMenuItem.Name = "copyReportToolStripMenuItem";
 			this.copyReportToolStripMenuItem.Size = new System.Drawing.Size(230, 22);
-			this.copyReportToolStripMenuItem.Text = "";
+			this.copyReportToolStripMenuItem.Text = "Copy";
 			this.copyReportToolStripMenuItem.Click += new System.EventHandler(this.copyReportToolStripMenuItem_Click);
 			// 
 			// toolStripSeparator3
@@ -293,14 +293,14 @@ namespace Cymevio.Database.Main.Controls
 			// 
 			this.addExistingItemToolStripMenuItem.Name = "addExistingItemToolStripMenuItem";
 			this.addExistingItemToolStripMenuItem.Size = new System.Drawing.Size(230, 22);
-			this.addExistingItemToolStripMenuItem.Text = "";
+			this.addExistingItemToolStripMenuItem.Text = "Add Existing Item...";
 			this.addExistingItemToolStripMenuItem.Click += new System.EventHandler(this.btnAddReport_Click);
 			// 
 			// exportSelectedFileToolStripMenuItem
 			// 
 			this.exportSelectedFileToolStripMenuItem.Name = "exportSelectedFileToolStripMenuItem";
 			this.exportSelectedFileToolStripMenuItem.Size = new System.Drawing.Size(230, 22);
-			this.exportSelectedFileToolStripMenuItem.Text = "";
+			this.exportSelectedFileToolStripMenuItem.Text = "Export Selected File(s)...";
 			this.exportSelectedFileToolStripMenuItem.Click += new System.EventHandler(this.exportSelectedFileToolStripMenuItem_Click);
 			// 
 			// toolStripSeparator4
@@ -313,7 +313,7 @@ namespace Cymevio.Database.Main.Controls
 			this.refreshToolStripMenuItem.Image = global::Cymevio.Business.Main.Images.refresh_16x16;
 			this.refreshToolStripMenuItem.Name = "refreshToolStripMenuItem";
 			this.refreshToolStripMenuItem.Size = new System.Drawing.Size(230, 22);
-			this.refreshToolStripMenuItem.Text = "";
+			this.refreshToolStripMenuItem.Text = "Refresh";
 			this.refreshToolStripMenuItem.Click += new System.EventHandler(this.refreshToolStripMenuItem_Click);
 			// 
 			// imageListLarge

@@ -209,7 +209,7 @@ namespace Cymevio.Database.Main.Controls
             this.btnRefresh.Image = Cymevio.Business.Main.Images.refresh_16x16;
             this.btnRefresh.Name = "btnRefresh";
             resources.ApplyResources(this.btnRefresh, "btnRefresh");
-            this.btnRefresh.Click += new System.EventHandler(this.btnRefresh_Click);
+            this.btnRefresh.Click += new System.EventHandler(this.btnRefresh_Click_1);
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.mainTreeView);

@@ -159,7 +159,7 @@ namespace Cymevio.Database.Main.Controls
                 item.Control = null;
             }
 
-            if (viewType == DataViewType.Default || viewType == DataViewType.Advanced2)
+            if (viewType == DataViewType.Default || viewType == DataViewType.Advanced2 || viewType == DataViewType.Grid)
             {
                 DataTable table;
                 Guid id = Guid.Empty;
