@@ -101,5 +101,93 @@ namespace Cymevio.Tests
                 Stop(again);
             }
         }
+
+        /// <summary>
+        /// A new project file, with the password the main window opens projects with.
+        /// </summary>
+        private string Project()
+        {
+            string file = Path.Combine(Dir, "Shop.bilayer");
+            new Cymevio.Business.Logic.Project.BIProjectManager("PROJECT_PASSWORD_PLACEHOLDER").NewProject(file);
+            return file;
+        }
+
+        /// <summary>
+        /// Pumps events until the condition holds (a connection is made in the background).
+        /// </summary>
+        private static void Until(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(condition());
+        }
+
+        private static Cymevio.Database.Main.Controls.CustomTreeNode Child(System.Windows.Forms.TreeNode parent, string text)
+        {
+            return parent.Nodes.Cast<System.Windows.Forms.TreeNode>().OfType<Cymevio.Database.Main.Controls.CustomTreeNode>().Single(node => node.Text == text);
+        }
+
+        /// <summary>
+        /// Connects through the explorer: a new MariaDB connection added in the connect dialog,
+        /// then chosen.
+        /// </summary>
+        private static void Connect(MainFrame frame)
+        {
+            MySqlConnector.MySqlConnectionStringBuilder server = new MySqlConnector.MySqlConnectionStringBuilder(Databases.MariaDb);
+            Dialogs.WhenShown("Connect", form =>
+            {
+                Dialogs.OnShown("Connection", field =>
+                {
+                    field("txtName").Text = "Shop";
+                    ((ComboBox)field("cbKind")).SelectedItem = Cymevio.Database.Provider.ProviderType.MariaDB;
+                    field("txtServer").Text = server.Server;
+                    field("txtPort").Text = server.Port.ToString();
+                    field("txtUser").Text = server.UserID;
+                    field("txtPassword").Text = server.Password;
+                    field("txtDatabase").Text = server.Database;
+                });
+                ((Button)Field(form, "btnAdd")).PerformClick();
+                ((ListView)Field(form, "lvConnections")).Items[0].Selected = true;
+                ((Button)Field(form, "btnOk")).PerformClick();
+            });
+            Dialogs.ClickItem(frame, "Connect");
+            Until(() => Program.Provider != null && Program.CurrentConnection != null && Program.CurrentConnection.IsConnected);
+        }
+
+        [Fact]
+        public void TheExplorerConnectsListsDatabasesAndColumnsChangesDatabaseAndDisconnects()
+        {
+            using (Databases.Shop(Cymevio.Database.Provider.ProviderType.MariaDB, Dir))
+            {
+            }
+            MainFrame frame = Start(Project());
+            try
+            {
+                Connect(frame);
+                Cymevio.Database.Main.Controls.ServerControl explorer = Dialogs.All(frame).OfType<Cymevio.Database.Main.Controls.ServerControl>().Single();
+                DevComponents.AdvTree.AdvTree tree = Dialogs.All(explorer).OfType<DevComponents.AdvTree.AdvTree>().Single();
+                System.Windows.Forms.TreeNode host = ((System.Windows.Forms.TreeView)tree).Nodes[0];
+                Assert.Contains("cymevio_test", host.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(node => node.Text));
+                System.Windows.Forms.TreeNode customers = Child(Child(Child(host, "cymevio_test"), "Tables"), "customers");
+                System.Windows.Forms.TreeNode columns = customers.Nodes.Cast<System.Windows.Forms.TreeNode>().First();
+                columns.Expand();
+                Assert.Equal(new[] { "id", "name" }, columns.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(node => node.Text.Split(' ')[0]));
+
+                tree.SelectedNode = Child(host, "mysql");
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { EventArgs.Empty });
+                Assert.Equal("mysql", Program.Provider.CurrentDatabaseName);
+
+                Dialogs.ClickItem(frame, "Disconnect");
+                Assert.Null(Program.Provider);
+            }
+            finally
+            {
+                Stop(frame);
+            }
+        }
     }
 }
