@@ -28,10 +28,18 @@ namespace Cymevio.Tests
         /// </summary>
         public static void WhenShown(string title, Action<Form> work)
         {
+            WhenShown(form => form.Text == title, work);
+        }
+
+        /// <summary>
+        /// Works on the first window that shows and answers to the condition.
+        /// </summary>
+        public static void WhenShown(Func<Form, bool> which, Action<Form> work)
+        {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += delegate
             {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title && f.Visible);
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => which(f) && f.Visible);
                 if (form == null)
                     return;
                 timer.Stop();
@@ -41,11 +49,12 @@ namespace Cymevio.Tests
         }
 
         /// <summary>
-        /// Clicks the toolbar or menu item of that text in a window's bars.
+        /// Clicks the toolbar or menu item of that text in a window's bars and context menus.
         /// </summary>
         public static void ClickItem(Control window, string text)
         {
-            ToolStripItem found = All(window).OfType<ToolStrip>().SelectMany(strip => Items(strip.Items)).FirstOrDefault(item => item.Text == text);
+            IEnumerable<ToolStrip> strips = All(window).OfType<ToolStrip>().Concat(All(window).Select(control => control.ContextMenuStrip).Where(menu => menu != null));
+            ToolStripItem found = strips.SelectMany(strip => Items(strip.Items)).FirstOrDefault(item => item.Text == text);
             if (found == null)
                 throw new InvalidOperationException("No item " + text);
             found.PerformClick();

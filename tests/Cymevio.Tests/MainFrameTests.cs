@@ -189,5 +189,85 @@ namespace Cymevio.Tests
                 Stop(frame);
             }
         }
+    
+
+        private static string[] Names(DataGridView grid)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Where(row => !row.IsNewRow).Select(row => row.Cells["name"].Value.ToString()).ToArray();
+        }
+
+        [Fact]
+        public void TheSqlEditorRunsSqlAndTheObjectManagerOpensATablesData()
+        {
+            using (Databases.Shop(Cymevio.Database.Provider.ProviderType.MariaDB, Dir))
+            {
+            }
+            MainFrame frame = Start(Project());
+            try
+            {
+                Connect(frame);
+                Dialogs.ClickItem(frame, "SQL Editör");
+                Cymevio.Database.Main.Visualizer.SqlQueryControl editor = Dialogs.All(frame).OfType<Cymevio.Database.Main.Visualizer.SqlQueryControl>().Single();
+                Dialogs.All(editor).Single(control => control.Name == "txtQuery").Text = "SELECT name FROM customers WHERE id < 3 ORDER BY id";
+                Dialogs.ClickItem(editor, "Run (F5)");
+                Assert.Equal(new[] { "Ada", "Bob" }, Names(Dialogs.All(editor.Results[0]).OfType<DataGridView>().Single()));
+
+                Dialogs.ClickItem(frame, "Database Objects");
+                Cymevio.Database.Main.Controls.ObjectManagerControl objects = Dialogs.All(frame).OfType<Cymevio.Database.Main.Controls.ObjectManagerControl>().Single();
+                ListView list = (ListView)Dialogs.All(objects).Single(control => control.Name == "lvObjects");
+                list.Items.Cast<ListViewItem>().Single(item => item.Text == "customers").Selected = true;
+                Dialogs.ClickItem(objects, "Open data");
+                Cymevio.Database.Shared.Win.DataView.DefaultDataView view = Dialogs.All(frame).OfType<Cymevio.Database.Shared.Win.DataView.DefaultDataView>().Single();
+                Assert.Equal(new[] { "Ada", "Bob", "Cem", "Dora", "Eli" }, Names(Dialogs.All(view).OfType<DataGridView>().First()));
+            }
+            finally
+            {
+                Stop(frame);
+            }
+        }
+    
+
+        [Fact]
+        public void TheQueriesPanelMakesRunsRenamesAndDeletesAQuery()
+        {
+            using (Databases.Shop(Cymevio.Database.Provider.ProviderType.MariaDB, Dir))
+            {
+            }
+            MainFrame frame = Start(Project());
+            try
+            {
+                Connect(frame);
+                Dialogs.ClickItem(frame, "Queries");
+                Cymevio.Database.Main.Controls.QueryManagerControl panel = Dialogs.All(frame).OfType<Cymevio.Database.Main.Controls.QueryManagerControl>().Single();
+                ListView list = (ListView)Dialogs.All(panel).Single(control => control.Name == "lvReports");
+                Dialogs.OnShown("New Query", field =>
+                {
+                    field("txtName").Text = "Two";
+                    field("txtDefinition").Text = "SELECT name FROM customers WHERE id < 3 ORDER BY id";
+                });
+                Dialogs.ClickItem(panel, "New SQL query");
+                Until(() => list.Items.Count == 1);
+                list.Items[0].Selected = true;
+                Dialogs.ClickItem(panel, "Run");
+                Cymevio.Database.Shared.Win.DataView.DefaultDataView view = Dialogs.All(frame).OfType<Cymevio.Database.Shared.Win.DataView.DefaultDataView>().Single();
+                Assert.Equal(new[] { "Ada", "Bob" }, Names(Dialogs.All(view).OfType<DataGridView>().First()));
+
+                // The query's file is renamed where it is, among the temporary files, so the name is one of its own.
+                string name = Path.GetFileName(Dir);
+                Dialogs.OnShown("Rename", field => field("txtName").Text = name);
+                Dialogs.ClickItem(panel, "Rename");
+                Until(() => list.Items[0].Text == name + ".sqlquery");
+                Assert.Equal(name + ".sqlquery", ((Cymevio.Business.Data.Base.BaseAnaItem)frame.ProjectCurrent.Queries.Cast<object>().Single()).Name);
+
+                Dialogs.WhenShown(form => form.Modal && form.Text == frame.Text, form => form.DialogResult = DialogResult.Yes);
+                Dialogs.ClickItem(panel, "Delete");
+                Until(() => list.Items.Count == 0);
+                Assert.Empty(frame.ProjectCurrent.Queries);
+            }
+            finally
+            {
+                Stop(frame);
+            }
+        }
     }
 }
