@@ -269,5 +269,237 @@ namespace Cymevio.Tests
                 Stop(frame);
             }
         }
+    
+
+        /// <summary>
+        /// The main window connected to the shop database, with the manager panel of that toolbar
+        /// button open; gives the panel and its list.
+        /// </summary>
+        private T Panel<T>(string button, out ListView list) where T : Control
+        {
+            using (Databases.Shop(Cymevio.Database.Provider.ProviderType.MariaDB, Dir))
+            {
+            }
+            MainFrame frame = Start(Project());
+            Connect(frame);
+            Dialogs.ClickItem(frame, button);
+            T panel = Dialogs.All(frame).OfType<T>().Single();
+            list = Dialogs.All(panel).OfType<ListView>().Single();
+            return panel;
+        }
+
+        /// <summary>
+        /// Deletes the list's item with the panel's delete button, answering its question Yes.
+        /// </summary>
+        private static void Delete(Control panel, string button, ListView list)
+        {
+            list.Items[0].Selected = true;
+            MainFrame frame = (MainFrame)panel.FindForm();
+            Dialogs.WhenShown(form => form.Modal && form.Text == frame.Text, form => form.DialogResult = DialogResult.Yes);
+            Dialogs.ClickItem(panel, button);
+            Until(() => list.Items.Count == 0);
+        }
+
+        /// <summary>
+        /// The query "Big.sqlquery" (orders over 100) kept in the project as the Queries panel keeps it.
+        /// </summary>
+        private void AddQuery(MainFrame frame)
+        {
+            Cymevio.Business.Data.Query.NQueryData query = new Cymevio.Business.Data.Query.NQueryData { Name = "Big.sqlquery", QueryType = Cymevio.Business.Data.Query.NQueryType.SQL, Definition = "SELECT id, amount FROM orders WHERE amount > 100" };
+            query.Save(Path.Combine(Dir, "q.qrydef"));
+            frame.AddProjectFile("Queries", query.Name, Path.Combine(Dir, "q.qrydef"));
+            frame.ProjectCurrent.Queries.Add(new Cymevio.Business.Data.Query.NQueryItem { Name = query.Name });
+        }
+
+        [Fact]
+        public void TheChartsPanelMakesViewsAndDeletesAChart()
+        {
+            ListView list;
+            Cymevio.Database.Main.Controls.ChartManagerControl panel = Panel<Cymevio.Database.Main.Controls.ChartManagerControl>("Charts", out list);
+            MainFrame frame = (MainFrame)panel.FindForm();
+            try
+            {
+                Dialogs.OnShown("New Chart", field =>
+                {
+                    field("txtName").Text = "Amounts";
+                    ((ComboBox)field("cbSource")).SelectedItem = "orders";
+                });
+                Dialogs.WhenShown("Chart Designer", form =>
+                {
+                    ((Button)Dialogs.All(form).Single(control => control.Name == "btnAddSerie")).PerformClick();
+                    ((ComboBox)Dialogs.All(form).Single(control => control.Name == "cbValues")).SelectedItem = "amount";
+                    Dialogs.ClickItem(form, "Save");
+                    form.Close();
+                });
+                Dialogs.ClickItem(panel, "New");
+                Until(() => list.Items.Count == 1);
+                Assert.Equal("Amounts.Chart", ((Cymevio.Business.Data.Base.BaseAnaItem)frame.ProjectCurrent.Charts.Cast<object>().Single()).Name);
+
+                int points = 0;
+                Dialogs.WhenShown("Chart Viewer", form =>
+                {
+                    points = Dialogs.All(form).OfType<Cymevio.Charting.Win.MSChartControl>().Single().Chart.Series[0].Points.Count;
+                    form.Close();
+                });
+                list.Items[0].Selected = true;
+                Dialogs.ClickItem(panel, "View");
+                Assert.Equal(3, points);
+
+                Delete(panel, "Delete", list);
+                Assert.Empty(frame.ProjectCurrent.Charts);
+            }
+            finally
+            {
+                Stop(frame);
+            }
+        }
+
+        [Fact]
+        public void TheReportsPanelMakesViewsAndDeletesAReport()
+        {
+            ListView list;
+            Cymevio.Database.Main.Controls.ReportManagerControl panel = Panel<Cymevio.Database.Main.Controls.ReportManagerControl>("Reports", out list);
+            MainFrame frame = (MainFrame)panel.FindForm();
+            try
+            {
+                Dialogs.OnShown("New Report", field =>
+                {
+                    field("txtName").Text = "Customers";
+                    CheckedListBox sources = (CheckedListBox)field("clbSources");
+                    sources.SetItemChecked(sources.Items.IndexOf("customers"), true);
+                });
+                Dialogs.WhenShown(form => form.Text.Contains("Report Designer"), form =>
+                {
+                    Dialogs.ClickItem(form, "Save");
+                    form.Close();
+                });
+                Dialogs.ClickItem(panel, "New Report");
+                Until(() => list.Items.Count == 1);
+
+                string rendered = null;
+                Dialogs.WhenShown(form => form.Text.Contains("Report Viewer"), form =>
+                {
+                    Stimulsoft.Report.StiReport shown = Dialogs.All(form).OfType<Stimulsoft.Report.Viewer.StiViewerControl>().Single().Report;
+                    rendered = string.Join(" ", shown.RenderedPages.Cast<Stimulsoft.Report.Components.StiPage>().SelectMany(page => page.GetComponents().OfType<Stimulsoft.Report.Components.StiText>()).Select(text => text.Text));
+                    form.Close();
+                });
+                list.Items[0].Selected = true;
+                Dialogs.ClickItem(panel, "View");
+                Assert.Contains("Dora", rendered);
+
+                Delete(panel, "Delete Report", list);
+                Assert.Empty(frame.ProjectCurrent.Reports);
+            }
+            finally
+            {
+                Stop(frame);
+            }
+        }
+
+        [Fact]
+        public void TheDashboardsPanelMakesViewsAndDeletesADashboard()
+        {
+            ListView list;
+            Cymevio.Database.Main.Controls.DashboardManagerControl panel = Panel<Cymevio.Database.Main.Controls.DashboardManagerControl>("Dashboards", out list);
+            MainFrame frame = (MainFrame)panel.FindForm();
+            try
+            {
+                AddQuery(frame);
+                Dialogs.OnShown("New Dashboard", field => field("txtName").Text = "Sales");
+                Dialogs.WhenShown("Dashboard Designer", form =>
+                {
+                    Dialogs.ClickItem(form, "Add Query");
+                    Dialogs.ClickItem(form, "Save");
+                    form.Close();
+                });
+                Dialogs.ClickItem(panel, "New");
+                Until(() => list.Items.Count == 1);
+
+                list.Items[0].Selected = true;
+                Dialogs.ClickItem(panel, "View Dashboard");
+                Cymevio.Analytics.Dashboard.Controls.Dialogs.BrowserFrame viewer = Application.OpenForms.OfType<Cymevio.Analytics.Dashboard.Controls.Dialogs.BrowserFrame>().Single();
+                try
+                {
+                    Pump();
+                    Assert.Equal(2, Dialogs.All(viewer).OfType<DataGridView>().Single().Rows.Count);
+                }
+                finally
+                {
+                    viewer.Close();
+                }
+
+                Delete(panel, "Delete", list);
+                Assert.Empty(frame.ProjectCurrent.Dashboards);
+            }
+            finally
+            {
+                Stop(frame);
+            }
+        }
+
+        [Fact]
+        public void TheWorkflowsPanelAddsRunsAndDeletesAWorkflow()
+        {
+            ListView list;
+            Cymevio.Database.Main.Controls.WorkflowManagerControl panel = Panel<Cymevio.Database.Main.Controls.WorkflowManagerControl>("Workflows", out list);
+            MainFrame frame = (MainFrame)panel.FindForm();
+            try
+            {
+                AddQuery(frame);
+                string file = FileWith("Big.nwf", "<Activity x:Class=\"Flow\" xmlns=\"http://schemas.microsoft.com/netfx/2009/xaml/activities\" " +
+                    "xmlns:x=\"http://schemas.microsoft.com/winfx/2006/xaml\" xmlns:cw=\"clr-namespace:Cymevio.Workflow.Logic;assembly=Cymevio\" " +
+                    "xmlns:sd=\"clr-namespace:System.Data;assembly=System.Data\"><Sequence><Sequence.Variables><Variable x:TypeArguments=\"sd:DataSet\" Name=\"result\" /></Sequence.Variables>" +
+                    "<cw:SqlQuery QueryName=\"Big.sqlquery\" ConnectionId=\"" + Program.CurrentConnection.Id + "\" OutResult=\"[result]\" /></Sequence></Activity>");
+                Dialogs.WhenShown("Open", form =>
+                {
+                    Dialogs.All(form).OfType<ComboBox>().First(box => box.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                    Dialogs.All(form).OfType<Button>().First(button => button.Text.Replace("&", "") == "Open").PerformClick();
+                });
+                Dialogs.ClickItem(panel, "Add Existing Workflow...");
+                Until(() => list.Items.Count == 1);
+
+                list.Items[0].Selected = true;
+                Dialogs.ClickItem(panel, "Preview Workflow");
+                ListBox log = (ListBox)Dialogs.All(frame).Single(control => control.Name == "lbLog");
+                Until(() => log.Items.Cast<object>().Any(entry => entry.ToString().Contains("SqlQueryActivity completed.")));
+
+                Delete(panel, "Delete Workflow", list);
+                Assert.Empty(frame.ProjectCurrent.Workflows);
+            }
+            finally
+            {
+                Stop(frame);
+            }
+        }
+    
+
+        /// <summary>
+        /// Sets the paging count in the Options dialog and closes it with OK or Cancel.
+        /// </summary>
+        private static void Options(MainFrame frame, int paging, bool ok)
+        {
+            Dialogs.WhenShown("Options", form =>
+            {
+                ((DevComponents.Editors.IntegerInput)Field(form, "tbPagingCount")).Value = paging;
+                ((Button)(ok ? form.AcceptButton : form.CancelButton)).PerformClick();
+            });
+            Dialogs.ClickItem(frame, "Options...");
+        }
+
+        [Fact]
+        public void OptionsChangeThePagingCountOnlyWithOkAndItIsSavedAtClose()
+        {
+            MainFrame frame = Start(Project());
+            int before = Program.appSettings.GeneralSettings.SqlPagingCount;
+            Options(frame, before + 7, false);
+            Assert.Equal(before, Program.appSettings.GeneralSettings.SqlPagingCount);
+            Options(frame, 250, true);
+            Assert.Equal(250, Program.appSettings.GeneralSettings.SqlPagingCount);
+            Stop(frame);
+
+            ConfigManager saved = new ConfigManager();
+            saved.ReadSetting();
+            Assert.Equal(250, saved.AppSettings.GeneralSettings.SqlPagingCount);
+        }
     }
 }

@@ -77,9 +77,10 @@ namespace Cymevio.Database.Main.Controls {
         /// <param name="fileName"></param>
         /// <returns></returns>
         public string GetSubFileName(string fileName) {
-            // The path is relative to the current working directory, not the system temp folder,
-            // and the file is not created here; it is only tracked for deletion.
-            string temp = String.Format(@"temp\{0}", fileName);
+            // The preview's name or path beside the item's, e.g. "Sales.Chart" gives
+            // "Sales.Chart_sub", as the dashboards name theirs; the file is not created here, it
+            // is only tracked for deletion.
+            string temp = String.Format("{0}_sub", fileName);
             files.Add(temp);
             return temp;
         }
