@@ -20,9 +20,9 @@ namespace Cymevio.Tests
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Dir);
         }
 
-        private static Control Field(Form form, string name)
+        private static Control Field(Control parent, string name)
         {
-            return Dialogs.All(form).First(control => control.Name == name);
+            return Dialogs.All(parent).First(control => control.Name == name);
         }
 
         private static void Pump()
@@ -158,16 +158,25 @@ namespace Cymevio.Tests
             Until(() => Program.Provider != null && Program.CurrentConnection != null && Program.CurrentConnection.IsConnected);
         }
 
-        [Fact]
-        public void TheExplorerConnectsListsDatabasesAndColumnsChangesDatabaseAndDisconnects()
+        /// <summary>
+        /// The main window over a new project, connected through the explorer to the shop database.
+        /// </summary>
+        private MainFrame Connected()
         {
             using (Databases.Shop(Cymevio.Database.Provider.ProviderType.MariaDB, Dir))
             {
             }
             MainFrame frame = Start(Project());
+            Connect(frame);
+            return frame;
+        }
+
+        [Fact]
+        public void TheExplorerConnectsListsDatabasesAndColumnsChangesDatabaseAndDisconnects()
+        {
+            MainFrame frame = Connected();
             try
             {
-                Connect(frame);
                 Cymevio.Database.Main.Controls.ServerControl explorer = Dialogs.All(frame).OfType<Cymevio.Database.Main.Controls.ServerControl>().Single();
                 DevComponents.AdvTree.AdvTree tree = Dialogs.All(explorer).OfType<DevComponents.AdvTree.AdvTree>().Single();
                 System.Windows.Forms.TreeNode host = ((System.Windows.Forms.TreeView)tree).Nodes[0];
@@ -189,7 +198,6 @@ namespace Cymevio.Tests
                 Stop(frame);
             }
         }
-    
 
         private static string[] Names(DataGridView grid)
         {
@@ -199,22 +207,18 @@ namespace Cymevio.Tests
         [Fact]
         public void TheSqlEditorRunsSqlAndTheObjectManagerOpensATablesData()
         {
-            using (Databases.Shop(Cymevio.Database.Provider.ProviderType.MariaDB, Dir))
-            {
-            }
-            MainFrame frame = Start(Project());
+            MainFrame frame = Connected();
             try
             {
-                Connect(frame);
                 Dialogs.ClickItem(frame, "SQL Editör");
                 Cymevio.Database.Main.Visualizer.SqlQueryControl editor = Dialogs.All(frame).OfType<Cymevio.Database.Main.Visualizer.SqlQueryControl>().Single();
-                Dialogs.All(editor).Single(control => control.Name == "txtQuery").Text = "SELECT name FROM customers WHERE id < 3 ORDER BY id";
+                Field(editor, "txtQuery").Text = "SELECT name FROM customers WHERE id < 3 ORDER BY id";
                 Dialogs.ClickItem(editor, "Run (F5)");
                 Assert.Equal(new[] { "Ada", "Bob" }, Names(Dialogs.All(editor.Results[0]).OfType<DataGridView>().Single()));
 
                 Dialogs.ClickItem(frame, "Database Objects");
                 Cymevio.Database.Main.Controls.ObjectManagerControl objects = Dialogs.All(frame).OfType<Cymevio.Database.Main.Controls.ObjectManagerControl>().Single();
-                ListView list = (ListView)Dialogs.All(objects).Single(control => control.Name == "lvObjects");
+                ListView list = (ListView)Field(objects, "lvObjects");
                 list.Items.Cast<ListViewItem>().Single(item => item.Text == "customers").Selected = true;
                 Dialogs.ClickItem(objects, "Open data");
                 Cymevio.Database.Shared.Win.DataView.DefaultDataView view = Dialogs.All(frame).OfType<Cymevio.Database.Shared.Win.DataView.DefaultDataView>().Single();
@@ -225,21 +229,15 @@ namespace Cymevio.Tests
                 Stop(frame);
             }
         }
-    
 
         [Fact]
         public void TheQueriesPanelMakesRunsRenamesAndDeletesAQuery()
         {
-            using (Databases.Shop(Cymevio.Database.Provider.ProviderType.MariaDB, Dir))
-            {
-            }
-            MainFrame frame = Start(Project());
+            ListView list;
+            Cymevio.Database.Main.Controls.QueryManagerControl panel = Panel<Cymevio.Database.Main.Controls.QueryManagerControl>("Queries", out list);
+            MainFrame frame = (MainFrame)panel.FindForm();
             try
             {
-                Connect(frame);
-                Dialogs.ClickItem(frame, "Queries");
-                Cymevio.Database.Main.Controls.QueryManagerControl panel = Dialogs.All(frame).OfType<Cymevio.Database.Main.Controls.QueryManagerControl>().Single();
-                ListView list = (ListView)Dialogs.All(panel).Single(control => control.Name == "lvReports");
                 Dialogs.OnShown("New Query", field =>
                 {
                     field("txtName").Text = "Two";
@@ -259,9 +257,7 @@ namespace Cymevio.Tests
                 Until(() => list.Items[0].Text == name + ".sqlquery");
                 Assert.Equal(name + ".sqlquery", ((Cymevio.Business.Data.Base.BaseAnaItem)frame.ProjectCurrent.Queries.Cast<object>().Single()).Name);
 
-                Dialogs.WhenShown(form => form.Modal && form.Text == frame.Text, form => form.DialogResult = DialogResult.Yes);
-                Dialogs.ClickItem(panel, "Delete");
-                Until(() => list.Items.Count == 0);
+                Delete(panel, "Delete", list);
                 Assert.Empty(frame.ProjectCurrent.Queries);
             }
             finally
@@ -269,7 +265,6 @@ namespace Cymevio.Tests
                 Stop(frame);
             }
         }
-    
 
         /// <summary>
         /// The main window connected to the shop database, with the manager panel of that toolbar
@@ -277,11 +272,7 @@ namespace Cymevio.Tests
         /// </summary>
         private T Panel<T>(string button, out ListView list) where T : Control
         {
-            using (Databases.Shop(Cymevio.Database.Provider.ProviderType.MariaDB, Dir))
-            {
-            }
-            MainFrame frame = Start(Project());
-            Connect(frame);
+            MainFrame frame = Connected();
             Dialogs.ClickItem(frame, button);
             T panel = Dialogs.All(frame).OfType<T>().Single();
             list = Dialogs.All(panel).OfType<ListView>().Single();
@@ -326,8 +317,8 @@ namespace Cymevio.Tests
                 });
                 Dialogs.WhenShown("Chart Designer", form =>
                 {
-                    ((Button)Dialogs.All(form).Single(control => control.Name == "btnAddSerie")).PerformClick();
-                    ((ComboBox)Dialogs.All(form).Single(control => control.Name == "cbValues")).SelectedItem = "amount";
+                    ((Button)Field(form, "btnAddSerie")).PerformClick();
+                    ((ComboBox)Field(form, "cbValues")).SelectedItem = "amount";
                     Dialogs.ClickItem(form, "Save");
                     form.Close();
                 });
@@ -379,8 +370,7 @@ namespace Cymevio.Tests
                 string rendered = null;
                 Dialogs.WhenShown(form => form.Text.Contains("Report Viewer"), form =>
                 {
-                    Stimulsoft.Report.StiReport shown = Dialogs.All(form).OfType<Stimulsoft.Report.Viewer.StiViewerControl>().Single().Report;
-                    rendered = string.Join(" ", shown.RenderedPages.Cast<Stimulsoft.Report.Components.StiPage>().SelectMany(page => page.GetComponents().OfType<Stimulsoft.Report.Components.StiText>()).Select(text => text.Text));
+                    rendered = ReportTests.Rendered(form);
                     form.Close();
                 });
                 list.Items[0].Selected = true;
@@ -446,10 +436,7 @@ namespace Cymevio.Tests
             try
             {
                 AddQuery(frame);
-                string file = FileWith("Big.nwf", "<Activity x:Class=\"Flow\" xmlns=\"http://schemas.microsoft.com/netfx/2009/xaml/activities\" " +
-                    "xmlns:x=\"http://schemas.microsoft.com/winfx/2006/xaml\" xmlns:cw=\"clr-namespace:Cymevio.Workflow.Logic;assembly=Cymevio\" " +
-                    "xmlns:sd=\"clr-namespace:System.Data;assembly=System.Data\"><Sequence><Sequence.Variables><Variable x:TypeArguments=\"sd:DataSet\" Name=\"result\" /></Sequence.Variables>" +
-                    "<cw:SqlQuery QueryName=\"Big.sqlquery\" ConnectionId=\"" + Program.CurrentConnection.Id + "\" OutResult=\"[result]\" /></Sequence></Activity>");
+                string file = FileWith("Big.nwf", WorkflowTests.Flow("<cw:SqlQuery QueryName=\"Big.sqlquery\" ConnectionId=\"" + Program.CurrentConnection.Id + "\" OutResult=\"[result]\" />"));
                 Dialogs.WhenShown("Open", form =>
                 {
                     Dialogs.All(form).OfType<ComboBox>().First(box => box.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
@@ -460,7 +447,7 @@ namespace Cymevio.Tests
 
                 list.Items[0].Selected = true;
                 Dialogs.ClickItem(panel, "Preview Workflow");
-                ListBox log = (ListBox)Dialogs.All(frame).Single(control => control.Name == "lbLog");
+                ListBox log = (ListBox)Field(frame, "lbLog");
                 Until(() => log.Items.Cast<object>().Any(entry => entry.ToString().Contains("SqlQueryActivity completed.")));
 
                 Delete(panel, "Delete Workflow", list);
@@ -471,7 +458,6 @@ namespace Cymevio.Tests
                 Stop(frame);
             }
         }
-    
 
         /// <summary>
         /// Sets the paging count in the Options dialog and closes it with OK or Cancel.

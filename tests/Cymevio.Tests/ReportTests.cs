@@ -54,6 +54,15 @@ namespace Cymevio.Tests
             return report;
         }
 
+        /// <summary>
+        /// The texts of the pages a viewer window shows.
+        /// </summary>
+        internal static string Rendered(Form viewer)
+        {
+            StiReport shown = Dialogs.All(viewer).OfType<StiViewerControl>().Single().Report;
+            return string.Join(" ", shown.RenderedPages.Cast<StiPage>().SelectMany(page => page.GetComponents().OfType<StiText>()).Select(text => text.Text));
+        }
+
         private static string[] Sources(MainWindow window, NReportItem report)
         {
             return new ReportManager(window).GetTableList(report.FullPath).Select(source => source.Name).ToArray();
@@ -102,8 +111,7 @@ namespace Cymevio.Tests
                 NReportItem report = DesignedReport(window);
                 Dialogs.WhenShown("Report Viewer - tmp1.rep", form =>
                 {
-                    StiReport shown = Dialogs.All(form).OfType<StiViewerControl>().Single().Report;
-                    rendered = string.Join(" ", shown.RenderedPages.Cast<StiPage>().SelectMany(page => page.GetComponents().OfType<StiText>()).Select(text => text.Text));
+                    rendered = Rendered(form);
                     form.Close();
                 });
                 new ReportManager(window).ViewReport(window, maria, report);

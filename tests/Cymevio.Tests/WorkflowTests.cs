@@ -45,12 +45,20 @@ namespace Cymevio.Tests
         private List<string> Run(MainWindow window, string name, params string[] activities)
         {
             string path = Path.Combine(Dir, name);
-            File.WriteAllText(path, "<Activity x:Class=\"Flow\" xmlns=\"http://schemas.microsoft.com/netfx/2009/xaml/activities\" " +
-                "xmlns:x=\"http://schemas.microsoft.com/winfx/2006/xaml\" xmlns:cw=\"clr-namespace:Cymevio.Workflow.Logic;assembly=Cymevio\" " +
-                "xmlns:sd=\"clr-namespace:System.Data;assembly=System.Data\"><Sequence><Sequence.Variables>" +
-                "<Variable x:TypeArguments=\"sd:DataSet\" Name=\"result\" /></Sequence.Variables>" + string.Concat(activities) + "</Sequence></Activity>");
+            File.WriteAllText(path, Flow(activities));
             new WorkflowManager(window).ExecuteWorkflow(window, window.Provider, new NWorkflowItem { Name = name, FullPath = path });
             return WorkflowExecuteManager.Instance().Entries.Where(entry => entry.Contains(" " + name + " ")).Select(entry => entry.Substring(entry.IndexOf(name) + name.Length + 2)).ToList();
+        }
+
+        /// <summary>
+        /// A workflow file's text: these activities in a Sequence with a DataSet variable "result".
+        /// </summary>
+        internal static string Flow(params string[] activities)
+        {
+            return "<Activity x:Class=\"Flow\" xmlns=\"http://schemas.microsoft.com/netfx/2009/xaml/activities\" " +
+                "xmlns:x=\"http://schemas.microsoft.com/winfx/2006/xaml\" xmlns:cw=\"clr-namespace:Cymevio.Workflow.Logic;assembly=Cymevio\" " +
+                "xmlns:sd=\"clr-namespace:System.Data;assembly=System.Data\"><Sequence><Sequence.Variables>" +
+                "<Variable x:TypeArguments=\"sd:DataSet\" Name=\"result\" /></Sequence.Variables>" + string.Concat(activities) + "</Sequence></Activity>";
         }
 
         private string Query(string name)
