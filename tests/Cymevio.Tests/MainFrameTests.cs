@@ -189,6 +189,7 @@ namespace Cymevio.Tests
                 tree.SelectedNode = Child(host, "mysql");
                 typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { EventArgs.Empty });
                 Assert.Equal("mysql", Program.Provider.CurrentDatabaseName);
+                Assert.Contains("db", Child(Child(host, "mysql"), "Tables").Nodes.Cast<System.Windows.Forms.TreeNode>().Select(node => node.Text));
 
                 Dialogs.ClickItem(frame, "Disconnect");
                 Assert.Null(Program.Provider);
@@ -223,6 +224,10 @@ namespace Cymevio.Tests
                 Dialogs.ClickItem(objects, "Open data");
                 Cymevio.Database.Shared.Win.DataView.DefaultDataView view = Dialogs.All(frame).OfType<Cymevio.Database.Shared.Win.DataView.DefaultDataView>().Single();
                 Assert.Equal(new[] { "Ada", "Bob", "Cem", "Dora", "Eli" }, Names(Dialogs.All(view).OfType<DataGridView>().First()));
+
+                Dialogs.ClickItem(frame, "Disconnect");
+                Dialogs.ClickItem(editor, "Run (F5)");
+                Assert.Equal("There is no connection to run the query on.", editor.Results[0].Controls[0].Text.Trim());
             }
             finally
             {

@@ -46,6 +46,28 @@ namespace Cymevio.Tests
         }
 
         [Fact]
+        public void SaveChangesWritesTheEditedCellOfTheCurrentRow()
+        {
+            using (DatabaseProvider provider = Databases.Shop(ProviderType.MariaDB, Dir))
+            using (Form window = new Form())
+            using (DefaultDataView view = new DefaultDataView(null, provider, null, null, false, 0, null, null))
+            {
+                string select = provider.GetSelectCmd("customers", null);
+                DataSelectResult data = provider.LoadData("customers", select);
+                view.DataAdapterId = data.Id;
+                view.PopulateData((DataTable)data.Data, select, true, 1, 0);
+                window.Controls.Add(view);
+                window.Show();
+                DataGridView grid = (DataGridView)view.Controls.Find("grid", true).Single();
+                grid.CurrentCell = grid.Rows[0].Cells["name"];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "Ann";
+                Click(view, "btnSave");
+                Assert.Equal("Ann", provider.ExecuteSelect("SELECT name FROM customers WHERE id = 1").Rows[0][0]);
+            }
+        }
+
+        [Fact]
         public void TheSqlEditorShowsAResultPerStatementAndReportsErrors()
         {
             using (DatabaseProvider provider = Databases.Shop(ProviderType.PgSql, Dir))

@@ -183,6 +183,7 @@ namespace Cymevio.Database.Main.Controls
             this.mainTreeView.Styles.Add(this.elementStyle1);
             this.mainTreeView.BeforeExpand += new DevComponents.AdvTree.AdvTreeNodeCancelEventHandler(this.mainTreeView1_BeforeExpand);
             this.mainTreeView.DoubleClick += new System.EventHandler(this.mainTreeView1_DoubleClick);
+            this.mainTreeView.MouseUp += new System.Windows.Forms.MouseEventHandler(this.mainTreeView_MouseUp);
             this.nodeConnector1.LineColor = System.Drawing.SystemColors.ControlText;
             this.elementStyle1.Class = "";
             this.elementStyle1.CornerType = DevComponents.DotNetBar.eCornerType.Square;
@@ -309,8 +310,8 @@ namespace Cymevio.Database.Main.Controls
 
         private void collapseAllToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            // SelectedNode is not checked for null here, unlike collapseToolStripMenuItem_Click.
-            mainTreeView.SelectedNode.Collapse();
+            if (mainTreeView.SelectedNode != null)
+                mainTreeView.SelectedNode.Collapse();
         }
 
         private void CollapseAll()
@@ -786,9 +787,8 @@ namespace Cymevio.Database.Main.Controls
 
             // insert new dbobject
             PopulateDbObjects(node);
-            // Unlike PopulateDatabases, the tree's tables folder is not filled here. It starts
-            // with only its placeholder.
             projectService.PopulateTables();
+            PopulateTables(false);
 
             // new db
             CurrentTreeNode.ImageIndex = 16;

@@ -99,7 +99,7 @@ namespace Cymevio.Database.Main.Visualizer
         /// </summary>
         protected DatabaseProvider CurrentProvider
         {
-            get { return ifsp != null && ifsp.Provider != null ? ifsp.Provider : provider; }
+            get { return ifsp != null ? ifsp.Provider : provider; }
         }
 
         public override void Init(Form parent, DatabaseProvider provider, IEditorService editorService, DockContainerItem item, IFrameworkServiceProvider sp, string filePath, string content)

@@ -140,6 +140,7 @@ namespace Cymevio.Database.Shared.Win.DataView
         private void SaveChanges()
         {
             grid.EndEdit();
+            grid.BindingContext[Table].EndCurrentEdit();
             try
             {
                 provider.UpdateData(DataAdapterId, Table);
