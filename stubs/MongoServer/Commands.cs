@@ -54,7 +54,7 @@ namespace MongoServer
                     }
                 }
             }
-            catch (FilterException exp)
+            catch (Exception exp)
             {
                 return Error(exp.Message, 2, "BadValue");
             }
@@ -80,7 +80,8 @@ namespace MongoServer
 
         private BsonDocument ListDatabases()
         {
-            BsonArray databases = new BsonArray(storage.DatabaseNames.Select(name => new BsonDocument { { "name", name }, { "sizeOnDisk", 0 }, { "empty", false } }));
+            // admin is there even on an empty server, as on a real one.
+            BsonArray databases = new BsonArray(storage.DatabaseNames.Union(new[] { "admin" }).Select(name => new BsonDocument { { "name", name }, { "sizeOnDisk", 0 }, { "empty", false } }));
             return new BsonDocument { { "databases", databases }, { "totalSize", 0 }, { "ok", 1 } };
         }
 

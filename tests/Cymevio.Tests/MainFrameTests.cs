@@ -132,23 +132,21 @@ namespace Cymevio.Tests
         }
 
         /// <summary>
-        /// Connects through the explorer: a new MariaDB connection added in the connect dialog,
-        /// then chosen.
+        /// Connects through the explorer: a new connection added in the connect dialog, then chosen.
         /// </summary>
-        private static void Connect(MainFrame frame)
+        private static void Connect(MainFrame frame, Cymevio.Database.Provider.ProviderType kind, string server, int port, string user, string password, string database)
         {
-            MySqlConnector.MySqlConnectionStringBuilder server = new MySqlConnector.MySqlConnectionStringBuilder(Databases.MariaDb);
             Dialogs.WhenShown("Connect", form =>
             {
                 Dialogs.OnShown("Connection", field =>
                 {
                     field("txtName").Text = "Shop";
-                    ((ComboBox)field("cbKind")).SelectedItem = Cymevio.Database.Provider.ProviderType.MariaDB;
-                    field("txtServer").Text = server.Server;
-                    field("txtPort").Text = server.Port.ToString();
-                    field("txtUser").Text = server.UserID;
-                    field("txtPassword").Text = server.Password;
-                    field("txtDatabase").Text = server.Database;
+                    ((ComboBox)field("cbKind")).SelectedItem = kind;
+                    field("txtServer").Text = server;
+                    field("txtPort").Text = port.ToString();
+                    field("txtUser").Text = user;
+                    field("txtPassword").Text = password;
+                    field("txtDatabase").Text = database;
                 });
                 ((Button)Field(form, "btnAdd")).PerformClick();
                 ((ListView)Field(form, "lvConnections")).Items[0].Selected = true;
@@ -167,8 +165,40 @@ namespace Cymevio.Tests
             {
             }
             MainFrame frame = Start(Project());
-            Connect(frame);
+            MySqlConnector.MySqlConnectionStringBuilder server = new MySqlConnector.MySqlConnectionStringBuilder(Databases.MariaDb);
+            Connect(frame, Cymevio.Database.Provider.ProviderType.MariaDB, server.Server, (int)server.Port, server.UserID, server.Password, server.Database);
             return frame;
+        }
+
+        [Fact]
+        public void AMongoConnectionListsItsCollectionsOpensTheirDocumentsAndSearches()
+        {
+            MongoDB.Driver.MongoUrl url = new MongoDB.Driver.MongoUrl(Databases.MongoDb);
+            MongoDB.Driver.IMongoDatabase database = new MongoDB.Driver.MongoClient(url).GetDatabase(url.DatabaseName);
+            database.DropCollection("people");
+            database.GetCollection<MongoDB.Bson.BsonDocument>("people").InsertOne(MongoDB.Bson.BsonDocument.Parse("{ name: 'Ada', address: { city: 'Ankara' }, tags: ['a', 'b'] }"));
+            MainFrame frame = Start(Project());
+            try
+            {
+                Connect(frame, Cymevio.Database.Provider.ProviderType.Mongo, url.Server.Host, url.Server.Port, "", "", url.DatabaseName);
+                Dialogs.ClickItem(frame, "Database Objects");
+                ListView list = (ListView)Field(Dialogs.All(frame).OfType<Cymevio.Database.Main.Controls.ObjectManagerControl>().Single(), "lvObjects");
+                list.Items.Cast<ListViewItem>().Single(item => item.Text == "people").Selected = true;
+                Dialogs.ClickItem(frame, "Open data");
+                TreeView tree = (TreeView)Field(Dialogs.All(frame).OfType<Cymevio.Database.Shared.Win.DataView.TreeAdvancedDataView>().Single(), "tree");
+                TreeNode document = tree.Nodes.Cast<TreeNode>().Single();
+                Assert.Equal(new[] { "name: Ada", "address", "tags" }, document.Nodes.Cast<TreeNode>().Skip(1).Select(node => node.Text));
+                Assert.Equal("city: Ankara", document.Nodes[2].Nodes[0].Text);
+                Assert.Equal(new[] { "[0]: a", "[1]: b" }, document.Nodes[3].Nodes.Cast<TreeNode>().Select(node => node.Text));
+
+                Dialogs.ClickItem(frame, "Search Engine");
+                Assert.Single(Dialogs.All(frame).OfType<Cymevio.Database.Main.Controls.MainMongoSearchControl>());
+            }
+            finally
+            {
+                Stop(frame);
+                database.DropCollection("people");
+            }
         }
 
         [Fact]

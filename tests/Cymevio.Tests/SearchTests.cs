@@ -81,8 +81,10 @@ namespace Cymevio.Tests
             using (SearchIndexControl search = new SearchIndexControl())
             {
                 search.InitEditor(provider, null, new MainWindow(provider), null);
-                search.BuildIndex();
                 Find<TextBox>(search, "txtSearch").Text = "DORA";
+                search.Search();
+                Assert.Equal("Build the index first.", Find<Label>(search, "lbStatus").Text);
+                search.BuildIndex();
                 search.Search();
                 Assert.Equal(new[] { "customers//4, Dora" }, Found(search));
             }

@@ -110,6 +110,7 @@ namespace Cymevio.Database.Main
             Providers.Add(ProviderType.Netezza);
             Providers.Add(ProviderType.Teradata);
             Providers.Add(ProviderType.Vertica);
+            Providers.Add(ProviderType.Mongo);
         }
 
         #region ***********  restart ***************

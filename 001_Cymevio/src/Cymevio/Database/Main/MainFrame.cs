@@ -2330,7 +2330,7 @@ namespace Cymevio.Database.Main
 			this.biSearchEngine.Image = Images.FindHS;
 			this.biSearchEngine.Name = "biSearchEngine";
 			resources.ApplyResources(this.biSearchEngine, "biSearchEngine");
-			this.biSearchEngine.Click += new EventHandler(this.btnSearchEngine_Click);
+			this.biSearchEngine.Click += new EventHandler(this.btnAdvSearch_Click);
 			// 
 			// buttonItem9
 			// 

@@ -6,7 +6,7 @@ using Cymevio.Database.Provider.Data;
 namespace Cymevio.Database.Main.Controls
 {
     /// <summary>
-    /// The tables and views of the current database; a double-click, Enter or Open data shows
+    /// The tables and views (or collections) of the current database; a double-click, Enter or Open data shows
     /// the chosen one's data.
     /// </summary>
     public class ObjectManagerControl : BaseWorkControl
@@ -47,6 +47,8 @@ namespace Cymevio.Database.Main.Controls
                     Add(table);
                 foreach (DbBaseData view in provider.Server.CurrentDatabase.Views)
                     Add(view);
+                foreach (DbBaseData collection in provider.Server.CurrentDatabase.Collections)
+                    Add(collection);
             }
             lvObjects.EndUpdate();
             SelectFirstItem(lvObjects);
@@ -87,7 +89,7 @@ namespace Cymevio.Database.Main.Controls
             if (lvObjects.SelectedItems.Count == 0 || mainService == null)
                 return;
             DbBaseData data = (DbBaseData)lvObjects.SelectedItems[0].Tag;
-            mainService.SelectData(data.Name, DataViewType.Default, data);
+            mainService.SelectData(data.Name, data.DbObjectType == DbObjectType.Collection ? DataViewType.BsonDataViewer : DataViewType.Default, data);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -61,10 +62,7 @@ namespace Cymevio.Database.Main.Controls
         protected override void Search(string text)
         {
             if (index == null)
-            {
-                lbStatus.Text = "Build the index first.";
-                return;
-            }
+                throw new InvalidOperationException("Build the index first.");
             Query query = new QueryParser(LuceneVersion.LUCENE_48, "text", analyzer).Parse(text);
             using (DirectoryReader reader = DirectoryReader.Open(index))
             {

@@ -199,15 +199,11 @@ namespace Cymevio.Database.Main.Controls
             }
             else
             {
-                // The tree view accepts any other data type as null, so it never sees an
-                // unexpected object.
-                object dataTable = null;
+                object dataTable = data;
                 if (data is DataSelectResult)
                 {
                     dataTable = ((DataSelectResult)data).Data;
                 }
-                else if (data is DataTable)
-                    dataTable = data;
 
                 TreeAdvancedDataView view = new TreeAdvancedDataView(Program.Provider, serviceProvider, supportsPaging, LicenseManager.TrialExpired);
                 view.PopulateData(dataTable, name, dataEdit, 1, pagingCount);
