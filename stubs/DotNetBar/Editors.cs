@@ -50,5 +50,20 @@ namespace DevComponents.Editors
             get { return (int)base.Value; }
             set { base.Value = value; }
         }
+
+        /// <summary>
+        /// A number set as the text is the value too.
+        /// </summary>
+        public override string Text
+        {
+            get { return base.Text; }
+            set
+            {
+                base.Text = value;
+                int number;
+                if (int.TryParse(value, out number))
+                    Value = number;
+            }
+        }
     }
 }

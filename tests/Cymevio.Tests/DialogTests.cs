@@ -64,7 +64,7 @@ namespace Cymevio.Tests
         }
 
         [Fact]
-        public void TheUpdateCheckReportsANewerVersionAndNoUpdateForTheSameOne()
+        public void TheUpdateCheckReportsANewerVersionNoUpdateForTheSameOneAndNothingForAnotherAnswer()
         {
             HttpListener listener = new HttpListener();
             string url = "http://127.0.0.1:" + new Random().Next(20000, 40000) + "/update/";
@@ -99,6 +99,10 @@ namespace Cymevio.Tests
                     newest = "1.5";
                     manager.CheckForUpdate(url, new Version(1, 5));
                     Assert.Equal("1.5 False", told);
+                    newest = "<html><body>Moved</body></html>";
+                    told = null;
+                    manager.CheckForUpdate(url, new Version(1, 5));
+                    Assert.Null(told);
                 }
             }
             finally

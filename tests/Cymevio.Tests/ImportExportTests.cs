@@ -156,8 +156,8 @@ namespace Cymevio.Tests
             string folder = Path.Combine(Dir, "out");
             Dictionary<string, string> files = new Dictionary<string, string>
             {
-                { "Sales", FileWith("tmp1.xml", "<report/>") },
-                { "Costs", FileWith("tmp2.chart", "chart") }
+                { "Sales.docrep", FileWith("tmp1.docrep", "<report/>") },
+                { "Costs.Chart", FileWith("tmp2.Chart", "chart") }
             };
             string refusal = null;
             Dialogs.OnShown("Export Files", field =>
@@ -170,8 +170,8 @@ namespace Cymevio.Tests
             FileExportDialog.Show(null, new MainWindow(null), files);
 
             Assert.Equal("Choose an existing folder.", refusal);
-            Assert.Equal("<report/>", File.ReadAllText(Path.Combine(folder, "Sales.xml")));
-            Assert.Equal("chart", File.ReadAllText(Path.Combine(folder, "Costs.chart")));
+            Assert.Equal("<report/>", File.ReadAllText(Path.Combine(folder, "Sales.docrep")));
+            Assert.Equal("chart", File.ReadAllText(Path.Combine(folder, "Costs.Chart")));
         }
     }
 }

@@ -285,12 +285,17 @@ namespace Cymevio.Tests
                 Cymevio.Database.Shared.Win.DataView.DefaultDataView view = Dialogs.All(frame).OfType<Cymevio.Database.Shared.Win.DataView.DefaultDataView>().Single();
                 Assert.Equal(new[] { "Ada", "Bob" }, Names(Dialogs.All(view).OfType<DataGridView>().First()));
 
-                // The query's file is renamed where it is, among the temporary files, so the name is one of its own.
-                string name = Path.GetFileName(Dir);
-                Dialogs.OnShown("Rename", field => field("txtName").Text = name);
+                Dialogs.OnShown("Rename", field => field("txtName").Text = "Beds");
                 Dialogs.ClickItem(panel, "Rename");
-                Until(() => list.Items[0].Text == name + ".sqlquery");
-                Assert.Equal(name + ".sqlquery", ((Cymevio.Business.Data.Base.BaseAnaItem)frame.ProjectCurrent.Queries.Cast<object>().Single()).Name);
+                Until(() => list.Items[0].Text == "Beds.sqlquery");
+                Assert.Equal("Beds.sqlquery", ((Cymevio.Business.Data.Base.BaseAnaItem)frame.ProjectCurrent.Queries.Cast<object>().Single()).Name);
+                Dialogs.OnShown("Export Files", field =>
+                {
+                    field("txtFolder").Text = Dir;
+                    ((Button)field("btnOk")).PerformClick();
+                });
+                Dialogs.ClickItem(panel, "Export Selected File(s)...");
+                Assert.True(File.Exists(Path.Combine(Dir, "Beds.sqlquery")));
 
                 Delete(panel, "Delete", list);
                 Assert.Empty(frame.ProjectCurrent.Queries);
@@ -495,16 +500,21 @@ namespace Cymevio.Tests
         }
 
         /// <summary>
-        /// Sets the paging count in the Options dialog and closes it with OK or Cancel.
+        /// Sets the paging count in the Options dialog and closes it with OK or Cancel; the count
+        /// the dialog showed is returned.
         /// </summary>
-        private static void Options(MainFrame frame, int paging, bool ok)
+        private static int Options(MainFrame frame, int paging, bool ok)
         {
+            int shown = -1;
             Dialogs.WhenShown("Options", form =>
             {
-                ((DevComponents.Editors.IntegerInput)Field(form, "tbPagingCount")).Value = paging;
+                DevComponents.Editors.IntegerInput input = (DevComponents.Editors.IntegerInput)Field(form, "tbPagingCount");
+                shown = input.Value;
+                input.Value = paging;
                 ((Button)(ok ? form.AcceptButton : form.CancelButton)).PerformClick();
             });
             Dialogs.ClickItem(frame, "Options...");
+            return shown;
         }
 
         [Fact]
@@ -512,7 +522,7 @@ namespace Cymevio.Tests
         {
             MainFrame frame = Start(Project());
             int before = Program.appSettings.GeneralSettings.SqlPagingCount;
-            Options(frame, before + 7, false);
+            Assert.Equal(before, Options(frame, before + 7, false));
             Assert.Equal(before, Program.appSettings.GeneralSettings.SqlPagingCount);
             Options(frame, 250, true);
             Assert.Equal(250, Program.appSettings.GeneralSettings.SqlPagingCount);

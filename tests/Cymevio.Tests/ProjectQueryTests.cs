@@ -91,9 +91,11 @@ namespace Cymevio.Tests
         }
 
         [Fact]
-        public void RenameAndCopyOfAnItemFileGiveTheNewNameAndKeepTheContent()
+        public void RenameAndCopyOfAnItemFileGiveTheNewNameAndKeepTheContentOverWhatAnEarlierOneLeft()
         {
             string file = FileWith("tmp1.repdef", "<query/>");
+            FileWith("Sales 2.sqlquery", "left");
+            FileWith("Sales 3.sqlquery", "left");
             string refusal = null;
             string renamed, copied;
             Dialogs.OnShown("Rename", field => field("txtName").Text = "Sales 2");

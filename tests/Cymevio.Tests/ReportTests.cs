@@ -123,20 +123,22 @@ namespace Cymevio.Tests
         }
 
         [Fact]
-        public void AReportIsExportedToPdfAndXmlWithItsData()
+        public void AReportIsExportedInTheFormatItsFileNamesWithItsData()
         {
             using (DatabaseProvider maria = Databases.Shop(ProviderType.MariaDB, Dir))
             {
                 MainWindow window = Project(maria);
                 NReportItem report = DesignedReport(window);
-                foreach (string file in new[] { "sales.pdf", "sales.xml" })
+                foreach (string file in new[] { "sales.pdf", "sales.xml", "sales.html", "sales.csv" })
                     new ReportManager(window).ExportReport(window, maria, report, Path.Combine(Dir, file));
                 Assert.Empty(window.Messages);
             }
 
             Assert.StartsWith("%PDF", File.ReadAllText(Path.Combine(Dir, "sales.pdf")));
-            Assert.Contains("Dora", File.ReadAllText(Path.Combine(Dir, "sales.pdf")));
-            Assert.Contains("Dora", File.ReadAllText(Path.Combine(Dir, "sales.xml")));
+            Assert.StartsWith("<!DOCTYPE html>", File.ReadAllText(Path.Combine(Dir, "sales.html")));
+            Assert.Contains("4,Dora", File.ReadAllText(Path.Combine(Dir, "sales.csv")));
+            foreach (string file in new[] { "sales.pdf", "sales.xml", "sales.html" })
+                Assert.Contains("Dora", File.ReadAllText(Path.Combine(Dir, file)));
         }
 
         [Fact]

@@ -5,7 +5,8 @@ namespace Cymevio.Common.Util
 {
     /// <summary>
     /// Asks the update address for the newest version (the first line of its answer) and tells
-    /// whether it is newer than the running one. An address that can't be reached tells nothing.
+    /// whether it is newer than the running one. An address that can't be reached, or an answer
+    /// that is not a version, tells nothing.
     /// </summary>
     public class UpdateCheckManager : IDisposable
     {
@@ -20,16 +21,19 @@ namespace Cymevio.Common.Util
 
         public void CheckForUpdate(string url, Version current)
         {
-            Version newest;
+            string answer;
             try
             {
                 using (WebClient client = new WebClient())
-                    newest = Version.Parse(client.DownloadString(url).Split('\n')[0].Trim());
+                    answer = client.DownloadString(url);
             }
             catch (WebException)
             {
                 return;
             }
+            Version newest;
+            if (!Version.TryParse(answer.Split('\n')[0].Trim(), out newest))
+                return;
             if (OnUpdate != null)
                 OnUpdate(current, newest, newest > current);
         }

@@ -105,8 +105,8 @@ namespace Cymevio.Business.Reporting.Logic {
         }
 
         /// <summary>
-        /// PNG and JPEG map to the image formats. Html and any unlisted value fall back to Pdf
-        /// instead of throwing, unlike GetExportSettings.
+        /// The three Html kinds map to Html, and PNG, GIF, JPEG and TIFF to the image formats. Any
+        /// unlisted value falls back to Pdf instead of throwing, unlike GetExportSettings.
         /// </summary>
         public static StiExportFormat GetExportFormat(RepExportFormat expFormat) {
             switch (expFormat) {
@@ -116,8 +116,14 @@ namespace Cymevio.Business.Reporting.Logic {
 			case RepExportFormat.ExcelXml: return StiExportFormat.ExcelXml;
 			case RepExportFormat.Word2007: return StiExportFormat.Word2007;
 			case RepExportFormat.Xml: return StiExportFormat.Xml;
+			case RepExportFormat.Html:
+			case RepExportFormat.HtmlTable:
+			case RepExportFormat.HtmlDiv: return StiExportFormat.Html;
+			case RepExportFormat.Csv: return StiExportFormat.Csv;
 			case RepExportFormat.PNG: return StiExportFormat.ImagePng;
+			case RepExportFormat.GIF: return StiExportFormat.ImageGif;
 			case RepExportFormat.JPEG: return StiExportFormat.ImageJpeg;
+			case RepExportFormat.TIFF: return StiExportFormat.ImageTiff;
 			case RepExportFormat.Xps: return StiExportFormat.Xps;
 			case RepExportFormat.Ppt2007: return StiExportFormat.Ppt2007;
 			case RepExportFormat.Odt: return StiExportFormat.Odt;

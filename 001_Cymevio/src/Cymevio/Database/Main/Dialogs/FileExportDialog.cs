@@ -7,8 +7,8 @@ using Cymevio.Framework.Services;
 namespace Cymevio.Database.Main.Dialogs
 {
     /// <summary>
-    /// Saves project item files to a folder, each under its item's name with its file's
-    /// extension; a file of that name there is replaced.
+    /// Saves project item files to a folder, each under its item's name; a file of that name
+    /// there is replaced.
     /// </summary>
     internal class FileExportDialog : InputDialog
     {
@@ -36,7 +36,7 @@ namespace Cymevio.Database.Main.Dialogs
         {
             string folder = Folder(txtFolder);
             foreach (KeyValuePair<string, string> file in files)
-                File.Copy(file.Value, Path.Combine(folder, file.Key + Path.GetExtension(file.Value)), true);
+                File.Copy(file.Value, Path.Combine(folder, file.Key), true);
         }
     }
 }
