@@ -6,8 +6,8 @@ using Cymevio.Database.Provider.Data;
 namespace Cymevio.Database.Main.Controls
 {
     /// <summary>
-    /// The tables and views (or collections) of the current database; a double-click, Enter or Open data shows
-    /// the chosen one's data.
+    /// The tables and views (or collections) of the current database; a double-click, Enter or
+    /// Open data shows the chosen one's data.
     /// </summary>
     public class ObjectManagerControl : BaseWorkControl
     {
