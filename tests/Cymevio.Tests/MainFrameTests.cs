@@ -230,6 +230,28 @@ namespace Cymevio.Tests
             }
         }
 
+        [Fact]
+        public void WithoutADefaultDatabaseTheExplorerAndTheProviderUseTheFirstOne()
+        {
+            using (Databases.Shop(Cymevio.Database.Provider.ProviderType.MariaDB, Dir))
+            {
+            }
+            MainFrame frame = Start(Project());
+            try
+            {
+                MySqlConnector.MySqlConnectionStringBuilder server = new MySqlConnector.MySqlConnectionStringBuilder(Databases.MariaDb);
+                Connect(frame, Cymevio.Database.Provider.ProviderType.MariaDB, server.Server, (int)server.Port, server.UserID, server.Password, "");
+                DevComponents.AdvTree.AdvTree tree = Dialogs.All(frame).OfType<DevComponents.AdvTree.AdvTree>().Single();
+                System.Windows.Forms.TreeNode first = ((System.Windows.Forms.TreeView)tree).Nodes[0].Nodes[0];
+                Assert.Equal(first.Text, Program.Provider.CurrentDatabaseName);
+                Assert.NotEmpty(Child(first, "Tables").Nodes);
+            }
+            finally
+            {
+                Stop(frame);
+            }
+        }
+
         private static string[] Names(DataGridView grid)
         {
             return grid.Rows.Cast<DataGridViewRow>().Where(row => !row.IsNewRow).Select(row => row.Cells["name"].Value.ToString()).ToArray();

@@ -509,10 +509,14 @@ namespace Cymevio.Database.Main.Controls
                     defaultDb = provider.CurrentDatabaseName;
 
                 var defaultDbNode = FindNode(node, defaultDb) as CustomTreeNode;
-                // If the default name matches no node, the first database is used. If there are no
-                // databases at all, this index throws and is handled by the catch block.
+                // If the default name matches no node, the first database is used: the provider
+                // switches to it. If there are no databases at all, this index throws and is handled
+                // by the catch block.
                 if (defaultDbNode == null)
+                {
                     defaultDbNode = node.Nodes[0] as CustomTreeNode;
+                    projectService.ChangeDatabase(defaultDbNode.Name);
+                }
 
                 // Image 15 marks the active database and image 16 an inactive one. ChangeDatabase
                 // swaps between the two.
