@@ -157,16 +157,17 @@ namespace Cymevio.Tests
         }
 
         /// <summary>
-        /// The main window over a new project, connected through the explorer to the shop database.
+        /// The main window over a new project, connected through the explorer to the shop database,
+        /// or with the database given as the connection's default.
         /// </summary>
-        private MainFrame Connected()
+        private MainFrame Connected(string database = null)
         {
             using (Databases.Shop(Cymevio.Database.Provider.ProviderType.MariaDB, Dir))
             {
             }
             MainFrame frame = Start(Project());
             MySqlConnector.MySqlConnectionStringBuilder server = new MySqlConnector.MySqlConnectionStringBuilder(Databases.MariaDb);
-            Connect(frame, Cymevio.Database.Provider.ProviderType.MariaDB, server.Server, (int)server.Port, server.UserID, server.Password, server.Database);
+            Connect(frame, Cymevio.Database.Provider.ProviderType.MariaDB, server.Server, (int)server.Port, server.UserID, server.Password, database ?? server.Database);
             return frame;
         }
 
@@ -233,14 +234,9 @@ namespace Cymevio.Tests
         [Fact]
         public void WithoutADefaultDatabaseTheExplorerAndTheProviderUseTheFirstOne()
         {
-            using (Databases.Shop(Cymevio.Database.Provider.ProviderType.MariaDB, Dir))
-            {
-            }
-            MainFrame frame = Start(Project());
+            MainFrame frame = Connected("");
             try
             {
-                MySqlConnector.MySqlConnectionStringBuilder server = new MySqlConnector.MySqlConnectionStringBuilder(Databases.MariaDb);
-                Connect(frame, Cymevio.Database.Provider.ProviderType.MariaDB, server.Server, (int)server.Port, server.UserID, server.Password, "");
                 DevComponents.AdvTree.AdvTree tree = Dialogs.All(frame).OfType<DevComponents.AdvTree.AdvTree>().Single();
                 System.Windows.Forms.TreeNode first = ((System.Windows.Forms.TreeView)tree).Nodes[0].Nodes[0];
                 Assert.Equal(first.Text, Program.Provider.CurrentDatabaseName);
