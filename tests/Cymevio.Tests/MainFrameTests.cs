@@ -81,6 +81,11 @@ namespace Cymevio.Tests
             Assert.Equal("Sales", frame.ProjectCurrent.ProjectName);
             Dialogs.ClickItem(frame, "Save Project");
             Stop(frame);
+            // An editor file remembered at close and deleted since is left out at the next start.
+            ConfigManager remembered = new ConfigManager();
+            remembered.ReadSetting();
+            remembered.AppSettings.LastUsedFiles.Add(Path.Combine(Dir, "Gone.sql"));
+            remembered.SaveSetting();
 
             string[] offered = null;
             Dialogs.WhenShown("Open Project", form =>
@@ -338,15 +343,41 @@ namespace Cymevio.Tests
         }
 
         /// <summary>
-        /// Deletes the list's item with the panel's delete button, answering its question Yes.
+        /// Deletes the list's items with the panel's delete button, answering its question Yes.
         /// </summary>
         private static void Delete(Control panel, string button, ListView list)
         {
-            list.Items[0].Selected = true;
+            foreach (ListViewItem item in list.Items)
+                item.Selected = true;
             MainFrame frame = (MainFrame)panel.FindForm();
             Dialogs.WhenShown(form => form.Modal && form.Text == frame.Text, form => form.DialogResult = DialogResult.Yes);
             Dialogs.ClickItem(panel, button);
             Until(() => list.Items.Count == 0);
+        }
+
+        /// <summary>
+        /// Adds the file to the panel's list with its Add Existing menu item, through the Open
+        /// dialog.
+        /// </summary>
+        private static void AddExisting(Control panel, string item, string file)
+        {
+            Dialogs.WhenShown("Open", form =>
+            {
+                Dialogs.All(form).OfType<ComboBox>().First(box => box.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                Dialogs.All(form).OfType<Button>().First(button => button.Text.Replace("&", "") == "Open").PerformClick();
+            });
+            Dialogs.ClickItem(panel, item);
+        }
+
+        /// <summary>
+        /// Selects only the list's item at that index, as a click does, and gives the panel's
+        /// preview picture.
+        /// </summary>
+        private static System.Drawing.Image Preview(Control panel, ListView list, int index)
+        {
+            list.SelectedItems.Clear();
+            list.Items[index].Selected = true;
+            return ((PictureBox)Field(panel, "reportPreview")).Image;
         }
 
         /// <summary>
@@ -417,11 +448,12 @@ namespace Cymevio.Tests
                     CheckedListBox sources = (CheckedListBox)field("clbSources");
                     sources.SetItemChecked(sources.Items.IndexOf("customers"), true);
                 });
-                Dialogs.WhenShown(form => form.Text.Contains("Report Designer"), form =>
+                Action designed = () => Dialogs.WhenShown(form => form.Text.Contains("Report Designer"), form =>
                 {
                     Dialogs.ClickItem(form, "Save");
                     form.Close();
                 });
+                designed();
                 Dialogs.ClickItem(panel, "New Report");
                 Until(() => list.Items.Count == 1);
 
@@ -434,6 +466,17 @@ namespace Cymevio.Tests
                 list.Items[0].Selected = true;
                 Dialogs.ClickItem(panel, "View");
                 Assert.Contains("Dora", rendered);
+
+                // An added report file shows its preview once it has been edited, as a new one does.
+                string file = Path.Combine(Dir, "Imported.rep");
+                File.Copy(((Cymevio.Business.Data.Base.BaseAnaItem)list.Items[0].Tag).FullPath, file);
+                AddExisting(panel, "Add Existing Report", file);
+                Until(() => list.Items.Count == 2);
+                Preview(panel, list, 1);
+                designed();
+                Dialogs.ClickItem(panel, "Edit Report");
+                Preview(panel, list, 0);
+                Assert.NotNull(Preview(panel, list, 1));
 
                 Delete(panel, "Delete Report", list);
                 Assert.Empty(frame.ProjectCurrent.Reports);
@@ -454,12 +497,13 @@ namespace Cymevio.Tests
             {
                 AddQuery(frame);
                 Dialogs.OnShown("New Dashboard", field => field("txtName").Text = "Sales");
-                Dialogs.WhenShown("Dashboard Designer", form =>
+                Action designed = () => Dialogs.WhenShown("Dashboard Designer", form =>
                 {
                     Dialogs.ClickItem(form, "Add Query");
                     Dialogs.ClickItem(form, "Save");
                     form.Close();
                 });
+                designed();
                 Dialogs.ClickItem(panel, "New");
                 Until(() => list.Items.Count == 1);
 
@@ -475,6 +519,16 @@ namespace Cymevio.Tests
                 {
                     viewer.Close();
                 }
+
+                string file = Path.Combine(Dir, "Imported.ndb");
+                File.Copy(((Cymevio.Business.Data.Base.BaseAnaItem)list.Items[0].Tag).FullPath, file);
+                AddExisting(panel, "Add Existing Item...", file);
+                Until(() => list.Items.Count == 2);
+                Preview(panel, list, 1);
+                designed();
+                Dialogs.ClickItem(panel, "Edit");
+                Preview(panel, list, 0);
+                Assert.NotNull(Preview(panel, list, 1));
 
                 Delete(panel, "Delete", list);
                 Assert.Empty(frame.ProjectCurrent.Dashboards);
@@ -495,12 +549,7 @@ namespace Cymevio.Tests
             {
                 AddQuery(frame);
                 string file = FileWith("Big.nwf", WorkflowTests.Flow("<cw:SqlQuery QueryName=\"Big.sqlquery\" ConnectionId=\"" + Program.CurrentConnection.Id + "\" OutResult=\"[result]\" />"));
-                Dialogs.WhenShown("Open", form =>
-                {
-                    Dialogs.All(form).OfType<ComboBox>().First(box => box.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-                    Dialogs.All(form).OfType<Button>().First(button => button.Text.Replace("&", "") == "Open").PerformClick();
-                });
-                Dialogs.ClickItem(panel, "Add Existing Workflow...");
+                AddExisting(panel, "Add Existing Workflow...", file);
                 Until(() => list.Items.Count == 1);
 
                 list.Items[0].Selected = true;

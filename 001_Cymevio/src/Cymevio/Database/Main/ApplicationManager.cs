@@ -603,13 +603,18 @@ namespace Cymevio.Database.Main
             DatabaseProvider provider = Program.Provider;
             provider.ForceOpenConnection();
 
-            provider.InitRelations();
-            foreach (TableData td in provider.Server.CurrentDatabase.Tables) 
-                provider.LoadTableData(td);
+            try
+            {
+                provider.InitRelations();
+                foreach (TableData td in provider.Server.CurrentDatabase.Tables) 
+                    provider.LoadTableData(td);
+            }
+            finally
+            {
+                provider.ForceCloseConnection();
 
-            provider.ForceCloseConnection();
-
-            Cursor.Current = Cursors.Default;
+                Cursor.Current = Cursors.Default;
+            }
         }
 
         /// <summary>

@@ -207,7 +207,7 @@ namespace Cymevio.Database.Main
 				if (dbData is db.Mongo.Data.CollectionData && gridView == DataViewType.BsonDataViewer)
 				{
 					object rs2 = Provider.LoadData(name, 1, pageCount);
-					workbenchManager.AddDataViewEditor(rs2, q, 1, false, name, canEdit, pageCount, Provider.SupportPaging, gridView, dbData, ((DbBaseCollection<DbBaseData>)Provider.Server.CurrentDatabase.Tables).ToList());
+					workbenchManager.AddDataViewEditor(rs2, q, 1, false, name, canEdit, pageCount, Provider.SupportPaging, gridView, dbData, Provider.Server.CurrentDatabase.Collections.ToList());
 				}
 				#endregion
 
@@ -669,10 +669,11 @@ namespace Cymevio.Database.Main
 				settings.LastUpdateCheck = DateTime.Now;
 			}
 
-			// Restore Sqal File Editors
+			// Restore Sqal File Editors; a file deleted or moved since is skipped
 			foreach (var item in Program.appSettings.LastUsedFiles)
 			{
-				AddQueryEditor(item);
+				if (File.Exists(item))
+					AddQueryEditor(item);
 			}
 		}
 
@@ -687,9 +688,11 @@ namespace Cymevio.Database.Main
 		{
 			if (update)
 			{
-				UpdateInfoForm frm = new UpdateInfoForm();
-				frm.SetInfo(currentVer, newVer);
-				frm.ShowDialog(this);
+				using (UpdateInfoForm frm = new UpdateInfoForm())
+				{
+					frm.SetInfo(currentVer, newVer);
+					frm.ShowDialog(this);
+				}
 			}
 		}
 

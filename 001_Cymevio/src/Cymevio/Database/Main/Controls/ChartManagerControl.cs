@@ -80,7 +80,7 @@ namespace Cymevio.Database.Main.Controls
             lvCharts.Items.Add(lvi);
 
             // The count label is refreshed on every add, so after a full rebuild it shows the
-            // final total; deletes do not update it.
+            // final total; a delete updates it too.
             lbItems.Text = string.Format("{0} Item", lvCharts.Items.Count);
         }
 
@@ -234,8 +234,8 @@ namespace Cymevio.Database.Main.Controls
             try
             {
                 var objRep = new NChartItem();
-                objRep.FullPath = templatePath;
                 objRep.Name = fileName;
+                GetTempFile(objRep);
 
                 if (ReportExists(objRep))
                 {
@@ -247,7 +247,7 @@ namespace Cymevio.Database.Main.Controls
                 }
 
                 projectService.AddProjectFile(archiveFolder, objRep.Name,
-                    objRep.FullPath,
+                    templatePath,
                     objRep.PreviewName, objRep.PreviewPath);
                 projectService.Project.Charts.Add(objRep);
 
@@ -354,6 +354,7 @@ namespace Cymevio.Database.Main.Controls
             {
                 this.ims.ShowErrorDialog(ex);
             }
+            lbItems.Text = string.Format("{0} Item", lvCharts.Items.Count);
         }
 
         private NChartItem GetSelectedItem()

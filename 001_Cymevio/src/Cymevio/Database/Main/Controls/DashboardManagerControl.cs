@@ -92,7 +92,7 @@ namespace Cymevio.Database.Main.Controls
             item.ImageIndex = 0;
             item.Tag = rd;
             lvDBoards.Items.Add(item);
-            // The count label is refreshed on every add, but deleting items does not update it.
+            // The count label is refreshed on every add and after a delete.
             lbItems.Text = String.Format("{0} item(s)", lvDBoards.Items.Count);
         }
 
@@ -253,8 +253,8 @@ namespace Cymevio.Database.Main.Controls
             try
             {
                 NDashboardItem repData = new NDashboardItem();
-                repData.FullPath = templatePath;
                 repData.Name = fileName;
+                GetTempFile(repData);
                 // Names are compared ignoring case, so "Sales.ndb" and "SALES.NDB" count as the
                 // same item.
                 if (ReportExists(repData))
@@ -263,9 +263,9 @@ namespace Cymevio.Database.Main.Controls
                     return;
                 }
 
-                // The preview name and path are still null here because GetTempFile is never
-                // called for an imported item; the archive call receives them as they are.
-                projectService.AddProjectFile(this.archiveFolder, repData.Name, repData.FullPath, repData.PreviewName, repData.PreviewPath);
+                // The imported file goes into the archive; the item works on its own temp paths,
+                // as a new dashboard does, so its preview is found after an edit.
+                projectService.AddProjectFile(this.archiveFolder, repData.Name, templatePath, repData.PreviewName, repData.PreviewPath);
                 projectService.Project.Dashboards.Add(repData);
                 AddItem(repData);
             }
@@ -352,6 +352,7 @@ namespace Cymevio.Database.Main.Controls
             {
                 ims.ShowErrorDialog(ex);
             }
+            lbItems.Text = String.Format("{0} item(s)", lvDBoards.Items.Count);
         }
 
         private NDashboardItem GetSelectedItem()

@@ -395,6 +395,7 @@ namespace Cymevio.Database.Main.Controls
             {
 				ims.ShowErrorDialog(x); 
             }
+            lbItems.Text = string.Format("Item(s): {0}", lvReports.Items.Count);
 		}
 
         NQueryItem GetSelectedItem()

@@ -89,7 +89,7 @@ namespace Cymevio.Database.Main.Controls
 
 			this.lvReports.Items.Add(lvi);
 
-			// The count label is refreshed on every add, not on delete.
+			// The count label is refreshed on every add and after a delete.
 			this.lbItems.Text = string.Format("Items: {0}", lvReports.Items.Count);
         }
 		
@@ -326,6 +326,7 @@ namespace Cymevio.Database.Main.Controls
             {
                 ims.ShowErrorDialog(xe);
             }
+			this.lbItems.Text = string.Format("Items: {0}", lvReports.Items.Count);
 		}
 		
 		NQueryItem GetSelectedItem()

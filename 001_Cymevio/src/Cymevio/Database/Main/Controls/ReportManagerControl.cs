@@ -420,8 +420,7 @@ namespace Cymevio.Database.Main.Controls
             item.ImageIndex = 0;
             item.Tag = rd;
             lvReports.Items.Add(item);
-            // The count label is updated per added item; deletes do not update it, so it only
-            // becomes correct again after the next repopulate.
+            // The count label is updated per added item and after a delete.
             lbItems.Text = string.Format("Items: {0}", lvReports.Items.Count);
         }
 
@@ -626,8 +625,8 @@ namespace Cymevio.Database.Main.Controls
             try
             {
                 NReportItem repData = new NReportItem();
-                repData.FullPath = templatePath;
                 repData.Name = fileName;
+                GetTempFile(repData);
 
                 // Names are compared ignoring case, so "Sales.rep" and "SALES.rep" count as the
                 // same report.
@@ -639,7 +638,7 @@ namespace Cymevio.Database.Main.Controls
 
                 // The archive is written before the in-memory list and the view; if the archive
                 // call throws, the project and the list stay unchanged.
-                projectService.AddProjectFile(archiveFolder, repData.Name, repData.FullPath, repData.PreviewName,
+                projectService.AddProjectFile(archiveFolder, repData.Name, templatePath, repData.PreviewName,
                     repData.PreviewPath);
                 projectService.Project.Reports.Add(repData);
                 AddItem(repData);
@@ -754,6 +753,7 @@ namespace Cymevio.Database.Main.Controls
             {
                 ims.ShowErrorDialog(ex);
             }
+            lbItems.Text = string.Format("Items: {0}", lvReports.Items.Count);
         }
 
         /// <summary>

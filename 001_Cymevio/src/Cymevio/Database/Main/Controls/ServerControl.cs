@@ -771,8 +771,8 @@ namespace Cymevio.Database.Main.Controls
 
         /// <summary>
         /// Clears the old database's folders, switches the provider's database, and builds folders
-        /// for the new one. It also moves the active-database icon. There is no try/finally, so an
-        /// exception leaves BeginUpdate open and the wait cursor in place.
+        /// for the new one. It also moves the active-database icon. The tree update and the wait
+        /// cursor end even when the switch throws.
         /// </summary>
         private void ChangeDatabase(CustomTreeNode node)
         {
@@ -782,29 +782,34 @@ namespace Cymevio.Database.Main.Controls
             mainTreeView.Cursor = Cursors.AppStarting;
             mainTreeView.BeginUpdate();
 
-            // remove dbobject
-            CurrentTreeNode.Nodes.Clear();
+            try
+            {
+                // remove dbobject
+                CurrentTreeNode.Nodes.Clear();
 
-            // switch db
-            this.currentDbName = node.Name;
-            projectService.ChangeDatabase(currentDbName);
+                // switch db
+                this.currentDbName = node.Name;
+                projectService.ChangeDatabase(currentDbName);
 
-            // insert new dbobject
-            PopulateDbObjects(node);
-            projectService.PopulateTables();
-            PopulateTables(false);
+                // insert new dbobject
+                PopulateDbObjects(node);
+                projectService.PopulateTables();
+                PopulateTables(false);
 
-            // new db
-            CurrentTreeNode.ImageIndex = 16;
-            CurrentTreeNode.ImageExpandedIndex = 16;
+                // new db
+                CurrentTreeNode.ImageIndex = 16;
+                CurrentTreeNode.ImageExpandedIndex = 16;
 
-            node.ImageIndex = 15;
-            node.ImageExpandedIndex = 15;
-            CurrentTreeNode = node;
-            node.Expand();
-
-            mainTreeView.EndUpdate();
-            mainTreeView.Cursor = null;
+                node.ImageIndex = 15;
+                node.ImageExpandedIndex = 15;
+                CurrentTreeNode = node;
+                node.Expand();
+            }
+            finally
+            {
+                mainTreeView.EndUpdate();
+                mainTreeView.Cursor = null;
+            }
         }
 
         public void AddDatabaseNode(DatabaseData dbi)
@@ -883,11 +888,11 @@ namespace Cymevio.Database.Main.Controls
                 return;
 
             CustomTreeNode columnNode;
-            // Removes the "<loading...>" placeholder before real children are added.
-            parentNode.Nodes.Clear();
-
-
             provider.LoadTableData(tableData);
+
+            // Removes the "<loading...>" placeholder before real children are added; when loading
+            // throws, it stays, so the folder can be expanded again.
+            parentNode.Nodes.Clear();
 
             
             foreach (ColumnData colData in tableData.Columns.Items)
@@ -908,7 +913,7 @@ namespace Cymevio.Database.Main.Controls
             }
 
             // The flag is set only after every column is added. If LoadTableData throws, the next
-            // expand tries again, but the placeholder has already been removed.
+            // expand tries again.
             parentNode.IsColumnDataRetrieved = true;
         }
 

@@ -117,7 +117,7 @@ namespace Cymevio.Database.Main.Controls
             // The NWorkflowItem is stored in Tag. Every handler reads the selection back from it.
             item.Tag = rd;
             lvCharts.Items.Add(item);
-            // The count label is refreshed on every add. Deletes and Clear do not update it.
+            // The count label is refreshed on every add and after a delete; Clear does not update it.
             lbItems.Text = string.Format("{0} Items", lvCharts.Items.Count);
         }
 
@@ -272,8 +272,8 @@ namespace Cymevio.Database.Main.Controls
             try
             {
                 NWorkflowItem wfData = new NWorkflowItem();
-                wfData.FullPath = templatePath;
                 wfData.Name = fileName;
+                GetTempFile(wfData);
                 // Names are compared case-insensitively against every project workflow. "Flow.nwf"
                 // and "flow.NWF" count as the same name.
                 if (ReportExists(wfData))
@@ -284,7 +284,7 @@ namespace Cymevio.Database.Main.Controls
 
                 // The order here is archive first, then project, then list view. If the archive
                 // add throws, neither the list nor Workflows gains the item.
-                projectService.AddProjectFile(archiveFolder, wfData.Name, wfData.FullPath, wfData.PreviewName, wfData.PreviewPath);
+                projectService.AddProjectFile(archiveFolder, wfData.Name, templatePath, wfData.PreviewName, wfData.PreviewPath);
                 projectService.Project.Workflows.Add(wfData);
                 AddItem(wfData);
             }
@@ -365,6 +365,7 @@ namespace Cymevio.Database.Main.Controls
                 }
             }
             catch (Exception ex) { ims.ShowErrorDialog(ex); }
+            lbItems.Text = string.Format("{0} Items", lvCharts.Items.Count);
         }
 
         private NWorkflowItem GetSelectedItem()

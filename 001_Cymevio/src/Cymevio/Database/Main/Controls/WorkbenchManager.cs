@@ -304,7 +304,7 @@ namespace Cymevio.Database.Main.Controls
 
         public void CloseItemsOnDisConnect()
         {
-            foreach (DockContainerItem item in dockItems)
+            foreach (DockContainerItem item in dockItems.ToArray())
             {
                 try
                 {
@@ -320,7 +320,7 @@ namespace Cymevio.Database.Main.Controls
         /// </summary>
         public void CloseAllItems(DockContainerItem itemNotClose)
         {
-            foreach (DockContainerItem item in dockItems)
+            foreach (DockContainerItem item in dockItems.ToArray())
                 CloseItem(item, itemNotClose);
 
                 
@@ -443,6 +443,7 @@ namespace Cymevio.Database.Main.Controls
                 // RemoveDockTab.
                 e.DockContainerItem.Dispose();
                 e.RemoveDockTab = true;
+                dockItems.Remove(e.DockContainerItem);
             }
         }
 

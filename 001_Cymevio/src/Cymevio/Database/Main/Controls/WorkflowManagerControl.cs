@@ -687,8 +687,8 @@ namespace Cymevio.Database.Main.Controls
             try
             {
                 NWorkflowItem rd = new NWorkflowItem();
-                rd.FullPath = templatePath;
                 rd.Name = fileName;
+                GetTempFile(rd);
 
                 // The duplicate check runs before anything is written to the archive, so a
                 // rejected import leaves the project unchanged.
@@ -698,7 +698,7 @@ namespace Cymevio.Database.Main.Controls
                     return;
                 }
 
-                projectService.AddProjectFile(archiveFolder, rd.Name, rd.FullPath, rd.PreviewName, rd.PreviewPath);
+                projectService.AddProjectFile(archiveFolder, rd.Name, templatePath, rd.PreviewName, rd.PreviewPath);
                 projectService.Project.Workflows.Add(rd);
                 AddItem(rd);
                
@@ -811,6 +811,7 @@ namespace Cymevio.Database.Main.Controls
             {
                 this.ims.ShowErrorDialog(ex);
             }
+            this.lbItems.Text = string.Format("Items: {0}", lvCharts.Items.Count);
 		}
         private NWorkflowItem GetSelectedItem()
         {
