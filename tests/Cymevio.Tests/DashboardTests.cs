@@ -137,6 +137,10 @@ namespace Cymevio.Tests
                     viewer.Controls[0].ContextMenuStrip.Items["refreshAllToolStripMenuItem"].PerformClick();
                     Assert.Equal(3, grid.Rows.Count);
 
+                    // Loaded again, the viewer holds the dashboard's two components once.
+                    viewer.LoadDashboard(WindowManager(window), window.Project, item.Name, item.FullPath, null);
+                    Assert.Equal(2, Dialogs.All(viewer).OfType<VisualizerItem>().Count());
+
                     using (Bitmap picture = viewer.GetDashboardImage())
                     {
                         HashSet<Color> colors = new HashSet<Color>();
@@ -177,6 +181,27 @@ namespace Cymevio.Tests
                 {
                     frame.Close();
                 }
+
+                // Opened without a project, with the setting to open the last one, the browser
+                // offers the last recent project.
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Dir);
+                Cymevio.Database.Main.Logic.ConfigManager config = new Cymevio.Database.Main.Logic.ConfigManager();
+                config.ReadSetting();
+                config.AppSettings.GeneralSettings.OpenLastProject = true;
+                config.AppSettings.ProjectSettings.NoteRecentFiles(Path.Combine(Dir, "Shop.bilayer"));
+                config.SaveSetting();
+                string offered = null;
+                Dialogs.WhenShown("Open Project", form =>
+                {
+                    offered = Dialogs.All(form).Single(control => control.Name == "txtFile").Text;
+                    form.Close();
+                });
+                using (BrowserFrame browser = new BrowserFrame())
+                {
+                    browser.Show();
+                    Pump();
+                }
+                Assert.Equal(Path.Combine(Dir, "Shop.bilayer"), offered);
             }
         }
 

@@ -17,10 +17,11 @@ namespace Cymevio.Apps
         private readonly TextBox txtFile;
         private readonly TextBox txtPassword;
 
-        public ProjectBrowseForm()
+        public ProjectBrowseForm(string projectPath)
             : base("Open Project", null, null)
         {
             txtFile = AddPath("txtFile", "Project file:", () => GuiUtil.OpenFile(this, "Projects (*.bilayer)|*.bilayer|All files (*.*)|*.*", false).FirstOrDefault() ?? "");
+            txtFile.Text = projectPath;
             txtPassword = AddRow("txtPassword", "Password:", new TextBox(), 22);
             txtPassword.UseSystemPasswordChar = true;
             AddButtons();

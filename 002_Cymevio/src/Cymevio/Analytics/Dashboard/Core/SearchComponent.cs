@@ -57,7 +57,7 @@ namespace Cymevio.Analytics.Dashboard.Core
         /// <summary>
         /// A result that is not a DataTable is shown as text instead: the exception's message if
         /// there is one, otherwise the result converted to a string. That path reports 100 and
-        /// returns before StopProgress.
+        /// stops the progress too.
         /// </summary>
         void sqlWorker_OnFinishedEvent(object source, object result, Exception exp)
         {
@@ -65,6 +65,7 @@ namespace Cymevio.Analytics.Dashboard.Core
             if (data == null)
             {
                 ShowInfo(exp != null ? exp.Message : Convert.ToString(result), 100);
+                this.StopProgress();
                 return;
             }
 

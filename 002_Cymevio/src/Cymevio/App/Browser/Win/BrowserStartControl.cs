@@ -58,7 +58,7 @@ namespace Cymevio.App.Browser.Win
                 // in the dashboards' folder.
                 db.PreviewName = db.Name + "_sub";
                 // GetTempFileName creates a new empty file with a unique name on every call. The
-                // preview is extracted into it.
+                // preview is extracted into it and deleted once the thumbnail is made.
                 db.PreviewPath = Path.GetTempFileName();
                 
                 // For example, "Sales.xml" becomes the tile text "Sales".
@@ -90,6 +90,7 @@ namespace Cymevio.App.Browser.Win
                 catch (Exception  e)
                 {
                 }
+                File.Delete(db.PreviewPath);
 
                 Color backColor = GetRandomColor() ;
                 tileItem.TileColor = eMetroTileColor.Custom;

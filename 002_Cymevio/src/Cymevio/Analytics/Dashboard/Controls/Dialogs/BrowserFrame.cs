@@ -221,8 +221,7 @@ namespace Cymevio.Analytics.Dashboard.Controls.Dialogs
 
             string projectPath = string.Empty;
 
-            // projectPath is always empty here, so the first test always holds; the chosen recent
-            // file, the last in the list, is not passed on to InitViewer.
+            // The last recent file, when the setting asks for it, is offered in the project dialog.
             if (projectPath.Length == 0 && configManager.AppSettings.GeneralSettings.OpenLastProject)
                 if (configManager.AppSettings.ProjectSettings.RecentFiles.Count > 0)
                 {
@@ -230,22 +229,24 @@ namespace Cymevio.Analytics.Dashboard.Controls.Dialogs
                     projectPath = configManager.AppSettings.ProjectSettings.RecentFiles[lastIndex].FilePath;
                 }
 
-            InitViewer();
+            InitViewer(projectPath);
 
             this.styleManager1.ManagerStyle = Style;
         }
 
-        public void InitViewer()
+        public void InitViewer(string projectPath)
         {
             // A project is asked for only when none was given; on cancel there is none, and the
             // start panel stays empty.
             if (this.project == null)
             {
-                ProjectBrowseForm dlg = new ProjectBrowseForm();
-                if (dlg.ShowDialog() == DialogResult.OK)
+                using (ProjectBrowseForm dlg = new ProjectBrowseForm(projectPath))
                 {
-                    this.project = dlg.project;
-                    this.projectManager = dlg.projectManager;
+                    if (dlg.ShowDialog() == DialogResult.OK)
+                    {
+                        this.project = dlg.project;
+                        this.projectManager = dlg.projectManager;
+                    }
                 }
             }
 

@@ -101,6 +101,9 @@ namespace Cymevio.Analytics.Dashboard.Gui.Win
         /// </summary>
         public void InitBoard(NDashboard dbdata, IDashboardService dbService, Cymevio.Framework.Services.IFrameworkServiceProvider ifsp)
         {
+            // A dashboard loaded again replaces the components of the one before.
+            this.items.Clear();
+            this.dboardPanel.Controls.Clear();
             foreach (BaseDComponent item in dbdata.Items)
             {
                 BaseComponentControl control = VisualizerFactory.CreateVisualizer(item, false);
@@ -254,6 +257,7 @@ namespace Cymevio.Analytics.Dashboard.Gui.Win
         public System.Drawing.Bitmap GetDashboardImage()
         {
             System.Drawing.Graphics graphics1 = this.CreateGraphics();
+            graphics1.Dispose();
             // Make the Bitmap.
             System.Drawing.Bitmap drawing 
                 = new System.Drawing.Bitmap(this.Width, this.Height);
