@@ -132,6 +132,12 @@ namespace Cymevio.Tests
                 foreach (string file in new[] { "sales.pdf", "sales.xml", "sales.html", "sales.csv" })
                     new ReportManager(window).ExportReport(window, maria, report, Path.Combine(Dir, file));
                 Assert.Empty(window.Messages);
+
+                // One export manager exports a second time.
+                Cymevio.BI.Reporting.ReportExportManager exporter = new Cymevio.BI.Reporting.ReportExportManager(window);
+                foreach (string file in new[] { "once.pdf", "twice.pdf" })
+                    exporter.ExportReport(maria, new List<System.Data.DataSet>(), report, Path.Combine(Dir, file), false);
+                Assert.True(File.Exists(Path.Combine(Dir, "twice.pdf")));
             }
 
             Assert.StartsWith("%PDF", File.ReadAllText(Path.Combine(Dir, "sales.pdf")));

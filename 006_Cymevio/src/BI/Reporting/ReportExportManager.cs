@@ -44,7 +44,7 @@ namespace Cymevio.BI.Reporting
             {
                 // Data sets are converted before the report loads, since they are registered into
                 // the loaded report next.
-                ConvertDataSet(provider, dataSetList);
+                dataSetList = ConvertDataSet(provider, dataSetList);
                 LoadReport(repName, reportFile, "");
                 RegisterDataSetList(report, dataSetList, false);
                 // Compile must precede Render so the report's script and expressions run against
@@ -58,10 +58,11 @@ namespace Cymevio.BI.Reporting
             }
             finally
             {
-                // The report is always disposed and cleared, even when an export step throws, so a
-                // failed export leaves no report behind.
+                // The report is always disposed and replaced by an empty one, even when an export
+                // step throws, so a failed export leaves no report behind and the next export loads
+                // afresh.
                 report.Dispose();
-                report = null;
+                report = new Stimulsoft.Report.StiReport();
             }
         }
     }

@@ -28,7 +28,7 @@ namespace Cymevio.BI.Reporting {
                 return;
             }
             FireReportViewerEvent(10, "Converting data...");
-            this.ConvertDataSet(provider, dataSetList);
+            dataSetList = this.ConvertDataSet(provider, dataSetList);
             this.FireReportViewerEvent(30, "Generating report...");
             this.LoadReport(repData.FullPath);
             this.RegisterDataSetList(this.report, dataSetList, synchDS);
@@ -47,7 +47,7 @@ namespace Cymevio.BI.Reporting {
         /// displays the result.
         /// </summary>
         public void ViewReport(DatabaseProvider provider, List<DataSet> dataSetList, bool synchDS) {
-            this.ConvertDataSet(provider, dataSetList);
+            dataSetList = this.ConvertDataSet(provider, dataSetList);
             this.RegisterDataSetList(this.report, dataSetList, synchDS);
             this.report.Compile();
             this.report.Render(false);

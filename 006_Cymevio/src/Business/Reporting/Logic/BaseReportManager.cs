@@ -86,9 +86,9 @@ namespace Cymevio.Business.Reporting.Logic {
                 }
                 return resultData;
             }
-          // Without the tag, only sources whose NameInSource begins with "MainDataSet." are
+          // Without the tag, only table sources whose NameInSource begins with "MainDataSet." are
           // listed. For example, "MainDataSet.Orders" is kept and "Orders" is not.
-          foreach (StiDataSource source in this.report.DataSources) {					StiDataTableSource source2 = source as StiDataTableSource;					int index = source2.NameInSource.IndexOf('.');					if (index != -1) {						if ((index == -1) || source2.NameInSource.Substring(0, index).Equals("MainDataSet")) {							resultData.Add(new Cymevio.Common.Utility.SourceData(source.Name, string.Empty));						}					}				}
+          foreach (StiDataSource source in this.report.DataSources) {					StiDataTableSource source2 = source as StiDataTableSource;	if (source2 == null) continue;					int index = source2.NameInSource.IndexOf('.');					if (index != -1) {						if ((index == -1) || source2.NameInSource.Substring(0, index).Equals("MainDataSet")) {							resultData.Add(new Cymevio.Common.Utility.SourceData(source.Name, string.Empty));						}					}				}
             return resultData;
         }
         #endregion

@@ -88,8 +88,8 @@ namespace Cymevio.Business.Reporting.Logic {
         /// </summary>
         private void SaveThumbnail(StiReport report) {
             try {
-                var thumbnail = report.Pages[0].GetThumbnail(250, 280);
-                thumbnail.Save(report.ReportFile + "_Preview.png", System.Drawing.Imaging.ImageFormat.Png);
+                using (var thumbnail = report.Pages[0].GetThumbnail(250, 280))
+                    thumbnail.Save(report.ReportFile + "_Preview.png", System.Drawing.Imaging.ImageFormat.Png);
             } catch (Exception ex) {
                 System.Windows.Forms.MessageBox.Show(ex.Message);
             }

@@ -13,9 +13,10 @@ namespace Cymevio.Business.Reporting.Logic {
     public class ReportUtility {
         /// <summary>
         /// Uses the same extension dispatch as BaseReportManager.LoadReport, but unknown extensions
-        /// are not loaded. The name drops the extension, so Sales.mrt gives Sales.
+        /// are not loaded. The name drops the extension, so Sales.mrt gives Sales. A .dll replaces
+        /// the caller's report with the one built from the assembly.
         /// </summary>
-        public static void LoadReport(StiReport report, string reportTemplate, string tempatePassword) {
+        public static void LoadReport(ref StiReport report, string reportTemplate, string tempatePassword) {
             if (reportTemplate.EndsWith(".mrt", StringComparison.OrdinalIgnoreCase)) {
                 report.Load(reportTemplate);
             } else if (reportTemplate.EndsWith(".mrx", StringComparison.OrdinalIgnoreCase)) {
