@@ -62,6 +62,13 @@ namespace Cymevio.Tests
             Assert.Equal("Orders", control.Chart.Titles[0].Text);
             Assert.Equal(SeriesChartType.Line, control.Chart.Series[serie.Name].ChartType);
             Assert.True(File.Exists(item.PreviewPath));
+
+            // A chart file made and saved by one manager keeps what was set in between.
+            ChartFileManager made = new ChartFileManager();
+            made.NewFile(Path.Combine(Dir, "made.Chart"));
+            made.ChartData.TableName = "customers";
+            made.SaveFile();
+            Assert.Equal("customers", file.GetTableName(Path.Combine(Dir, "made.Chart")));
         }
 
         [Fact]

@@ -2,6 +2,7 @@
 
 using System;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using Cymevio.Analytics.Chart.Core.Data;
@@ -52,7 +53,7 @@ namespace Cymevio.Charting.Core
                             mschart.Series.Add(newserie);
                         }
 
-                        var mserie1 = mschart.Series[serie.Name];
+                        var mserie1 = mschart.Series.First(mserie => mserie.Name.Equals(serie.Name, StringComparison.OrdinalIgnoreCase));
                         // The chart type is applied to existing series too, so the stored setting
                         // overrides the one from the definition.
                         mserie1.ChartType = ChartUtility.GetMSChartType(serie.ChartType);

@@ -150,21 +150,28 @@ namespace Cymevio.Analytics.Chart.Core
 
                 FileStream fs = new FileStream(tchartdatafile, FileMode.Open, FileAccess.Read);
                 // DotNetZip reads the stream only during Save, so it is closed after saving, not
-                // before.
-                zip.AddEntry(ChartDataName, fs);
-                zip.AddEntry(ChartDefName, File.ReadAllBytes(chartdefinitionfile));
-                
-                zip.AddEntry("MetaInfo.txt", "Version=1.0");
+                // before, and also when saving throws.
+                try
+                {
+                    zip.AddEntry(ChartDataName, fs);
+                    zip.AddEntry(ChartDefName, File.ReadAllBytes(chartdefinitionfile));
 
-                zip.Save(chartFile);
+                    zip.AddEntry("MetaInfo.txt", "Version=1.0");
 
-                fs.Close();
-                fs.Dispose();
-                fs = null;
+                    zip.Save(chartFile);
+                }
+                finally
+                {
+                    fs.Close();
+                    fs.Dispose();
+                    fs = null;
+                }
 
                 File.Delete(tchartdatafile);
                 File.Delete(chartdefinitionfile);
             }
+            // The entries are unpacked to temp files as OpenFile does, so SaveFile can write back.
+            OpenFile(chartFile);
         }
 
         /// <summary>
@@ -258,28 +265,34 @@ namespace Cymevio.Analytics.Chart.Core
                 // copied to a file named like the entry; an empty folder puts it at the archive
                 // root.
                 var srcFile = Path.Combine(newdir, fileName);
-                File.Copy(fileFullPath, srcFile);
-                zip.UpdateFile(srcFile, folder);
-
-                if (subFileName.Length > 0)
+                try
                 {
-                    subfile = Path.Combine(newdir, subFileName);
-                    File.Copy(subFilePath, subfile);
-                    zip.UpdateFile(subfile, folder);
+                    File.Copy(fileFullPath, srcFile);
+                    zip.UpdateFile(srcFile, folder);
+
+                    if (subFileName.Length > 0)
+                    {
+                        subfile = Path.Combine(newdir, subFileName);
+                        File.Copy(subFilePath, subfile);
+                        zip.UpdateFile(subfile, folder);
+                    }
+
+                    // Saves over the archive given to OpenFile or NewFile.
+                    zip.Save();
                 }
-
-                // Saves over the archive given to OpenFile or NewFile.
-                zip.Save();
-
-                // Temporary copies are removed only after Save, since Save reads them.
-                File.Delete(srcFile);
-                if (subfile.Length > 0)
+                finally
                 {
-                    File.Delete(subfile);
+                    // Temporary copies are removed only after Save, since Save reads them, and
+                    // also when a step throws.
+                    File.Delete(srcFile);
+                    if (subfile.Length > 0)
+                    {
+                        File.Delete(subfile);
+                    }
+                    // Directory.Delete without recursion needs an empty folder, so both copies are
+                    // deleted first.
+                    Directory.Delete(newdir);
                 }
-                // Directory.Delete without recursion needs an empty folder, so both copies are
-                // deleted first.
-                Directory.Delete(newdir);
             }
         }
     }
