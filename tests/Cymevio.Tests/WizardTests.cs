@@ -68,7 +68,10 @@ namespace Cymevio.Tests
                     Button next = (Button)Field(form, "btnNext");
                     next.PerformClick();
                     ListBox projections = (ListBox)Field(form, "m_ProjectionsList");
-                    projections.SelectedIndex = projections.Items.Cast<object>().ToList().FindIndex(item => item.ToString() == "Perspective");
+                    projections.SelectedIndex = projections.Items.Cast<object>().ToList().FindIndex(item => item.ToString() == "Perspective Rotated");
+                    // The page filled again from the chart keeps its projection through a margin change.
+                    ((ChartWizardForm)form).OnNewChartSelected();
+                    ((HScrollBar)Field(form, "m_LeftMarginScroll")).Value = 20;
                     next.PerformClick();
                     ((CheckBox)Field(form, "m_ShowAxisCheck")).Checked = false;
                     Field(form, "m_AxisTitle").Text = "Amount";
@@ -81,7 +84,7 @@ namespace Cymevio.Tests
 
                 NDocument document = Preview(wizard);
                 NChart chart = document.Charts[0];
-                Assert.Equal(PredefinedProjection.Perspective, chart.Projection.PredefinedProjection);
+                Assert.Equal(PredefinedProjection.PerspectiveRotated, chart.Projection.PredefinedProjection);
                 Assert.False(chart.Axes[0].Visible);
                 Assert.Equal("Amount", ((NStandardScaleConfigurator)chart.Axes[0].ScaleConfigurator).Title.Text);
                 Assert.Equal(PredefinedLegendStyle.Bottom, document.Legends[0].PredefinedLegendStyle);

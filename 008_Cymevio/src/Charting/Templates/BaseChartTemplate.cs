@@ -65,8 +65,11 @@ namespace Charting.Templates
             c.Invalidate();
             Stream sm = new MemoryStream();
             c.SaveImage(sm, ChartImageFormat.Png);
-            // The image is decoded from the stream before the stream is disposed.
-            imgChart = Image.FromStream(sm);
+            // The image is decoded from the start of the stream and copied, so it no longer needs
+            // the stream once that is disposed.
+            sm.Position = 0;
+            using (Image decoded = Image.FromStream(sm))
+                imgChart = new Bitmap(decoded);
             sm.Dispose();
 
             return imgChart;

@@ -773,6 +773,9 @@ namespace Cymevio.Charting.Win
 			{
 			// Store this object in the control's tag so the next page can see it
 			WizardTypeInfo info = (WizardTypeInfo)this.chartSubTypeList.SelectedItem;
+			// Clearing the list for another type raises this event with nothing selected.
+			if (info == null)
+				return;
 			// The Tag carries the chosen subtype for later pages.
 			this.chartSubTypeList.Tag = info;
 

@@ -194,7 +194,7 @@ namespace Cymevio.Charting.Win
 			m_DataModeCombo.Items.Add(sCustomDataText);
 			m_DataModeCombo.SelectedIndex = 0;
 
-			m_ShowLegendCheck.Checked = true;
+			m_ShowLegendCheck.Checked = legend.Mode != Nevron.Chart.LegendMode.DoNotDrawLegend;
 			m_PositionCombo.SelectedIndex = (int)Nevron.Chart.PredefinedLegendStyle.TopRight;
 			m_ColorDlg.Color = legend.FillStyle.GetPrimaryColor().ToColor();
 			m_LegendShadowCheck.Checked = !(legend.ShadowStyle.Type == Nevron.GraphicsCore.ShadowType.None);

@@ -376,11 +376,13 @@ namespace Cymevio.Charting.Win
             }
             else // Perspective
             {
-                // Perspective rotation alone, with no elevation, maps to plain Perspective.
+                // Perspective rotation alone, with no elevation, maps to Perspective Rotated.
                 if(projection.Rotation != 0 && projection.Elevation != 0)
                     return PredefinedProjection.PerspectiveTilted;
                 else if(projection.Elevation != 0)
                     return PredefinedProjection.PerspectiveElevated;
+                else if(projection.Rotation != 0)
+                    return PredefinedProjection.PerspectiveRotated;
                 else
                     return PredefinedProjection.Perspective;
             }
