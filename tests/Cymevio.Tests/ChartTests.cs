@@ -90,6 +90,13 @@ namespace Cymevio.Tests
                 });
                 new ChartManager(window).ViewChart(window, maria, item);
                 Assert.Empty(window.Messages);
+
+                // A chart file that is not there gives an error, and no progress window stays open.
+                NChartItem missing = new NChartItem { Name = "Gone.Chart", FullPath = Path.Combine(Dir, "gone.Chart") };
+                new ChartManager(window).ViewChart(window, maria, missing);
+                new ChartManager(window).DesignChart(window, maria, missing, "", true);
+                Assert.NotEmpty(window.Messages);
+                Assert.Empty(Application.OpenForms.OfType<Cymevio.Framework.Dialogs.ProgressBarDialog>());
             }
 
             Assert.Equal(4, points);

@@ -112,6 +112,10 @@ namespace Cymevio.Tests
                 toolbar.Items["txtFind"].Text = "nam";
                 Assert.False(editor.FindNext());
             }
+
+            // With wildcards, a dot in the text stands for a dot.
+            System.Text.RegularExpressions.Regex wild = Cymevio.Database.Main.Logic.FindHelper.GetRegEx("o.nam?", new Cymevio.Common.Framework.Settings.EditorSettings { UseWildCards = true });
+            Assert.Equal(new[] { true, false }, new[] { "o.name", "oxname" }.Select(text => wild.IsMatch(text)));
         }
 
         [Fact]

@@ -41,8 +41,8 @@ namespace Cymevio.Workflow.Logic
             ilog.Log("Executing CsvImportActivity...");
 
             string csvFile = context.GetValue(this.CsvFile);
-            // The CsvFolder argument is read but does not affect the import.
-            context.GetValue(this.CsvFolder);
+            // A file name relative to the CsvFolder argument is looked up in that folder.
+            csvFile = System.IO.Path.Combine(context.GetValue(this.CsvFolder) ?? "", csvFile);
             string tableName = context.GetValue(this.TargetTable);
 
             ConnectionData cdata = ips.GetConnection(context.GetValue(this.ConnectionId));

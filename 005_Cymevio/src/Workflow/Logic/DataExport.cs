@@ -38,13 +38,19 @@ namespace Cymevio.Workflow.Logic
             DataExportManager dem = new DataExportManager();
             dem.OnExportEvent += new DataExportManager.ExportEventHandler(dem_OnExportEvent);
             dem.OnExportFinishedEvent += new DataExportManager.ExportFinishedEventHandler(dem_OnExportFinishedEvent);
-            dem.ExportData(null, opt);
-            
-            System.Console.WriteLine("Hello World!");
-            System.Activities.Tracking.CustomTrackingRecord tr = new System.Activities.Tracking.CustomTrackingRecord("MyRecord");
-            tr.Data.Add(new KeyValuePair<string, object>("ExecutionTime", DateTime.Now));
-            // The manager is disposed once ExportData has returned.
-            dem.Dispose();
+            try
+            {
+                dem.ExportData(null, opt);
+
+                System.Console.WriteLine("Hello World!");
+                System.Activities.Tracking.CustomTrackingRecord tr = new System.Activities.Tracking.CustomTrackingRecord("MyRecord");
+                tr.Data.Add(new KeyValuePair<string, object>("ExecutionTime", DateTime.Now));
+            }
+            finally
+            {
+                // The manager is disposed once ExportData has returned or thrown.
+                dem.Dispose();
+            }
 
             logService.Log("DataExportActivity completed.");
         }

@@ -39,11 +39,12 @@ namespace Cymevio.Workflow.Logic
             NQueryItem qi = new NQueryItem();
             qi.Name = name;                                      
             qi.FullPath = new TempFile().Path;
-            ips.GetProjectFile("Queries", qi.Name, qi.FullPath);            
-            ConnectionData cdata = ips.GetConnection(context.GetValue(this.ConnectionId));
-                       
+
             try
-            {                
+            {
+                ips.GetProjectFile("Queries", qi.Name, qi.FullPath);
+                ConnectionData cdata = ips.GetConnection(context.GetValue(this.ConnectionId));
+
                 using (DatabaseProvider provider = ProviderFactory.CreateProvider(cdata.ProviderType))
                 {
                     provider.Connect(cdata.ConnectionString);

@@ -139,6 +139,11 @@ namespace Cymevio.BI.Logic.Report
             {
                 ims.ShowErrorDialog(ex);
             }
+            finally
+            {
+                // Also when the data is declined or a step throws.
+                progBarManager.Stop();
+            }
         }
 
         /// <summary>

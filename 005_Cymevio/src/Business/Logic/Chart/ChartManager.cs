@@ -56,7 +56,8 @@ namespace Cymevio.Business.Logic.Chart
                 tableList.Add(new SourceData(cdf.ChartData.TableName, String.Empty));
                 // The viewer passes false here, while the designer paths pass true.
                 var dataSetList = GetDataSetList(projectService, provider, tableList, false, out retVal);
-                // If the fetch fails, the method returns without showing the viewer.
+                // If the fetch fails, the method returns without showing the viewer; the progress
+                // display is stopped in finally.
                 if (!retVal)
                 {
                     return;
@@ -72,10 +73,16 @@ namespace Cymevio.Business.Logic.Chart
                 // closes.
                 progBarManager.Stop();
                 cdf.ShowDialog();
+                cdf.Dispose();
             }
             catch (Exception ex)
             {
                 ims.ShowErrorDialog(ex);
+            }
+            finally
+            {
+                // Also when the data is declined or a step throws.
+                progBarManager.Stop();
             }
         }
 
@@ -128,10 +135,16 @@ namespace Cymevio.Business.Logic.Chart
                 progBarManager.StatusInfo(100, "Opening designer...");
                 progBarManager.Stop();
                 cd.ShowDialog();
+                cd.Dispose();
             }
             catch (Exception ex)
             {
                 ims.ShowErrorDialog(ex);
+            }
+            finally
+            {
+                // Also when the data is declined or a step throws.
+                progBarManager.Stop();
             }
         }
 

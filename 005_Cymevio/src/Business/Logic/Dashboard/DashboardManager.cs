@@ -100,6 +100,7 @@ namespace Cymevio.Business.Logic.Dashboard
                 progBarManager.Stop();
 
                 dbDesign.ShowDialog();
+                dbDesign.Dispose();
             }
 
             catch (Exception ex)

@@ -88,9 +88,12 @@ namespace Cymevio.Business.Logic.Workflow
 
             catch (Exception ex)
             {
-                // If the designer throws before Stop is reached, the progress bar is not stopped
-                // on this path.
                 this.ims.ShowErrorDialog(ex);
+            }
+            finally
+            {
+                // Also when the designer throws before Stop is reached.
+                progBarManager.Stop();
             }
         }
 

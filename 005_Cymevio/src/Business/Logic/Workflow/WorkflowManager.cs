@@ -83,6 +83,10 @@ namespace Cymevio.Business.Logic.Workflow
             {
                 ims.ShowErrorDialog(ex);
             }
+            finally
+            {
+                progBarManager.Stop();
+            }
         }
 
         public void Cancel()

@@ -12,15 +12,16 @@ namespace Cymevio.Database.Main.Logic
     {
         public static Regex GetRegEx(string regExString, EditorSettings settings)
         {
-            // With UseRegEx off, wildcards turn * into \w* and ? into \w, and the pattern is
-            // wrapped in word boundaries. Without wildcards the text is escaped and matched
+            // With UseRegEx off, wildcards escape the text, turn * into \w* and ? into \w, and the
+            // pattern is wrapped in word boundaries. Without wildcards the text is escaped and matched
             // literally. For example, "ab*" becomes \bab\w*\b.
             if (!settings.UseRegEx)
             {
                 if (settings.UseWildCards)
                 {
-                    regExString = regExString.Replace("*", @"\w*");
-                    regExString = regExString.Replace("?", @"\w");
+                    regExString = Regex.Escape(regExString);
+                    regExString = regExString.Replace(@"\*", @"\w*");
+                    regExString = regExString.Replace(@"\?", @"\w");
             
                     regExString = String.Format("{0}{1}{0}", "\\b", regExString);
                 }
