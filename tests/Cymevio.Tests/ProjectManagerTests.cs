@@ -69,6 +69,10 @@ namespace Cymevio.Tests
             using (ZipFile zip = ZipFile.Read(copy))
                 Assert.Contains("Queries/", zip.EntryFileNames);
             Assert.Equal("Müşteri", new BIProjectManager("secret").OpenProject(copy).ConnectionContainer.Connections[0].ConnectionName);
+
+            // A save that cannot be written is not taken for one that was.
+            File.Delete(copy);
+            Assert.ThrowsAny<Exception>(() => pm.SaveProject(Path.Combine(Dir, "gone", "Sales.bilayer")));
         }
 
         [Fact]
@@ -106,6 +110,11 @@ namespace Cymevio.Tests
             Assert.Equal("", pm.ExtractFile("Archive", "q.qrydef"));
             Exception missing = Assert.Throws<Exception>(() => pm.ExtractFile("DashManager", "board.ndb_sub", output));
             Assert.Equal("The file 'board.ndb_sub' doesn't exists.", missing.Message);
+
+            // An item that has no stored preview is deleted all the same.
+            pm.AddFile("Archive", "w.nwf", FileWith("w", "flow"));
+            pm.DeleteFile("Archive", "w.nwf", "w.nwf_thm");
+            Assert.Equal("", pm.ExtractFile("Archive", "w.nwf"));
         }
     }
 }

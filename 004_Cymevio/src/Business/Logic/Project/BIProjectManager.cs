@@ -139,6 +139,7 @@ namespace Cymevio.Business.Logic.Project
                 return;
 
            
+            // A failed save reaches the caller; the temp files are deleted either way.
             try
             {
                 using (ZipFile zip = new ZipFile(projectFile, System.Text.Encoding.UTF8))
@@ -147,13 +148,11 @@ namespace Cymevio.Business.Logic.Project
                     zip.Save();
                 }
             }
-            catch (Exception)
+            finally
             {
+                File.Delete(prPath);
+                File.Delete(pPath);
             }
-      
-
-            File.Delete(prPath);
-            File.Delete(pPath);
         }
 
         public void UpdateFile(String folder, String content)
@@ -345,22 +344,17 @@ namespace Cymevio.Business.Logic.Project
         }
         public void DeleteFile(String folder, String fileName,String subFileName)
         {
-            try
+            // A failure reaches the caller. An item without a stored preview has no sub entry to
+            // remove.
+            using (ZipFile zip = new ZipFile(CurrentProjectFile, System.Text.Encoding.UTF8))
             {
-                using (ZipFile zip = new ZipFile(CurrentProjectFile, System.Text.Encoding.UTF8))
+                zip.RemoveEntry(folder + "/" + fileName);
+                if (subFileName.Length > 0 && zip[folder + "/" + subFileName] != null)
                 {
-                    zip.RemoveEntry(folder + "/" + fileName);
-                    if (subFileName.Length > 0)
-                    {
-                        zip.RemoveEntry(folder + "/" + subFileName);
-                    }
-                    zip.Save();
-
+                    zip.RemoveEntry(folder + "/" + subFileName);
                 }
-            }
-            catch (Exception)
-            {
-                // Just eat off the exception
+                zip.Save();
+
             }
         }
 

@@ -341,12 +341,11 @@ namespace Cymevio.Database.Main.Controls
                 {
                     objRep = li.Tag as NChartItem;
 
-                    // Each item is removed from the project list and from the archive (chart and
-                    // preview) before its row leaves the view; if a delete throws, the rows
+                    // Each item is removed from the archive (chart and preview) and then from the
+                    // project list before its row leaves the view; if a delete throws, the rows
                     // already handled stay removed and the rest are kept.
-                    projectService.Project.Charts.Remove(objRep);
-
                     projectService.DeleteFile(archiveFolder, objRep.Name, objRep.PreviewName);
+                    projectService.Project.Charts.Remove(objRep);
                     lvCharts.Items.Remove(li);
                 }
             }

@@ -386,8 +386,8 @@ namespace Cymevio.Database.Main.Controls
 				foreach (ListViewItem lv in this.lvReports.SelectedItems)
 				{
 					td = lv.Tag as NQueryItem;
-					projectService.Project.Queries.Remove(td);
                     projectService.DeleteFile(this.archiveFolder, td.Name);			
+					projectService.Project.Queries.Remove(td);
 					this.lvReports.Items.Remove(lv);
 				}
             }

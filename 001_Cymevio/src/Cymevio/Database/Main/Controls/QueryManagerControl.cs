@@ -312,13 +312,13 @@ namespace Cymevio.Database.Main.Controls
 			try
 			{
 				NQueryItem data;
-				// Each selected row is removed from the project, the archive and the list in turn.
+				// Each selected row is removed from the archive, the project and the list in turn.
 				// An exception stops the loop, and rows already handled remain deleted.
 				foreach (ListViewItem lvi in lvReports.SelectedItems)
 				{
 					data = lvi.Tag as NQueryItem;
-					projectService.Project.Queries.Remove(data);
 					projectService.DeleteFile(archiveFolder, data.Name);
+					projectService.Project.Queries.Remove(data);
 					lvReports.Items.Remove(lvi);
 				}
 			}

@@ -741,11 +741,11 @@ namespace Cymevio.Database.Main.Controls
                 foreach (ListViewItem item in lvReports.SelectedItems)
                 {
                     NReportItem repData = (item.Tag as NReportItem);
-                    // Each report is removed from the project model first, then its report and
-                    // preview files from the archive, then its row. A failure partway leaves the
-                    // earlier reports already deleted.
-                    projectService.Project.Reports.Remove(repData);
+                    // Each report's report and preview files are removed from the archive first,
+                    // then the report from the project model, then its row. A failure partway
+                    // leaves the earlier reports already deleted.
                     projectService.DeleteFile(archiveFolder, repData.Name, repData.PreviewName);
+                    projectService.Project.Reports.Remove(repData);
                     lvReports.Items.Remove(item);
                 }
             }

@@ -354,13 +354,13 @@ namespace Cymevio.Database.Main.Controls
             {
                 NWorkflowItem wfData;
                 // This loop removes items from lvCharts while it walks SelectedItems. Each pass
-                // removes the item from the project, then the archive, then the list. An exception
+                // removes the item from the archive, then the project, then the list. An exception
                 // stops the loop and leaves the earlier items deleted.
                 foreach (ListViewItem item in lvCharts.SelectedItems)
                 {
                     wfData = item.Tag as NWorkflowItem;
-                    projectService.Project.Workflows.Remove(wfData);
                     projectService.DeleteFile(archiveFolder, wfData.Name, wfData.PreviewName);
+                    projectService.Project.Workflows.Remove(wfData);
                     lvCharts.Items.Remove(item);
                 }
             }

@@ -800,10 +800,10 @@ namespace Cymevio.Database.Main.Controls
                 foreach (ListViewItem item in lvCharts.SelectedItems)
                 {
                     chart = item.Tag as NWorkflowItem;
-                    // Each workflow is removed from the project list, from the archive together
-                    // with its preview, and from the view, in that order.
-                    projectService.Project.Workflows.Remove(chart);
+                    // Each workflow is removed from the archive together with its preview, from
+                    // the project list, and from the view, in that order.
                     projectService.DeleteFile(archiveFolder, chart.Name, chart.PreviewName);
+                    projectService.Project.Workflows.Remove(chart);
                     this.lvCharts.Items.Remove(item);
                 }
             }
