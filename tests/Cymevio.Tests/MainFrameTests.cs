@@ -381,6 +381,24 @@ namespace Cymevio.Tests
         }
 
         /// <summary>
+        /// Adds a copy of the first item's file under the name given with the Add Existing menu
+        /// item, edits it with the edit button in the designer that designed answers, and gives its
+        /// preview picture when it is selected again.
+        /// </summary>
+        private System.Drawing.Image EditedImport(Control panel, ListView list, string name, string addItem, string edit, Action designed)
+        {
+            string file = Path.Combine(Dir, name);
+            File.Copy(((Cymevio.Business.Data.Base.BaseAnaItem)list.Items[0].Tag).FullPath, file);
+            AddExisting(panel, addItem, file);
+            Until(() => list.Items.Count == 2);
+            Preview(panel, list, 1);
+            designed();
+            Dialogs.ClickItem(panel, edit);
+            Preview(panel, list, 0);
+            return Preview(panel, list, 1);
+        }
+
+        /// <summary>
         /// The query "Big.sqlquery" (orders over 100) kept in the project as the Queries panel keeps it.
         /// </summary>
         private void AddQuery(MainFrame frame)
@@ -468,15 +486,7 @@ namespace Cymevio.Tests
                 Assert.Contains("Dora", rendered);
 
                 // An added report file shows its preview once it has been edited, as a new one does.
-                string file = Path.Combine(Dir, "Imported.rep");
-                File.Copy(((Cymevio.Business.Data.Base.BaseAnaItem)list.Items[0].Tag).FullPath, file);
-                AddExisting(panel, "Add Existing Report", file);
-                Until(() => list.Items.Count == 2);
-                Preview(panel, list, 1);
-                designed();
-                Dialogs.ClickItem(panel, "Edit Report");
-                Preview(panel, list, 0);
-                Assert.NotNull(Preview(panel, list, 1));
+                Assert.NotNull(EditedImport(panel, list, "Imported.rep", "Add Existing Report", "Edit Report", designed));
 
                 Delete(panel, "Delete Report", list);
                 Assert.Empty(frame.ProjectCurrent.Reports);
@@ -520,15 +530,7 @@ namespace Cymevio.Tests
                     viewer.Close();
                 }
 
-                string file = Path.Combine(Dir, "Imported.ndb");
-                File.Copy(((Cymevio.Business.Data.Base.BaseAnaItem)list.Items[0].Tag).FullPath, file);
-                AddExisting(panel, "Add Existing Item...", file);
-                Until(() => list.Items.Count == 2);
-                Preview(panel, list, 1);
-                designed();
-                Dialogs.ClickItem(panel, "Edit");
-                Preview(panel, list, 0);
-                Assert.NotNull(Preview(panel, list, 1));
+                Assert.NotNull(EditedImport(panel, list, "Imported.ndb", "Add Existing Item...", "Edit", designed));
 
                 Delete(panel, "Delete", list);
                 Assert.Empty(frame.ProjectCurrent.Dashboards);
