@@ -75,12 +75,12 @@ namespace Cymevio.Database.Shared.Win.DataView
         }
 
         /// <summary>
-        /// Shows a page of data; the statement it came from (msg) is what further pages are read
+        /// Shows a page of data; the statement it came from is what further pages are read
         /// with.
         /// </summary>
-        public void PopulateData(DataTable table, string msg, bool dataEdit, int page, int pagingCount)
+        public void PopulateData(DataTable table, string statement, bool dataEdit, int page, int pagingCount)
         {
-            statement = msg ?? "";
+            this.statement = statement ?? "";
             this.page = page;
             this.pagingCount = pagingCount;
             editable = dataEdit && provider != null && provider.SupportDataEdit;
