@@ -106,8 +106,8 @@ namespace Cymevio.Common.Framework.Connection
 
         private void ShowFields()
         {
-            foreach (Control server in new Control[] { txtServer, txtPort, txtUser, txtPassword, txtDatabase })
-                server.Enabled = !IsFile;
+            foreach (Control field in new Control[] { txtServer, txtPort, txtUser, txtPassword, txtDatabase })
+                field.Enabled = !IsFile;
             txtFile.Enabled = IsFile;
         }
 
