@@ -185,13 +185,13 @@ namespace Cymevio.Analytics.Dashboard.Controls.Dialogs
             btn.Name = "btn" + dboardName + bar1.Items.Count;
             btn.Text = dbNameNoExt;
             btn.Style = eDotNetBarStyle.Metro;
-            btn.Click += new EventHandler(buttonItem1_Click);
+            btn.Click += new EventHandler(PageButton_Click);
 
             bar1.Items.Add(btn);
             bar1.Refresh();
         }
 
-        private void buttonItem1_Click(object sender, EventArgs e)
+        private void PageButton_Click(object sender, EventArgs e)
         {
             PageSliderPage page = (sender as ButtonItem).Tag as PageSliderPage;
             pageSlider.SelectedPage = page;
