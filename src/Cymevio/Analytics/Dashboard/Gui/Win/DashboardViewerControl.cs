@@ -83,8 +83,7 @@ namespace Cymevio.Analytics.Dashboard.Gui.Win
             dvManager.InitManager(projectManager, project, sfr);
 
              dbPath = dvManager.GetFileFullPath(DashboardManager.URL_DASHBOARD, dboardName);
-            NDashboard dc = NDashboard.Load(dbPath);
-            LoadDashboard(dc);
+            LoadDashboard(NDashboard.Load(dbPath));
         }
 
         public void LoadDashboard(NDashboard dc)
