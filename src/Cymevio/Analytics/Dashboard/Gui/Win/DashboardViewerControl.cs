@@ -86,11 +86,11 @@ namespace Cymevio.Analytics.Dashboard.Gui.Win
             LoadDashboard(NDashboard.Load(dbPath));
         }
 
-        public void LoadDashboard(NDashboard dc)
+        public void LoadDashboard(NDashboard dashboard)
         {
             // Relies on dvManager, which only the other overload assigns. If this is called first,
             // a null manager is passed on and used.
-            this.InitBoard(dc, dvManager, dvManager);
+            this.InitBoard(dashboard, dvManager, dvManager);
         }
 
         /// <summary>
