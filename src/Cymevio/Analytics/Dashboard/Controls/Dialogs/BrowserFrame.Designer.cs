@@ -137,9 +137,9 @@ namespace Cymevio.Analytics.Dashboard.Controls.Dialogs
         private LabelItem labelItem1;
         private StyleManagerAmbient styleManagerAmbient1;
         private StyleManager styleManager1;
-        private EventHandler bt;
+        private EventHandler board1LoadHandler;
         public EventHandler board1_Load
-        { get { return bt; } set { bt = value; } }
+        { get { return board1LoadHandler; } set { board1LoadHandler = value; } }
 
         #endregion
     }
