@@ -81,13 +81,13 @@ namespace Cymevio.Business.Data.Project
             set { charts = value; }
         }
 
-        private DashboardItemCollection dboards = new DashboardItemCollection();
+        private DashboardItemCollection dashboards = new DashboardItemCollection();
         [XmlArray("Dashboards")]
         [XmlArrayItem("NDashboardItem")]
         public DashboardItemCollection Dashboards
         {
-            get { return dboards; }
-            set { dboards = value; }
+            get { return dashboards; }
+            set { dashboards = value; }
         }
 
 
@@ -181,7 +181,7 @@ namespace Cymevio.Business.Data.Project
     [Serializable]
     public class ConnectionContainer
     {
-        private ConnectionCollection connections2 = new ConnectionCollection();
+        private ConnectionCollection connections = new ConnectionCollection();
 
         /// <summary>
         /// Each connection is written as its own element, typed as ConnectionData.
@@ -189,8 +189,8 @@ namespace Cymevio.Business.Data.Project
         [XmlElement(Type = typeof(ConnectionData))]
         public ConnectionCollection Connections
         {
-            get { return connections2; }
-            set { connections2 = value; }
+            get { return connections; }
+            set { connections = value; }
         }
     }
 }
