@@ -12,7 +12,7 @@ namespace Cymevio.Business.Data.Query
     [XmlInclude(typeof(NQueryData))]
     public class NQueryData : BaseProjectItem
     {
-        public const string SQlQueryExt = ".sqlquery";
+        public const string SQLQueryExt = ".sqlquery";
         public const string JSONQueryExt = ".jsonquery";
 
         public NQueryData()
@@ -96,7 +96,7 @@ namespace Cymevio.Business.Data.Query
         {
             switch (QueryType)
             {
-                case NQueryType.SQL: return SQlQueryExt;
+                case NQueryType.SQL: return SQLQueryExt;
                 case NQueryType.JSON: return JSONQueryExt;
                 default: throw new Exception("Query extension fails.");
             }
