@@ -21,12 +21,12 @@ namespace Cymevio.Business.Logic.Project
         ZipFile zip;
         public static string CurrentProjectFile = string.Empty;
         string ProjectFileName = "Project.xml";
-        string sfr ="YOUR_PASSWORD";
+        string password ="YOUR_PASSWORD";
         RijndaelHelper encHelper = Common.Framework.RijndaelHelper.Create();
-        public BIProjectManager(string sfr)
+        public BIProjectManager(string password)
         {
             currentProject = new NProjectDefinition();
-                    this.sfr = sfr;
+                    this.password = password;
         }
 
         public NProjectDefinition CurrentProject
@@ -56,7 +56,7 @@ namespace Cymevio.Business.Logic.Project
 
                 //Encrypt the connstrings file and put it into the project file
                 string pPath = new TempFile().Path;
-                encHelper.SerializeAndEncryptFile(CurrentProject.ConnectionContainer, pPath, sfr);
+                encHelper.SerializeAndEncryptFile(CurrentProject.ConnectionContainer, pPath, password);
                 CurrentProject.ConnectionsAsBytes = File.ReadAllBytes(pPath);
 
 
@@ -84,7 +84,7 @@ namespace Cymevio.Business.Logic.Project
             //Decrypt the connstrings file and get it from the project file
             TempFile tfPath = new TempFile();
             File.WriteAllBytes(tfPath.Path, CurrentProject.ConnectionsAsBytes);
-            this.CurrentProject.ConnectionContainer = encHelper.DeserializeAndDecryptFile<Data.Project.ConnectionContainer>(tfPath.Path, sfr);
+            this.CurrentProject.ConnectionContainer = encHelper.DeserializeAndDecryptFile<Data.Project.ConnectionContainer>(tfPath.Path, password);
             File.Delete(tfPath.Path);
             tin.Dispose();
             return CurrentProject;
@@ -128,7 +128,7 @@ namespace Cymevio.Business.Logic.Project
             CurrentProjectFile = projectFile;
 
             string pPath = new TempFile().Path;
-            encHelper.SerializeAndEncryptFile(CurrentProject.ConnectionContainer, pPath, sfr);
+            encHelper.SerializeAndEncryptFile(CurrentProject.ConnectionContainer, pPath, password);
             CurrentProject.ConnectionsAsBytes = File.ReadAllBytes(pPath);
 
            
