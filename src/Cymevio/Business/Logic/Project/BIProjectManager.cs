@@ -38,8 +38,7 @@ namespace Cymevio.Business.Logic.Project
 
         public void NewProject(string projectFile)
         {
-            NProjectDefinition  proj= new NProjectDefinition ();
-            currentProject = proj;
+            currentProject = new NProjectDefinition ();
             using (ZipFile zip = new ZipFile(Encoding.UTF8))
             {
 
