@@ -54,19 +54,19 @@ namespace Cymevio.Business.Logic.Project
 
 
                 //Encrypt the connstrings file and put it into the project file
-                string pPath = new TempFile().Path;
-                encHelper.SerializeAndEncryptFile(CurrentProject.ConnectionContainer, pPath, password);
-                CurrentProject.ConnectionsAsBytes = File.ReadAllBytes(pPath);
+                string connectionsPath = new TempFile().Path;
+                encHelper.SerializeAndEncryptFile(CurrentProject.ConnectionContainer, connectionsPath, password);
+                CurrentProject.ConnectionsAsBytes = File.ReadAllBytes(connectionsPath);
 
 
-                string prPath = new TempFile().Path;
-                SerializationUtility.SerializeXml<Data.Project.NProjectDefinition>(CurrentProject, prPath);
-                zip.AddEntry(ProjectFileName, File.ReadAllText(prPath), Encoding.UTF8);
+                string projectXmlPath = new TempFile().Path;
+                SerializationUtility.SerializeXml<Data.Project.NProjectDefinition>(CurrentProject, projectXmlPath);
+                zip.AddEntry(ProjectFileName, File.ReadAllText(projectXmlPath), Encoding.UTF8);
 
                 zip.AddEntry("MetaInfo.txt","Version=1.0");
                 zip.Save(projectFile);
-                File.Delete(pPath);
-                File.Delete(prPath);
+                File.Delete(connectionsPath);
+                File.Delete(projectXmlPath);
             }
         }
 
@@ -76,16 +76,16 @@ namespace Cymevio.Business.Logic.Project
             CurrentProjectFile = projectFile;
             string projectname = System.IO.Path.GetFileNameWithoutExtension(projectFile);
             string content = ExtractFile("", ProjectFileName);
-            var tin = new TempFile();
-            File.WriteAllText(tin.Path, content);
-            CurrentProject = SerializationUtility.DeserializeXml<NProjectDefinition>(tin.Path);
+            var projectXmlFile = new TempFile();
+            File.WriteAllText(projectXmlFile.Path, content);
+            CurrentProject = SerializationUtility.DeserializeXml<NProjectDefinition>(projectXmlFile.Path);
             CurrentProject.ProjectName = projectname;
             //Decrypt the connstrings file and get it from the project file
-            TempFile tfPath = new TempFile();
-            File.WriteAllBytes(tfPath.Path, CurrentProject.ConnectionsAsBytes);
-            this.CurrentProject.ConnectionContainer = encHelper.DeserializeAndDecryptFile<Data.Project.ConnectionContainer>(tfPath.Path, password);
-            File.Delete(tfPath.Path);
-            tin.Dispose();
+            TempFile connectionsFile = new TempFile();
+            File.WriteAllBytes(connectionsFile.Path, CurrentProject.ConnectionsAsBytes);
+            this.CurrentProject.ConnectionContainer = encHelper.DeserializeAndDecryptFile<Data.Project.ConnectionContainer>(connectionsFile.Path, password);
+            File.Delete(connectionsFile.Path);
+            projectXmlFile.Dispose();
             return CurrentProject;
 
         }
@@ -126,15 +126,15 @@ namespace Cymevio.Business.Logic.Project
                 File.Copy(CurrentProjectFile, projectFile, true);
             CurrentProjectFile = projectFile;
 
-            string pPath = new TempFile().Path;
-            encHelper.SerializeAndEncryptFile(CurrentProject.ConnectionContainer, pPath, password);
-            CurrentProject.ConnectionsAsBytes = File.ReadAllBytes(pPath);
+            string connectionsPath = new TempFile().Path;
+            encHelper.SerializeAndEncryptFile(CurrentProject.ConnectionContainer, connectionsPath, password);
+            CurrentProject.ConnectionsAsBytes = File.ReadAllBytes(connectionsPath);
 
            
-            string prPath = new TempFile().Path;
-            SerializationUtility.SerializeXml<Data.Project.NProjectDefinition>(CurrentProject, prPath);
+            string projectXmlPath = new TempFile().Path;
+            SerializationUtility.SerializeXml<Data.Project.NProjectDefinition>(CurrentProject, projectXmlPath);
 
-            if (!File.Exists(prPath) && File.Exists(projectFile))
+            if (!File.Exists(projectXmlPath) && File.Exists(projectFile))
                 return;
 
            
@@ -143,14 +143,14 @@ namespace Cymevio.Business.Logic.Project
             {
                 using (ZipFile zip = new ZipFile(projectFile, System.Text.Encoding.UTF8))
                 {
-                    zip.UpdateEntry(ProjectFileName, File.ReadAllText(prPath, Encoding.UTF8), Encoding.UTF8);
+                    zip.UpdateEntry(ProjectFileName, File.ReadAllText(projectXmlPath, Encoding.UTF8), Encoding.UTF8);
                     zip.Save();
                 }
             }
             finally
             {
-                File.Delete(prPath);
-                File.Delete(pPath);
+                File.Delete(projectXmlPath);
+                File.Delete(connectionsPath);
             }
         }
 
