@@ -154,12 +154,12 @@ namespace Cymevio.Business.Logic.Project
             }
         }
 
-        public void UpdateFile(String folder, String content)
+        public void UpdateFile(String entryName, String content)
         {
             
                 using (ZipFile zip = new ZipFile(CurrentProjectFile, System.Text.Encoding.UTF8))
                 {
-                    zip.UpdateEntry(folder, content);
+                    zip.UpdateEntry(entryName, content);
                     zip.Save();
                 }
             
@@ -252,12 +252,12 @@ namespace Cymevio.Business.Logic.Project
         public string ExtractFile(String folder, String fileName)
         {
             string content = string.Empty;
-            string en = fileName;
+            string entryName = fileName;
             if (folder.Length > 0)
-                en = folder + "/" + fileName;
+                entryName = folder + "/" + fileName;
             using (ZipFile zip= new ZipFile(CurrentProjectFile, System.Text.Encoding.UTF8))
             {
-                var ent = zip[en];
+                var ent = zip[entryName];
                 if (ent != null)
                 {
                     using (MemoryStream ms = new System.IO.MemoryStream())
@@ -281,12 +281,12 @@ namespace Cymevio.Business.Logic.Project
         public void ExtractFile(String folder, String fileName,String outFilePath)
         {
             if (fileName == string.Empty) return;
-            string en = fileName;
+            string entryName = fileName;
             if (folder.Length > 0)
-                en = folder + "/" + fileName;
+                entryName = folder + "/" + fileName;
             using (ZipFile zip = new ZipFile(CurrentProjectFile, System.Text.Encoding.UTF8))
             {
-                var ent = zip[en];
+                var ent = zip[entryName];
 
                 if (ent == null)
                 {
@@ -316,12 +316,12 @@ namespace Cymevio.Business.Logic.Project
 
         public void ExtractFile2(String folder, String fileName, String filePath)
         {
-            string en = fileName;
+            string entryName = fileName;
             if (folder.Length > 0)
-                en = folder + "/" + fileName;
+                entryName = folder + "/" + fileName;
             using (ZipFile zip = new ZipFile(CurrentProjectFile, System.Text.Encoding.UTF8))
             {
-                var ent = zip[en];
+                var ent = zip[entryName];
 
                 if (ent == null)
                 {
