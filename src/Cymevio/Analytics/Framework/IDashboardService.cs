@@ -21,7 +21,7 @@ namespace Cymevio.Analytics.Framework
 
         DatabaseProvider GetProvider(String connName);
 
-        Dictionary<String,String> GetPrameters();
+        Dictionary<String,String> GetParameters();
         void RefreshAll();
 
     }

@@ -95,7 +95,7 @@ namespace Cymevio.Dashboard.Core
             return provider;
         }
 
-        public Dictionary<string, string> GetPrameters()
+        public Dictionary<string, string> GetParameters()
         {
             return new Dictionary<string, string>();
         }
