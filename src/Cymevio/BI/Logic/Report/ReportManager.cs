@@ -88,8 +88,7 @@ namespace Cymevio.BI.Logic.Report
         {
             ReportDesignerManager repDesigner = new ReportDesignerManager(ims);
             repDesigner.LoadReport(reportFile);
-            List<SourceData> tableList = repDesigner.GetTableList();
-            return tableList;
+            return repDesigner.GetTableList();
         }
 
         /// <summary>
