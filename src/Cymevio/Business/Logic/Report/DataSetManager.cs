@@ -39,9 +39,7 @@ namespace Cymevio.Business.Logic.Report
             {
                 projService.GetProjectFile(archiveFolder, queryName, tempFile.Path);
 
-                NQueryData queryData = NQueryData.Load(tempFile.Path);
-
-                return queryData;
+                return NQueryData.Load(tempFile.Path);
             }
         }
 
