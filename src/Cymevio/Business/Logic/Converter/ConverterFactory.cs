@@ -10,8 +10,7 @@ namespace Cymevio.Business.Logic.Converter
         /// </summary>
         public static IDataConverter CreateDataConverter(Cymevio.Database.Provider.DatabaseProvider provider)
         {
-            Cymevio.Database.Provider.ProviderType providerType = provider.ProviderType;
-            switch (providerType)
+            switch (provider.ProviderType)
             {
                 case Cymevio.Database.Provider.ProviderType.MySQL:
                     {
