@@ -155,17 +155,17 @@ namespace Cymevio.Business.Logic.Report
 
             try
             {
-                string tableN = SqlUtil.NormalizeSqlName(tableName);
+                string normalizedSql = SqlUtil.NormalizeSqlName(tableName);
                 
                 if (demo)
                 {
-                    string demoSelectCmd = provider.GetSelectCmd(tableN, null);                    
+                    string demoSelectCmd = provider.GetSelectCmd(normalizedSql, null);                    
                     table = provider.ExecuteSelect(demoSelectCmd, 1, demoDataCount);
                 }
 
                 else
                 {
-                    string selectCmd = provider.GetSelectCmd(tableN, null);                    
+                    string selectCmd = provider.GetSelectCmd(normalizedSql, null);                    
                     table = provider.ExecuteSelect(selectCmd, 1, 1000000000);
                 }
             }
