@@ -16,9 +16,9 @@ namespace Cymevio.Database.Main.Data.Settings
     [XmlRoot("AppSetings")]
     public class AppSettings : BaseStorageData
     {
-        List<String> lastOpendFiles = new List<string>();
+        List<String> lastUsedFiles = new List<string>();
         ProjectConfig projectSettings = new ProjectConfig();      
-        GeneralSettings appSettings = new GeneralSettings();
+        GeneralSettings generalSettings = new GeneralSettings();
         EditorSettings editorSettings = new EditorSettings();
         Database.Data.Settings.VisualizerSettings visSettings = new Database.Data.Settings.VisualizerSettings();
 
@@ -29,8 +29,8 @@ namespace Cymevio.Database.Main.Data.Settings
 
         public List<String> LastUsedFiles
         {
-            get { return lastOpendFiles; }
-            set { lastOpendFiles = value; }
+            get { return lastUsedFiles; }
+            set { lastUsedFiles = value; }
         }
 
         public ProjectConfig ProjectSettings
@@ -41,8 +41,8 @@ namespace Cymevio.Database.Main.Data.Settings
         
         public GeneralSettings GeneralSettings
         {
-            get { return appSettings; }
-            set { appSettings = value; }
+            get { return generalSettings; }
+            set { generalSettings = value; }
         }
 
         public EditorSettings EditorSettings
