@@ -25,7 +25,7 @@ namespace Cymevio.Database.Main.Data.Settings
         private bool openLastProject = true;
         private int appWidth = 900;
         private int appHeight = 800;
-        private string lv = "Detail";
+        private string listView = "Detail";
         private int pagingCount = 500;
 
         public GeneralSettings() 
@@ -165,7 +165,7 @@ namespace Cymevio.Database.Main.Data.Settings
             }
             set
             {
-                lv = value.ToString();
+                listView = value.ToString();
             }
         }
 
