@@ -75,10 +75,10 @@ namespace Cymevio.Database.Main.Data.Settings
                     recentFiles.RemoveAt(0);
                 }
 
-                ProjectFile projFile2 = new ProjectFile();
-                projFile2.UseDateTime = DateTime.Now;
-                projFile2.FilePath = filePath;
-                recentFiles.Add(projFile2);
+                ProjectFile newProjFile = new ProjectFile();
+                newProjFile.UseDateTime = DateTime.Now;
+                newProjFile.FilePath = filePath;
+                recentFiles.Add(newProjFile);
             }
 
             catch (Exception)
