@@ -14,7 +14,7 @@ namespace Cymevio.Business.Logic.Activities
     /// </summary>
     public class ActivitiyCategoryAttribute : Attribute
     {
-        private ActivityCategory categoryName;
+        private ActivityCategory category;
         
         public ActivitiyCategoryAttribute(ActivityCategory category)
         {
@@ -23,8 +23,8 @@ namespace Cymevio.Business.Logic.Activities
 
         public ActivityCategory Category
         {
-            get { return categoryName; }
-            set { categoryName = value; }
+            get { return category; }
+            set { category = value; }
         }
     }
 }
