@@ -46,8 +46,8 @@ namespace Cymevio.Business.Logic.Workflow
         {
             try
             {
-                WorkflowExecuteManager awf = WorkflowExecuteManager.Instance();
-                awf.ExecuteWorkflow(citem.Name, citem.FullPath, ips);
+                WorkflowExecuteManager wem = WorkflowExecuteManager.Instance();
+                wem.ExecuteWorkflow(citem.Name, citem.FullPath, ips);
             }
 
             catch (Exception ex)
@@ -66,8 +66,8 @@ namespace Cymevio.Business.Logic.Workflow
             {
                 // The designer is given the assembly that holds CsvImportActivity, so the
                 // activities defined in that assembly are the ones it loads.
-                var ass = typeof(Cymevio.Workflow.Logic.CsvImportActivity).Assembly; 
-                WorkflowDesignerWindow WorkflowDesigner = new WorkflowDesignerWindow(ass);
+                var asm = typeof(Cymevio.Workflow.Logic.CsvImportActivity).Assembly; 
+                WorkflowDesignerWindow WorkflowDesigner = new WorkflowDesignerWindow(asm);
 
                 if (edit)
                 {
