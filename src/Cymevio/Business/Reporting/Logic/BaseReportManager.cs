@@ -78,17 +78,15 @@ namespace Cymevio.Business.Reporting.Logic {
             List<Cymevio.Common.Utility.SourceData> resultData = new List<Cymevio.Common.Utility.SourceData>();
             StiMetaTag metaTag = this.report.MetaTags["DataSourceItems"];
             if (metaTag != null) {
-                string tag = metaTag.Tag;
-                char[] separator = new char[] { ';' };
-                string[] tableList = tag.Split(separator, StringSplitOptions.RemoveEmptyEntries);
-                foreach (string obj2 in tableList) {
-                    resultData.Add(new Cymevio.Common.Utility.SourceData(obj2, string.Empty));
+                string[] tableList = metaTag.Tag.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                foreach (string tableName in tableList) {
+                    resultData.Add(new Cymevio.Common.Utility.SourceData(tableName, string.Empty));
                 }
                 return resultData;
             }
           // Without the tag, only table sources whose NameInSource begins with "MainDataSet." are
           // listed. For example, "MainDataSet.Orders" is kept and "Orders" is not.
-          foreach (StiDataSource source in this.report.DataSources) {					StiDataTableSource source2 = source as StiDataTableSource;	if (source2 == null) continue;					int index = source2.NameInSource.IndexOf('.');					if (index != -1) {						if ((index == -1) || source2.NameInSource.Substring(0, index).Equals("MainDataSet")) {							resultData.Add(new Cymevio.Common.Utility.SourceData(source.Name, string.Empty));						}					}				}
+          foreach (StiDataSource source in this.report.DataSources) {					StiDataTableSource tableSource = source as StiDataTableSource;	if (tableSource == null) continue;					int index = tableSource.NameInSource.IndexOf('.');					if (index != -1) {						if ((index == -1) || tableSource.NameInSource.Substring(0, index).Equals("MainDataSet")) {							resultData.Add(new Cymevio.Common.Utility.SourceData(source.Name, string.Empty));						}					}				}
             return resultData;
         }
         #endregion
@@ -104,8 +102,7 @@ namespace Cymevio.Business.Reporting.Logic {
             }
             List<DataSet> resultData = new List<DataSet>();
             foreach (DataSet set in dataSetList) {
-                DataSet item = this.dataSetConverter.ConvertDataSet(provider, set);
-                resultData.Add(item);
+                resultData.Add(this.dataSetConverter.ConvertDataSet(provider, set));
             }
             return resultData;
         }
