@@ -115,11 +115,11 @@ namespace Cymevio.Business.Reporting.Logic {
         /// the password, .mrz is packed, and .dll replaces the report with one built from the
         /// assembly. Any other extension loads as plain.
         /// </summary>
-        public void LoadReport(string reportName, string reportFullPath, string tempatePassword) {
+        public void LoadReport(string reportName, string reportFullPath, string templatePassword) {
             if (reportFullPath.EndsWith(".mrt", StringComparison.OrdinalIgnoreCase)) {
                 this.report.Load(reportFullPath);
             } else if (reportFullPath.EndsWith(".mrx", StringComparison.OrdinalIgnoreCase)) {
-			    this.report.LoadEncryptedReport(reportFullPath, tempatePassword);
+			    this.report.LoadEncryptedReport(reportFullPath, templatePassword);
             } else if (reportFullPath.EndsWith(".mrz", StringComparison.OrdinalIgnoreCase)) {
                 this.report.LoadPackedReport(reportFullPath);
             } else if (reportFullPath.EndsWith(".dll", StringComparison.OrdinalIgnoreCase)) {

@@ -16,11 +16,11 @@ namespace Cymevio.Business.Reporting.Logic {
         /// are not loaded. The name drops the extension, so Sales.mrt gives Sales. A .dll replaces
         /// the caller's report with the one built from the assembly.
         /// </summary>
-        public static void LoadReport(ref StiReport report, string reportTemplate, string tempatePassword) {
+        public static void LoadReport(ref StiReport report, string reportTemplate, string templatePassword) {
             if (reportTemplate.EndsWith(".mrt", StringComparison.OrdinalIgnoreCase)) {
                 report.Load(reportTemplate);
             } else if (reportTemplate.EndsWith(".mrx", StringComparison.OrdinalIgnoreCase)) {
-                report.LoadEncryptedReport(reportTemplate, tempatePassword);
+                report.LoadEncryptedReport(reportTemplate, templatePassword);
             } else if (reportTemplate.EndsWith(".mrz", StringComparison.OrdinalIgnoreCase)) {
                 report.LoadPackedReport(reportTemplate);
             } else if (reportTemplate.EndsWith(".dll", StringComparison.OrdinalIgnoreCase)) {
