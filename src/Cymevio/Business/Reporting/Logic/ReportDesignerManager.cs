@@ -30,14 +30,13 @@ namespace Cymevio.Business.Reporting.Logic {
         /// current report is designed under repData's name and path.
         /// </summary>
         public void DesignReport(DatabaseProvider provider, List<string> dataSourceItems, List<DataSet> dataSetList, bool editReport, bool synchDS, NReportItem repData, Form parent) {
-            int step = 10;
             // Only editing requires an existing file; a new report may point at a path not yet
             // written.
             if (editReport && !File.Exists(repData.FullPath)) {
                 MessageBox.Show(string.Format("Report file '{0}' could not be found.", repData.FullPath));
                 return;
             }
-            this.FireReportViewerEvent(step, "Converting data...");
+            this.FireReportViewerEvent(10, "Converting data...");
             this.ConvertDataSet(provider, dataSetList);
             this.FireReportViewerEvent(30, "Opening report designer...");
             try {
@@ -52,26 +51,26 @@ namespace Cymevio.Business.Reporting.Logic {
                 this.FireReportViewerEvent(100, "Opening report designer...");
                 // Joins the items with ';' into the DataSourceItems meta tag that GetTableList
                 // reads back. An empty list gives an empty tag.
-                string si = string.Empty;
-                foreach (string str2 in dataSourceItems) {
-                    si = si + str2 + ";";
+                string sourceItems = string.Empty;
+                foreach (string dataSourceItem in dataSourceItems) {
+                    sourceItems = sourceItems + dataSourceItem + ";";
                 }
-                si = si.TrimEnd(new char[] { ';' });
+                sourceItems = sourceItems.TrimEnd(new char[] { ';' });
                 StiMetaTag tag = null;
                 // The existing tag is updated in place, so the report never holds two
                 // DataSourceItems tags.
-                foreach (StiMetaTag tag2 in this.report.MetaTags) {
-                    if (tag2.Name.Equals("DataSourceItems", StringComparison.Ordinal)) {
-                        tag = tag2;
+                foreach (StiMetaTag metaTag in this.report.MetaTags) {
+                    if (metaTag.Name.Equals("DataSourceItems", StringComparison.Ordinal)) {
+                        tag = metaTag;
                         break;
                     }
                 }
                 if (tag != null) {
-                    tag.Tag = si;
+                    tag.Tag = sourceItems;
                 } else {
-                    this.report.MetaTags.Add("DataSourceItems", si);
+                    this.report.MetaTags.Add("DataSourceItems", sourceItems);
                 }
-                this.report.Design(true, (IWin32Window)parent);
+                this.report.Design(true, parent);
             } catch (Exception ex) {
                 this.ims.ShowErrorDialog(ex);
             } finally {
