@@ -87,19 +87,16 @@ namespace Cymevio.Business.Reporting.Logic {
                     xpsExpSettings.ImageResolution = imageResolution;
                     return xpsExpSettings;
                 case RepExportFormat.Html:
-                    StiHtmlExportSettings htmlExpSettings = new StiHtmlExportSettings();
-                    return htmlExpSettings;
+                    return new StiHtmlExportSettings();
                 case RepExportFormat.Ppt2007:
                     StiPpt2007ExportSettings ppt2007ExpSettings = new StiPpt2007ExportSettings();
                     ppt2007ExpSettings.ImageQuality = imageQuality;
                     ppt2007ExpSettings.ImageResolution = imageResolution;
                     return ppt2007ExpSettings;
                 case RepExportFormat.PNG:
-                    StiPngExportSettings pngExpSettings = new StiPngExportSettings();
-                    return pngExpSettings;
+                    return new StiPngExportSettings();
                 case RepExportFormat.JPEG:
-                    StiJpegExportSettings jpegExpSettings = new StiJpegExportSettings();
-                    return jpegExpSettings;
+                    return new StiJpegExportSettings();
                 default:
                     throw new Exception("The export format is not supported");
             }
