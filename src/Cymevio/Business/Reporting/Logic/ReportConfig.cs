@@ -106,9 +106,9 @@ namespace Cymevio.Business.Reporting.Logic
 
                     // The cast yields null if the service is not registered, and the next line
                     // would then throw into the outer catch, skipping Save.
-                    var mm = StiConfig.Services.GetService(typeof(StiMainMenuService)) as StiMainMenuService;
-                    mm.ProductHomePage = "http://www.reporting-vendor.example";
-                    mm.AboutForm = new SynAboutForm();
+                    var mainMenuService = StiConfig.Services.GetService(typeof(StiMainMenuService)) as StiMainMenuService;
+                    mainMenuService.ProductHomePage = "http://www.reporting-vendor.example";
+                    mainMenuService.AboutForm = new SynAboutForm();
 
                     // Persists the merged settings so the next start loads them from this file.
                     StiConfig.Save(fileName);
