@@ -14,14 +14,14 @@ namespace Cymevio.Database.Enterprise.Converter.NetDataSet
     {
         public DataSet ConvertDataSet(DatabaseProvider provider, DataSet dataSet)
         {
-            ReportDataSet report = dataSet as ReportDataSet;
-            if (report == null)
+            ReportDataSet reportDataSet = dataSet as ReportDataSet;
+            if (reportDataSet == null)
             {
-                report = new ReportDataSet(dataSet.DataSetName);
+                reportDataSet = new ReportDataSet(dataSet.DataSetName);
                 foreach (DataTable table in dataSet.Tables)
-                    report.Tables.Add(table.Copy());
+                    reportDataSet.Tables.Add(table.Copy());
             }
-            return ConverterFactory.CreateDataConverter(provider).ConvertDataSet(report);
+            return ConverterFactory.CreateDataConverter(provider).ConvertDataSet(reportDataSet);
         }
     }
 }
