@@ -18,7 +18,7 @@ namespace Cymevio.BI.Reporting {
         /// Built without a message service, so only manager members that never use it are called
         /// from here.
         /// </summary>
-        private ReportViewerManager reportViewer = new ReportViewerManager(null);
+        private ReportViewerManager viewerManager = new ReportViewerManager(null);
 
         public ReportViewerControl() {
             InitializeComponent();
@@ -26,11 +26,11 @@ namespace Cymevio.BI.Reporting {
         }
 
         public void LoadReport(string reportFile) {
-            reportViewer.LoadReport(reportFile);
+            viewerManager.LoadReport(reportFile);
         }
 
         public List<SourceData> GetTableList() {
-            return reportViewer.GetTableList();
+            return viewerManager.GetTableList();
         }
         
         /// <summary>
@@ -38,8 +38,8 @@ namespace Cymevio.BI.Reporting {
         /// LoadReport, the initial empty report is what gets shown.
         /// </summary>
         public void ViewReport(DatabaseProvider provider, List<DataSet> dsList) {
-            this.reportViewer.ViewReport(provider, dsList, false);
-            this.repViewer.Report = this.reportViewer.report;
+            this.viewerManager.ViewReport(provider, dsList, false);
+            this.repViewer.Report = this.viewerManager.report;
             this.repViewer.Refresh();
         }
 
