@@ -85,14 +85,13 @@ namespace Cymevio.Analytics.Chart.Core
         {
             // Reads only the data entry and leaves this manager's own container and paths
             // unchanged.
-            var tempFileManager = new TempFile();
-            var tempChartDataFile = tempFileManager.Path;
+            var tempFile = new TempFile();
+            var tempChartDataFile = tempFile.Path;
 
             ExtractFile(string.Empty, chartFile, ChartDataName, tempChartDataFile);
 
             var chartDataContainer = SerializationUtility.DeserializeXml<ChartDataContainer>(tempChartDataFile);
-            var cdata = chartDataContainer.Charts[0];
-            return cdata.TableName;
+            return chartDataContainer.Charts[0].TableName;
         }
 
         /// <summary>
@@ -104,16 +103,16 @@ namespace Cymevio.Analytics.Chart.Core
             // Kept so SaveFile and UpdateFile write back into the same archive.
             this.chartFile = chartFile;
 
-            var tempFileManager = new TempFile();
+            var tempFile = new TempFile();
             // Each entry is unpacked to its own temporary file; the paths are kept because
             // SaveFile writes back from them and ChartExportManager loads the definition from
             // ChartDefinitionFile.
-            ChartDefinitionFile = tempFileManager.Path;
+            ChartDefinitionFile = tempFile.Path;
 
             ExtractFile(string.Empty, chartFile, ChartDefName, ChartDefinitionFile);
 
-            tempFileManager = new TempFile();
-            ChartDataFile = tempFileManager.Path;
+            tempFile = new TempFile();
+            ChartDataFile = tempFile.Path;
 
             ExtractFile(string.Empty, chartFile, ChartDataName, ChartDataFile);
 
@@ -136,11 +135,11 @@ namespace Cymevio.Analytics.Chart.Core
 
             using (var zip = new ZipFile(chartFile, Encoding.UTF8))
             {
-                var tempFile1 = new TempFile();
-                var tempFile2 = new TempFile();
+                var tempDataFile = new TempFile();
+                var tempDefinitionFile = new TempFile();
 
-                var tchartdatafile = tempFile1.Path;
-                var chartdefinitionfile = tempFile2.Path;
+                var tchartdatafile = tempDataFile.Path;
+                var chartdefinitionfile = tempDefinitionFile.Path;
 
                 // The container XML is stored under ChartDataName, the entry OpenFile and
                 // GetTableName read back, and the definition of an empty chart under ChartDefName.
