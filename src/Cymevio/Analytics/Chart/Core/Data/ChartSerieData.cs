@@ -236,8 +236,7 @@ namespace Cymevio.Analytics.Chart.Core.Data
             }
 
             var srcFields = value.Split(new[] {'.'});
-            var dataColumn = srcFields[1];
-            return dataColumn;
+            return srcFields[1];
         }
 
         /// <summary>
@@ -254,9 +253,7 @@ namespace Cymevio.Analytics.Chart.Core.Data
             }
 
             var srcFields = value.Split(new[] {'.'});
-            var dataTable = srcFields[0];
-
-            return dataTable;
+            return srcFields[0];
         }
 
         /// <summary>
