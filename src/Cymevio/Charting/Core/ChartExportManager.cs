@@ -47,19 +47,19 @@ namespace Cymevio.Charting.Core
                 return;
             }
 
-            var cfm = new ChartFileManager();
-            cfm.OpenFile(chartPath);
+            var chartFileManager = new ChartFileManager();
+            chartFileManager.OpenFile(chartPath);
 
             var helper = new MSChartHelper();
             using (var chart = new Chart())
             {
                 // Loading the definition first lets VisualizeData reuse series with matching names
                 // and keep their settings.
-                chart.Serializer.Load(cfm.ChartDefinitionFile);
+                chart.Serializer.Load(chartFileManager.ChartDefinitionFile);
 
                 // Errors while filling series end in a message box inside VisualizeData, so the
                 // image is still saved with whatever data was added.
-                helper.VisualizeData(chart, cfm.ChartDataContainer, data);
+                helper.VisualizeData(chart, chartFileManager.ChartDataContainer, data);
 
                 chart.SaveImage(exportPath, ChartImageFormat.Png);
             }
@@ -77,14 +77,14 @@ namespace Cymevio.Charting.Core
                 // A chart area is needed for the series to be drawn; everything else keeps chart
                 // defaults.
                 chart.ChartAreas.Add(new ChartArea());
-                var s = new Series();
+                var serie = new Series();
 
-                foreach (var dp in series)
+                foreach (var point in series)
                 {
-                    s.Points.Add(dp);
+                    serie.Points.Add(point);
                 }
 
-                chart.Series.Add(s);
+                chart.Series.Add(serie);
 
                 // JPEG here, while ExportReport writes PNG.
                 chart.SaveImage(outputStream, ChartImageFormat.Jpeg);
@@ -108,8 +108,7 @@ namespace Cymevio.Charting.Core
             foreach (var dataSet in dataSetList)
             {
                 // Each DataSet is converted in turn, keeping the input order.
-                var convertedDataSet = dataSetConverter.ConvertDataSet(provider, dataSet);
-                convertedDataSetList.Add(convertedDataSet);
+                convertedDataSetList.Add(dataSetConverter.ConvertDataSet(provider, dataSet));
             }
 
             return convertedDataSetList;
