@@ -53,15 +53,15 @@ namespace Cymevio.Charting.Core
                             mschart.Series.Add(newserie);
                         }
 
-                        var mserie1 = mschart.Series.First(mserie => mserie.Name.Equals(serie.Name, StringComparison.OrdinalIgnoreCase));
+                        var chartSerie = mschart.Series.First(mserie => mserie.Name.Equals(serie.Name, StringComparison.OrdinalIgnoreCase));
                         // The chart type is applied to existing series too, so the stored setting
                         // overrides the one from the definition.
-                        mserie1.ChartType = ChartUtility.GetMSChartType(serie.ChartType);
+                        chartSerie.ChartType = ChartUtility.GetMSChartType(serie.ChartType);
                         // Clearing first keeps repeated calls from appending the same points
                         // twice.
-                        mserie1.Points.Clear();
+                        chartSerie.Points.Clear();
 
-                        AddDataPoint(mserie1, serie, dataSet);
+                        AddDataPoint(chartSerie, serie, dataSet);
                         i++;
                     }
                 }
@@ -120,8 +120,7 @@ namespace Cymevio.Charting.Core
 
                     if (cdserie.UseArguments)
                     {
-                        var xLabel = dr[xLabelColumn];
-                        serie.Points.AddXY(xLabel, value);
+                        serie.Points.AddXY(dr[xLabelColumn], value);
                     }
                     else
                     {
@@ -131,10 +130,9 @@ namespace Cymevio.Charting.Core
             }
             else
             {
-                foreach (var o in cdserie.Values)
+                foreach (var value in cdserie.Values)
                 {
-                    var val = (double) o;
-                    serie.Points.AddY(val);
+                    serie.Points.AddY(value);
                 }
             }
         }
