@@ -4,19 +4,19 @@ using System.Windows.Forms.DataVisualization.Charting;
 namespace Charting.Templates.Styles
 {
     /// <summary>
-    /// The chart area of a template; AddFeatreus is the hook where a style changes it.
+    /// The chart area of a template; AddFeatures is the hook where a style changes it.
     /// </summary>
     public class BaseChartAreaStyle
     {
         protected ChartArea chartArea1;
 
-        public virtual void AddFeatreus()
+        public virtual void AddFeatures()
         {
         }
 
         /// <summary>
         /// Builds a fixed-position "Default" area that fills the full width, from 13% to 88% of the
-        /// height, lets AddFeatreus restyle it, and adds it to the chart.
+        /// height, lets AddFeatures restyle it, and adds it to the chart.
         /// </summary>
         public void AddChartArea(Chart chart)
         {
@@ -62,7 +62,7 @@ namespace Charting.Templates.Styles
             area1.Position.X = 2F;
             area1.Position.Y = 13F;
             area1.ShadowColor = Color.Transparent;
-            AddFeatreus();
+            AddFeatures();
             chart.ChartAreas.Add(area1);
 
           

@@ -19,7 +19,7 @@ namespace Charting.Templates.Styles
             chart1.BorderlineDashStyle = ChartDashStyle.Solid;
             chart1.BorderlineWidth = 2;
             // Runs after the base colours are set, so an override can change or add to them.
-            AddFeautres(chart1);
+            AddFeatures(chart1);
 
 
 
@@ -28,7 +28,7 @@ namespace Charting.Templates.Styles
         /// <summary>
         /// Virtual hook for the border skin; the base class uses the embossed skin.
         /// </summary>
-        public virtual void AddFeautres(Chart chart1)
+        public virtual void AddFeatures(Chart chart1)
         {
             chart1.BorderSkin.SkinStyle = BorderSkinStyle.Emboss;
         }

@@ -7,7 +7,7 @@ namespace Charting.Templates.Styles
         /// <summary>
         /// Sets the embossed border skin for this template.
         /// </summary>
-        public override void AddFeautres(Chart chart1)
+        public override void AddFeatures(Chart chart1)
         {
             chart1.BorderSkin.SkinStyle = BorderSkinStyle.Emboss;
         }

@@ -7,7 +7,7 @@ namespace Charting.Templates.Styles
         /// <summary>
         /// Clears any border skin, so the chart is drawn without a frame.
         /// </summary>
-        public override void AddFeautres(Chart chart1)
+        public override void AddFeatures(Chart chart1)
         {
             chart1.BorderSkin.SkinStyle = BorderSkinStyle.None;
         }

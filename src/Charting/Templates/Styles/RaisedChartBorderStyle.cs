@@ -7,7 +7,7 @@ namespace Charting.Templates.Styles
         /// <summary>
         /// Gives the chart border a raised skin.
         /// </summary>
-        public override void AddFeautres(Chart chart1)
+        public override void AddFeatures(Chart chart1)
         {
             chart1.BorderSkin.SkinStyle = BorderSkinStyle.Raised;
         }

@@ -9,7 +9,7 @@ namespace Charting.Templates.Styles
         /// Sets only the back colour of the base's chart area and leaves its other properties as
         /// they are.
         /// </summary>
-        public override void AddFeatreus()
+        public override void AddFeatures()
         {
             chartArea1.BackColor = Color.Red;
         }
