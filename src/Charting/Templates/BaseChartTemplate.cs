@@ -26,7 +26,7 @@ namespace Charting.Templates
         /// check.
         /// </summary>
         public BaseChartAreaStyle chartArea = null;
-        public BaseChartBorderStyle bordertyle = null;
+        public BaseChartBorderStyle borderStyle = null;
 
         SeriesChartType chartType = SeriesChartType.Column;
         public SeriesChartType ChartType
@@ -113,7 +113,7 @@ namespace Charting.Templates
         public Chart GetChart(Chart mychart)
         {
             chartArea.AddChartArea(mychart);
-            bordertyle.AddBorderStyle(mychart);
+            borderStyle.AddBorderStyle(mychart);
 
             AddFeatures();
             mychart.Invalidate();      

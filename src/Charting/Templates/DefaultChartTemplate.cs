@@ -53,11 +53,11 @@ namespace Charting.Templates
     public class DefaultChartTemplate : BaseChartTemplate, IChartTemplate
     {
 
-        public DefaultChartTemplate(SeriesChartType ctype, BaseChartAreaStyle chartArea, BaseChartBorderStyle bordertyle)
+        public DefaultChartTemplate(SeriesChartType ctype, BaseChartAreaStyle chartArea, BaseChartBorderStyle borderStyle)
         {
             ChartType = ctype;
             this.chartArea = chartArea;
-            this.bordertyle = bordertyle;
+            this.borderStyle = borderStyle;
 
         }
 
