@@ -17,13 +17,13 @@ namespace Charting.Templates
 
         private System.Drawing.Image icon;
         private string name = string.Empty;
-        private SeriesChartType categroy = SeriesChartType.Column;
+        private SeriesChartType category = SeriesChartType.Column;
 
         public TemplateCategory(System.Drawing.Image img, string name,SeriesChartType cat)
         {
             this.Icon = img;
             this.Name = name;
-            this.Categroy = cat;
+            this.Category = cat;
         }
 
        
@@ -39,10 +39,10 @@ namespace Charting.Templates
             set { name = value; }
         }
         
-        public SeriesChartType Categroy
+        public SeriesChartType Category
         {
-            get { return categroy; }
-            set { categroy = value; }
+            get { return category; }
+            set { category = value; }
         }
     }
 
