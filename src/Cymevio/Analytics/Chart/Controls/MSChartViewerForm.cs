@@ -68,7 +68,7 @@ namespace Cymevio.Analytics.Chart.Controls
         /// Binds the data set to the container of the currently opened file, so LoadChart should be
         /// called first.
         /// </summary>
-        public void VisualizerData(System.Data.DataSet ds)
+        public void VisualizeData(System.Data.DataSet ds)
         {
             msChartDesignerControl1.VisualizeData(cfileManager.ChartDataContainer, ds);
         }

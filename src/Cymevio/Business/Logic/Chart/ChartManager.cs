@@ -68,7 +68,7 @@ namespace Cymevio.Business.Logic.Chart
                 {
                     dataSet = dataSetList[0];
                 }              
-                cdf.VisualizerData(dataSet);
+                cdf.VisualizeData(dataSet);
                 // The progress display is stopped before ShowDialog, which blocks until the window
                 // closes.
                 progBarManager.Stop();
