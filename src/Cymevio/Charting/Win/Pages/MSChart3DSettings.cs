@@ -27,14 +27,14 @@ namespace Cymevio.Charting.Win.Pages
         void RefreshData()
         {
             var chart = MsContainer.ChartControl;
-            var mta = chart.ChartAreas[0] as ChartArea;
-            checkBox4.Checked = mta.Area3DStyle.Enable3D;
+            var area = chart.ChartAreas[0];
+            checkBox4.Checked = area.Area3DStyle.Enable3D;
 
-            checkBox3.Checked = mta.AxisX.MajorGrid.Enabled;
+            checkBox3.Checked = area.AxisX.MajorGrid.Enabled;
 
-            checkBox2.Checked = mta.AxisY.MajorGrid.Enabled;
+            checkBox2.Checked = area.AxisY.MajorGrid.Enabled;
 
-            checkBox1.Checked = mta.AxisY2.MajorGrid.Enabled;
+            checkBox1.Checked = area.AxisY2.MajorGrid.Enabled;
         }
 
 
@@ -44,15 +44,15 @@ namespace Cymevio.Charting.Win.Pages
         void CheckBox_CheckedChanged(object sender, EventArgs e)
         {
             var chart = MsContainer.ChartControl;
-            var mta = chart.ChartAreas[0];
+            var area = chart.ChartAreas[0];
             if (sender == checkBox4)
-                mta.Area3DStyle.Enable3D = checkBox4.Checked;
+                area.Area3DStyle.Enable3D = checkBox4.Checked;
             else if (sender == checkBox3)
-                mta.AxisX.MajorGrid.Enabled = checkBox3.Checked;
+                area.AxisX.MajorGrid.Enabled = checkBox3.Checked;
             else if (sender == checkBox2)
-                mta.AxisY.MajorGrid.Enabled = checkBox2.Checked;
+                area.AxisY.MajorGrid.Enabled = checkBox2.Checked;
             else
-                mta.AxisY2.MajorGrid.Enabled = checkBox1.Checked;
+                area.AxisY2.MajorGrid.Enabled = checkBox1.Checked;
             chart.Invalidate();
         }
 
