@@ -224,9 +224,9 @@ namespace Cymevio.Charting.Win
         /// Maps a stored chart type name to a Nevron series type. Names not listed, such as "Area",
         /// fall back to Bar.
         /// </summary>
-        private SeriesType GetSerieType(string serieName)
+        private SeriesType GetSerieType(string serieType)
         {
-            switch (serieName)
+            switch (serieType)
             {
                 case "Bar":   return SeriesType.Bar;
                 case "Pie":   return SeriesType.Pie;
@@ -249,16 +249,16 @@ namespace Cymevio.Charting.Win
             if (cdata.Series.Count <= this.chartDocument.Charts[0].Series.Count)
                 return;
 
-            SeriesType nst;
-            NSeriesBase ns;
+            SeriesType seriesType;
+            NSeriesBase series;
 
             foreach (ChartSerieData sdata in cdata.Series)
             {
                 // Each added series gets its own stored type.
-                nst = GetSerieType(sdata.SerieType);
-                ns = this.chartDocument.Charts[0].Series.Add(nst);
+                seriesType = GetSerieType(sdata.SerieType);
+                series = this.chartDocument.Charts[0].Series.Add(seriesType);
 
-                ns.Name = sdata.Name;
+                series.Name = sdata.Name;
 
                 // Stops as soon as the chart holds as many series as the settings, so series
                 // already in the chart count toward the total.
@@ -707,11 +707,11 @@ namespace Cymevio.Charting.Win
 			{
 			for (int i=0; i<arrSubtypes.GetLength(0); i++)
 				{
-				WizardTypeInfo sTemp = (WizardTypeInfo)arrSubtypes.GetValue(i);
+				WizardTypeInfo subtype = (WizardTypeInfo)arrSubtypes.GetValue(i);
 
 				// Reference equality is used because entries in different arrays can share a name,
 				// such as "Tubes".
-				if (object.ReferenceEquals(sTemp, info))
+				if (object.ReferenceEquals(subtype, info))
 					return i;
 				}
 
