@@ -261,8 +261,7 @@ namespace Cymevio.Charting.Win
             NChart chart = chartDocument.Charts[0];
 
             // update projection
-            PredefinedProjection nPrj = GetSelectedProjection();
-            chart.Projection.SetPredefinedProjection(nPrj);
+            chart.Projection.SetPredefinedProjection(GetSelectedProjection());
 
 			// update position of the chart
             float x = m_LeftMarginScroll.Value;
@@ -289,8 +288,7 @@ namespace Cymevio.Charting.Win
         internal override void UpdatePageFromChart()
         {
             // get the projection type of the chart
-            NProjection nPrj = chartDocument.Charts[0].Projection;
-            PredefinedProjection eProjection = GetPredefinedProjection(nPrj);
+            PredefinedProjection eProjection = GetPredefinedProjection(chartDocument.Charts[0].Projection);
 
             // Blocks events during the fill; otherwise every value set here would write back to
             // the chart.

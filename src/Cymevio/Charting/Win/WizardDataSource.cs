@@ -91,8 +91,7 @@ namespace Cymevio.Charting.Win
             int iCount = ar.GetLength(0);
             for (int i = 0; i < nCount; i++)
             {
-                double val = (double)ar.GetValue(i % iCount);
-                ds.Add(val);
+                ds.Add((double)ar.GetValue(i % iCount));
             }
         }
         /// <summary>
