@@ -20,7 +20,7 @@ namespace Cymevio.Database.Main.Controls
         private readonly string chartExt = ".Chart";
         private readonly DataSetManager dataSetManager = new DataSetManager();
         private ReportDesignerManager reportDesigner;
-        private readonly string subFileExtensin = ".Com";
+        private readonly string subFileExtension = ".Com";
 
         private readonly string filter = "Chart Files (*.chart)|*.chart";
 

@@ -34,7 +34,7 @@ namespace Cymevio.Database.Main.Controls
 		DataSetManager dataSetManager = new DataSetManager();
 		ReportDesignerManager reportDesigner;
 
-        string subFileExtensin = "_sub";
+        string subFileExtension = "_sub";
         string filter = "N Dashboard files (*.ndb)|*.ndb";
 
         protected override void Dispose(bool disposing)
@@ -146,7 +146,7 @@ namespace Cymevio.Database.Main.Controls
 
         private string GetSubFileName(string fileName)
         {
-            // Builds the same "_sub" suffix that the subFileExtensin field holds; the two must
+            // Builds the same "_sub" suffix that the subFileExtension field holds; the two must
             // stay in step.
             return String.Format("{0}_sub", fileName);
         }

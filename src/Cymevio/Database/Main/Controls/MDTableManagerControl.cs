@@ -40,7 +40,7 @@ namespace Cymevio.Database.Main.Controls
 		ReportManager reportManager;
 		DataSetManager dataSetManager = new DataSetManager();
 		ReportDesignerManager reportDesigner;        
-        string subFileExtensin = ".dll";
+        string subFileExtension = ".dll";
 		string archiveFolder = "Queries";
 		private DevComponents.DotNetBar.Controls.ListViewEx lvUsers;
 		private System.Windows.Forms.ColumnHeader columnHeader1;

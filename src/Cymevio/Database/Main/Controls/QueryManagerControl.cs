@@ -28,7 +28,7 @@ namespace Cymevio.Database.Main.Controls
 		private ReportManager reportManager;
 		private DataSetManager dataSetManager = new DataSetManager();
         private ReportDesignerManager reportDesigner;
-        private string subFileExtensin = ".repdef";
+        private string subFileExtension = ".repdef";
 		private string archiveFolder = "Queries";
 		private QueryMachine queryMachine = new QueryMachine();
 		private string filter = "XML Report Files (*.repdef)|*.repdef";
@@ -95,7 +95,7 @@ namespace Cymevio.Database.Main.Controls
 		
 		string GetSubFileName(string fileName)
 		{
-			return string.Format("{0}{1}",fileName,subFileExtensin);
+			return string.Format("{0}{1}",fileName,subFileExtension);
 		}
         		
 		void btnViewReport_Click(object sender, EventArgs e)

@@ -68,7 +68,7 @@ namespace Cymevio.Database.Main.Controls
         private string archiveFolder = "Report";
         private DataSetManager dataSetManager = new DataSetManager();
         private ReportDesignerManager reportDesigner;
-        private string subFileExtensin = ".docrep";
+        private string subFileExtension = ".docrep";
         private string ext = ".rep";
         private string filter = "Report |*.rep";
 
@@ -453,9 +453,9 @@ namespace Cymevio.Database.Main.Controls
                 // The wait cursor is reset only on the success path; an exception skips the reset
                 // below.
                 Cursor.Current = Cursors.WaitCursor;
-                // The stored name carries subFileExtensin; ReportExists compares this full name,
+                // The stored name carries subFileExtension; ReportExists compares this full name,
                 // so a report named "Sales" is stored and matched as "Sales.docrep".
-                repData.Name = reportName + subFileExtensin;
+                repData.Name = reportName + subFileExtension;
 
                 GetTempFile(repData);
 

@@ -39,7 +39,7 @@ namespace Cymevio.Database.Main.Controls
         private string filter = "All Files (*.nwf)|*.nwf";
         private DataSetManager dataSetManager = new DataSetManager();
         private ReportDesignerManager reportDesigner;
-        private string subFileExtensin = ".prv";
+        private string subFileExtension = ".prv";
 
         private System.ComponentModel.IContainer components;
         private DevComponents.DotNetBar.Controls.ListViewEx lvUsers;

@@ -84,7 +84,7 @@ namespace Cymevio.Database.Main.Controls
 
         //********************************************************
         private ReportDesignerManager reportDesigner;
-        private string subFileExtensin = ".nui";
+        private string subFileExtension = ".nui";
 
 		protected override void Dispose( bool disposing )
 		{ 
