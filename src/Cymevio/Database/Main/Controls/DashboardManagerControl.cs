@@ -27,7 +27,7 @@ namespace Cymevio.Database.Main.Controls
     public partial class DashboardManagerControl : Cymevio.Database.Main.Controls.BaseManagerControl
     {
 
-		DashboardManager dbaordManager;
+		DashboardManager dashboardManager;
         private string archiveFolder = "DashManager";
         private string dboardExt = ".ndb";
 
@@ -61,7 +61,7 @@ namespace Cymevio.Database.Main.Controls
             projectService = ifsp.GetService<Cymevio.Analytics.Framework.IProjectService>();
             iappService = ifsp.GetService<IApplicationService>();
             reportDesigner = new ReportDesignerManager(ims);
-            dbaordManager = new DashboardManager(ims, projectService);
+            dashboardManager = new DashboardManager(ims, projectService);
             PopulateItems();
         }
 
@@ -98,9 +98,9 @@ namespace Cymevio.Database.Main.Controls
 
         private void btnNewDBoard_Click(object sender, EventArgs e)
         {
-			NDashboardItem repDefinition = new NDashboardItem();
+			NDashboardItem dashboardItem = new NDashboardItem();
 
-			string dbName = "";
+			string dashboardName = "";
 			string selectedTableName = string.Empty;
 			// Cancelling the setup dialog returns before any temp file or project entry is
 			// created.
@@ -108,7 +108,7 @@ namespace Cymevio.Database.Main.Controls
 			{
 				if (ds.ShowDialog(this) == DialogResult.OK)
 				{
-					dbName = ds.ChartName;
+					dashboardName = ds.ChartName;
 					selectedTableName = ds.TableName;
 				}
 				else
@@ -122,16 +122,16 @@ namespace Cymevio.Database.Main.Controls
 				Cursor.Current = Cursors.WaitCursor;
 				// The extension is appended to the name typed in the setup dialog, so "Sales" is
 				// stored in the archive as "Sales.ndb".
-				repDefinition.Name = dbName + dboardExt;
-				GetTempFile(repDefinition);
-				dbaordManager.DesignDashboard(MainFrame.BIProjectManager, provider, repDefinition, projectService.Project, selectedTableName, false);
+				dashboardItem.Name = dashboardName + dboardExt;
+				GetTempFile(dashboardItem);
+				dashboardManager.DesignDashboard(MainFrame.BIProjectManager, provider, dashboardItem, projectService.Project, selectedTableName, false);
 				// The designer may close without saving; only a file that exists on disk is added
 				// to the list, the project and the archive, so cancelling leaves no entry behind.
-				if (System.IO.File.Exists(repDefinition.FullPath))
+				if (System.IO.File.Exists(dashboardItem.FullPath))
 				{
-					AddItem(repDefinition);
-					projectService.Project.Dashboards.Add(repDefinition);
-					projectService.AddProjectFile(this.archiveFolder, repDefinition.Name, repDefinition.FullPath, repDefinition.PreviewName, repDefinition.PreviewPath);
+					AddItem(dashboardItem);
+					projectService.Project.Dashboards.Add(dashboardItem);
+					projectService.AddProjectFile(this.archiveFolder, dashboardItem.Name, dashboardItem.FullPath, dashboardItem.PreviewName, dashboardItem.PreviewPath);
 				}
     			// Restored only on success; when the designer throws, the cursor is left as it is
     			// while the error dialog shows.
@@ -160,7 +160,7 @@ namespace Cymevio.Database.Main.Controls
             NDashboardItem repData = lviReport.Tag as NDashboardItem;
             GetTempFile(repData);
             projectService.GetProjectFile(this.archiveFolder, repData.Name, repData.FullPath);
-            dbaordManager.ViewDashboard(MainFrame.BIProjectManager, provider, repData, projectService.Project);
+            dashboardManager.ViewDashboard(MainFrame.BIProjectManager, provider, repData, projectService.Project);
         }
 
         /// <summary>
@@ -204,7 +204,7 @@ namespace Cymevio.Database.Main.Controls
                 LoadItem(repData);
 
 				string selectedTableName = string.Empty;
-				dbaordManager.DesignDashboard(MainFrame.BIProjectManager, provider, repData, projectService.Project, selectedTableName, true);
+				dashboardManager.DesignDashboard(MainFrame.BIProjectManager, provider, repData, projectService.Project, selectedTableName, true);
                 // Writes the edited dashboard and its preview back to the archive; skipped when
                 // the designer throws, so the archive keeps the old version.
                 projectService.UpdateProjectFile(archiveFolder, repData.Name, repData.FullPath, repData.PreviewName, repData.PreviewPath);
