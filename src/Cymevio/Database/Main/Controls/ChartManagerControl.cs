@@ -98,8 +98,7 @@ namespace Cymevio.Database.Main.Controls
             // when it closes with OK, and any other result abandons creation.
             using (var frm = new Cymevio.Business.Gui.Win.Chart.ChartSetupForm(lst, this.ims, this.projectService.Project.Charts, dataTable, chartExt, false))
             {
-                var dr = frm.ShowDialog(this);
-                if (dr == DialogResult.OK)
+                if (frm.ShowDialog(this) == DialogResult.OK)
                 {
                     chartName = frm.ChartName;
                     dataTable = frm.TableName;
@@ -361,9 +360,7 @@ namespace Cymevio.Database.Main.Controls
             if (lvCharts.SelectedItems.Count == 0)
                 return null;
             var li = lvCharts.SelectedItems[0];
-            NChartItem tmpRep = li.Tag as NChartItem;
-
-            return tmpRep;
+            return li.Tag as NChartItem;
         }
 
         private void renameReportToolStripMenuItem_Click(object sender, EventArgs e)
