@@ -177,9 +177,7 @@ namespace Cymevio.Database.Main.Controls
 			GetTempFile(repData);
             
             projectService.GetProjectFile(archiveFolder, repData.Name, repData.FullPath);
-            NQueryData reportData = NQueryData.Load(repData.FullPath);
-
-            repData.QueryData = reportData;
+            repData.QueryData = NQueryData.Load(repData.FullPath);
         }
 
 		void EditReport(bool editDataSource)
@@ -269,8 +267,7 @@ namespace Cymevio.Database.Main.Controls
 				{
 					// The definition must be written to disk before AddItem, which archives
 					// whatever exists at that path.
-					string file = GetTempFile(queryType);
-					item.FullPath = file;
+					item.FullPath = GetTempFile(queryType);
 					item.Name = data.Name;
 
 					data.Save(item.FullPath);
