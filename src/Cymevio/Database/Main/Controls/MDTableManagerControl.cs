@@ -227,8 +227,7 @@ namespace Cymevio.Database.Main.Controls
             // The project archive file is copied out to FullPath before NQueryData.Load reads it,
             // which is why a path must exist first.
             projectService.GetProjectFile(this.archiveFolder, dmpItem.Name, dmpItem.FullPath);                        
-            var repData = NQueryData.Load(dmpItem.FullPath);            
-            dmpItem.QueryData = repData;
+            dmpItem.QueryData = NQueryData.Load(dmpItem.FullPath);
 		}
 
         void EditReport(bool editDataSource)
@@ -328,8 +327,7 @@ namespace Cymevio.Database.Main.Controls
             {
                 if (frm.ShowDialog(this) == DialogResult.OK)
                 {
-                    var tempfile=GetTempFile(queryType);
-                    nreport.FullPath = tempfile;
+                    nreport.FullPath = GetTempFile(queryType);
                     nreport.Name = repData.Name;
                     repData.Save(nreport.FullPath);
                     // FullPath is already set, so this call changes nothing.
