@@ -143,14 +143,14 @@ namespace Cymevio.Database.Main.Controls
                 return;
 
 			var item = this.lvReports.SelectedItems[0];
-			NQueryItem dataSet = item.Tag as NQueryItem;
+			NQueryItem queryItem = item.Tag as NQueryItem;
 
-            GetTempFile(dataSet);                        
+            GetTempFile(queryItem);                        
 
-			DatabaseProvider provider1 = ifsp.Provider;     
+			DatabaseProvider currentProvider = ifsp.Provider;     
             // Without a provider the query cannot run, so the user is told and nothing is
             // executed.
-            if (provider1 == null)
+            if (currentProvider == null)
             {
                 ims.ShowErrorDialog("No Connection is Selected");
                 return;
@@ -161,14 +161,14 @@ namespace Cymevio.Database.Main.Controls
                 // The archive file is fetched again before LoadItem. LoadItem returns early when
                 // QueryData is already loaded, so this copy only refreshes the file on disk and
                 // not the data in memory.
-                projectService.GetProjectFile(this.archiveFolder, dataSet.Name, dataSet.FullPath);
-                LoadItem(dataSet);
+                projectService.GetProjectFile(this.archiveFolder, queryItem.Name, queryItem.FullPath);
+                LoadItem(queryItem);
 
                 object codePage = null ;
                 // The query is run under the data name without its extension. codePage is filled
                 // by the call and passed on so the viewer can decode the result.
-                var dq=queryMachine.ExecuteQuery(provider1, Path.GetFileNameWithoutExtension(dataSet.QueryData.Name), dataSet.QueryData.Definition, ref codePage);
-                dataService.VisualizeDataSet(dq , codePage);                                
+                var dataSet=queryMachine.ExecuteQuery(currentProvider, Path.GetFileNameWithoutExtension(queryItem.QueryData.Name), queryItem.QueryData.Definition, ref codePage);
+                dataService.VisualizeDataSet(dataSet , codePage);                                
             }
             catch(Exception x)
             {
@@ -219,15 +219,15 @@ namespace Cymevio.Database.Main.Controls
         /// </summary>
         public override void LoadItem(BaseAnaItem item)
         {            
-            var dmpItem = (NQueryItem) item;
-            if (dmpItem.QueryData != null)
+            var queryItem = (NQueryItem) item;
+            if (queryItem.QueryData != null)
                 return;
             
-            GetTempFile(dmpItem); 
+            GetTempFile(queryItem); 
             // The project archive file is copied out to FullPath before NQueryData.Load reads it,
             // which is why a path must exist first.
-            projectService.GetProjectFile(this.archiveFolder, dmpItem.Name, dmpItem.FullPath);                        
-            dmpItem.QueryData = NQueryData.Load(dmpItem.FullPath);
+            projectService.GetProjectFile(this.archiveFolder, queryItem.Name, queryItem.FullPath);                        
+            queryItem.QueryData = NQueryData.Load(queryItem.FullPath);
 		}
 
         void EditReport(bool editDataSource)
@@ -284,11 +284,11 @@ namespace Cymevio.Database.Main.Controls
         {                              
             try
             {
-				var nreport = new Cymevio.Business.Data.Query.NQueryItem();
-				nreport.FullPath = templatePath;
-				nreport.Name = fileName;
+				var queryItem = new Cymevio.Business.Data.Query.NQueryItem();
+				queryItem.FullPath = templatePath;
+				queryItem.Name = fileName;
 
-				if (ReportExists(nreport))
+				if (ReportExists(queryItem))
                 {
                     ims.ShowErrorDialog("Report with same name already exists");
                     return;
@@ -296,10 +296,10 @@ namespace Cymevio.Database.Main.Controls
 
                 // The file goes into the archive before the item joins the query list and the
                 // view, so an archive failure leaves both unchanged.
-                projectService.AddProjectFile(this.archiveFolder, nreport.Name, nreport.FullPath);
+                projectService.AddProjectFile(this.archiveFolder, queryItem.Name, queryItem.FullPath);
 
-                projectService.Project.Queries.Add(nreport);
-                AddItem(nreport);
+                projectService.Project.Queries.Add(queryItem);
+                AddItem(queryItem);
             }
             catch (Exception x)
             {
@@ -322,17 +322,17 @@ namespace Cymevio.Database.Main.Controls
         {
             var repData = new NQueryData();
             repData.QueryType = queryType;
-            var nreport = new NQueryItem();
+            var queryItem = new NQueryItem();
             using (QuerySetupForm frm = new QuerySetupForm(ref repData, false, repData.GetExtension()))
             {
                 if (frm.ShowDialog(this) == DialogResult.OK)
                 {
-                    nreport.FullPath = GetTempFile(queryType);
-                    nreport.Name = repData.Name;
-                    repData.Save(nreport.FullPath);
+                    queryItem.FullPath = GetTempFile(queryType);
+                    queryItem.Name = repData.Name;
+                    repData.Save(queryItem.FullPath);
                     // FullPath is already set, so this call changes nothing.
-                    GetTempFile(nreport);
-                    AddItem(nreport.Name, nreport.FullPath);
+                    GetTempFile(queryItem);
+                    AddItem(queryItem.Name, queryItem.FullPath);
                 }
             }
         }
