@@ -32,10 +32,10 @@ namespace Cymevio.Database.Main.Controls
     public class TaskManagerControl : BaseManagerControl
     {
         private IMainService mainService;
-        private WorkflowManager chartManager;
+        private WorkflowManager workflowManager;
         private string
  archiveFolder = "Charts";
-        private string chartExt = ".nwf";
+        private string workflowExt = ".nwf";
         private string filter = "All Files (*.nwf)|*.nwf";
         private DataSetManager dataSetManager = new DataSetManager();
         private ReportDesignerManager reportDesigner;
@@ -93,7 +93,7 @@ namespace Cymevio.Database.Main.Controls
             mainService = ifsp.GetService<IMainService>();
 
             reportDesigner = new ReportDesignerManager(ims);
-            chartManager = new WorkflowManager(ims);
+            workflowManager = new WorkflowManager(ims);
             PopulateItems();
         }
 
@@ -126,34 +126,34 @@ namespace Cymevio.Database.Main.Controls
             if (IsLicense())
             {
                 NWorkflowItem
-                chartData = new NWorkflowItem();
+                wfData = new NWorkflowItem();
                 List<SourceData> lstObjects = GetDataSourceList();
-                string sendUsers = "";
+                string itemName = "";
                 using (WorkflowSetupForm sDlg = new WorkflowSetupForm(lstObjects, ims, projectService.Project.Workflows, false))
                 {
                     if (sDlg.ShowDialog(this) == DialogResult.OK)
-                        sendUsers = sDlg.ItemName;
+                        itemName = sDlg.ItemName;
                     else return;
                 }
                 try
                 {
                     // The dialog returns the bare name, and the extension is added here. Project
                     // entries are therefore stored as "<name>.nwf".
-                    chartData.Name = sendUsers + chartExt;
-                    GetTempFile(chartData);
+                    wfData.Name = itemName + workflowExt;
+                    GetTempFile(wfData);
 
-                    chartManager.DesignWorkflow(projectService, provider, chartData, null, false);
+                    workflowManager.DesignWorkflow(projectService, provider, wfData, null, false);
                     // The designer may close without saving. The item is added to the list and the
                     // project only when the file exists on disk, so a cancelled design leaves
                     // nothing behind.
-                    if (File.Exists(chartData.FullPath))
+                    if (File.Exists(wfData.FullPath))
                     {
                         // The order here is list view, then the in-memory project, then the
                         // archive. If AddProjectFile throws, the item already appears in the list
                         // and in Workflows.
-                        AddItem(chartData);
-                        projectService.Project.Workflows.Add(chartData);
-                        projectService.AddProjectFile(archiveFolder, chartData.Name, chartData.FullPath, chartData.PreviewName, chartData.PreviewPath);
+                        AddItem(wfData);
+                        projectService.Project.Workflows.Add(wfData);
+                        projectService.AddProjectFile(archiveFolder, wfData.Name, wfData.FullPath, wfData.PreviewName, wfData.PreviewPath);
 
                     }
                     
@@ -168,10 +168,10 @@ namespace Cymevio.Database.Main.Controls
             // The temp file is deleted at once, so only its unique name is kept. The workflow file
             // is written later under the same name with the .nwf extension.
             File.Delete(filename);
-            // Returns the temp path with its last four characters swapped for chartExt. For
+            // Returns the temp path with its last four characters swapped for workflowExt. For
             // example, "C:\Temp\tmp1A2B.tmp" becomes "C:\Temp\tmp1A2B.nwf". This assumes a
             // three-letter extension plus its dot.
-            return filename.Substring(0, filename.Length - 4) + chartExt;
+            return filename.Substring(0, filename.Length - 4) + workflowExt;
         }
 
         private string GetSubFileName(string fileName)
@@ -189,7 +189,7 @@ namespace Cymevio.Database.Main.Controls
             GetTempFile(rd);
             projectService.GetProjectFile(archiveFolder, rd.Name, rd.FullPath);
             // The monitor is opened after ExecuteWorkflow returns.
-            chartManager.ExecuteWorkflow(projectService, provider, rd);
+            workflowManager.ExecuteWorkflow(projectService, provider, rd);
             ViewMonitor();
         }
 
@@ -237,7 +237,7 @@ namespace Cymevio.Database.Main.Controls
                     LoadItem(wfData);
                     
                      string originalName =""; 
-                    chartManager.DesignWorkflow(projectService, provider, wfData, originalName, true);
+                    workflowManager.DesignWorkflow(projectService, provider, wfData, originalName, true);
                     projectService.UpdateProjectFile(archiveFolder, wfData.Name, wfData.FullPath, wfData.PreviewName, wfData.PreviewPath);
                 }
                 catch (Exception ex) { ims.ShowErrorDialog(ex); }

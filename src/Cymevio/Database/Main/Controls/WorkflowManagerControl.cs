@@ -72,13 +72,13 @@ namespace Cymevio.Database.Main.Controls
        
         private IMainService mainService;
         //********************************************************
-        private WorkflowManager chartManager;
+        private WorkflowManager workflowManager;
         /// <summary>
         /// This is the folder inside the project archive that holds every workflow file and its
         /// preview. Add, update, get and delete calls must all use the same value.
         /// </summary>
         private string archiveFolder = "Workflow_ui";
-        private string chartExt = ".nwf";
+        private string workflowExt = ".nwf";
         private string filter = "Cymevio Analytics Chart (*.nwf)|*.nwf";
         private DataSetManager dataSetManager = new DataSetManager();
 
@@ -512,7 +512,7 @@ namespace Cymevio.Database.Main.Controls
             // Both managers share the same ims instance that the base class holds, so their error
             // and question dialogs go through the same service as this panel's.
             reportDesigner = new ReportDesignerManager(ims);
-            chartManager = new WorkflowManager(ims);
+            workflowManager = new WorkflowManager(ims);
             // The list is filled only after the services are in place. A panel that was never
             // initialised has a null projectService.
             PopulateItems();
@@ -568,9 +568,9 @@ namespace Cymevio.Database.Main.Controls
 
             try
             {
-                newChart.Name = itemName + chartExt;
+                newChart.Name = itemName + workflowExt;
                 GetTempFile(newChart);
-                chartManager.DesignWorkflow(projectService, provider, newChart, null, false);
+                workflowManager.DesignWorkflow(projectService, provider, newChart, null, false);
                 
                 // The workflow is registered only if the designer actually wrote its file. Closing
                 // the designer without saving leaves no file, and nothing is added to the list,
@@ -606,7 +606,7 @@ namespace Cymevio.Database.Main.Controls
             // uses the stored version and not whatever a previous edit left on disk. After the run
             // the monitor is opened.
             projectService.GetProjectFile(archiveFolder, chart.Name, chart.FullPath);
-            chartManager.ExecuteWorkflow(projectService, provider, chart);
+            workflowManager.ExecuteWorkflow(projectService, provider, chart);
             ViewMonitor();
 		}
         private void GetTempFile(NWorkflowItem repData)
@@ -616,7 +616,7 @@ namespace Cymevio.Database.Main.Controls
             // the rest of the session.
             if (string.IsNullOrEmpty(repData.FullPath))
             {
-                repData.FullPath = GetTempFileName(chartExt);
+                repData.FullPath = GetTempFileName(workflowExt);
                 repData.PreviewName = GetSubFileName(repData.Name);
                 repData.PreviewPath = GetSubFileName(repData.FullPath);
 			}
@@ -648,7 +648,7 @@ namespace Cymevio.Database.Main.Controls
             {
                 LoadItem(chart);
                 string oldPath = string.Empty;
-                chartManager.DesignWorkflow(projectService, provider, chart, oldPath, true);
+                workflowManager.DesignWorkflow(projectService, provider, chart, oldPath, true);
                 // The archive entry is rewritten after the designer returns, together with the
                 // preview, so the stored copy matches what was edited.
                 projectService.UpdateProjectFile(archiveFolder, chart.Name, chart.FullPath,chart.PreviewName,chart.PreviewPath);
