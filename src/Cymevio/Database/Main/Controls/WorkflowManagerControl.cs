@@ -548,7 +548,7 @@ namespace Cymevio.Database.Main.Controls
         #region replica chart
         private void btnNewReport_Click(object sender, System.EventArgs e)
         {
-            NWorkflowItem newChart = new NWorkflowItem();
+            NWorkflowItem newWorkflow = new NWorkflowItem();
             List<SourceData> sdList = GetDataSourceList();
             string itemName = "";
 
@@ -568,22 +568,22 @@ namespace Cymevio.Database.Main.Controls
 
             try
             {
-                newChart.Name = itemName + workflowExt;
-                GetTempFile(newChart);
-                workflowManager.DesignWorkflow(projectService, provider, newChart, null, false);
+                newWorkflow.Name = itemName + workflowExt;
+                GetTempFile(newWorkflow);
+                workflowManager.DesignWorkflow(projectService, provider, newWorkflow, null, false);
                 
                 // The workflow is registered only if the designer actually wrote its file. Closing
                 // the designer without saving leaves no file, and nothing is added to the list,
                 // the project or the archive.
-                if (File.Exists(newChart.FullPath))
+                if (File.Exists(newWorkflow.FullPath))
                 {
-                    AddItem(newChart);
+                    AddItem(newWorkflow);
                     // The in-memory workflow list and the archive entry are updated together, so
                     // ReportExists and later lookups see the new name at once.
-                    projectService.Project.Workflows.Add(newChart);
+                    projectService.Project.Workflows.Add(newWorkflow);
                   
-                    projectService.AddProjectFile(archiveFolder, newChart.Name, newChart.FullPath,
-                      newChart.PreviewName, newChart.PreviewPath);
+                    projectService.AddProjectFile(archiveFolder, newWorkflow.Name, newWorkflow.FullPath,
+                      newWorkflow.PreviewName, newWorkflow.PreviewPath);
                 }
             }
             catch (Exception ex)
@@ -600,13 +600,13 @@ namespace Cymevio.Database.Main.Controls
             }
             
             ListViewItem item = this.lvCharts.SelectedItems[0];
-            NWorkflowItem chart = item.Tag as NWorkflowItem;
-            GetTempFile(chart);
+            NWorkflowItem workflow = item.Tag as NWorkflowItem;
+            GetTempFile(workflow);
             // The archived file is extracted to the item's temp path before every run, so the run
             // uses the stored version and not whatever a previous edit left on disk. After the run
             // the monitor is opened.
-            projectService.GetProjectFile(archiveFolder, chart.Name, chart.FullPath);
-            workflowManager.ExecuteWorkflow(projectService, provider, chart);
+            projectService.GetProjectFile(archiveFolder, workflow.Name, workflow.FullPath);
+            workflowManager.ExecuteWorkflow(projectService, provider, workflow);
             ViewMonitor();
 		}
         private void GetTempFile(NWorkflowItem repData)
@@ -642,16 +642,16 @@ namespace Cymevio.Database.Main.Controls
             }
 
             ListViewItem item = this.lvCharts.SelectedItems[0];
-            NWorkflowItem chart = item.Tag as NWorkflowItem;
+            NWorkflowItem workflow = item.Tag as NWorkflowItem;
 
             try
             {
-                LoadItem(chart);
+                LoadItem(workflow);
                 string oldPath = string.Empty;
-                workflowManager.DesignWorkflow(projectService, provider, chart, oldPath, true);
+                workflowManager.DesignWorkflow(projectService, provider, workflow, oldPath, true);
                 // The archive entry is rewritten after the designer returns, together with the
                 // preview, so the stored copy matches what was edited.
-                projectService.UpdateProjectFile(archiveFolder, chart.Name, chart.FullPath,chart.PreviewName,chart.PreviewPath);
+                projectService.UpdateProjectFile(archiveFolder, workflow.Name, workflow.FullPath,workflow.PreviewName,workflow.PreviewPath);
             }
             catch (Exception ex)
             {
@@ -733,9 +733,9 @@ namespace Cymevio.Database.Main.Controls
             }
 
             ListViewItem item = this.lvCharts.SelectedItems[0];
-            NWorkflowItem chart = item.Tag as NWorkflowItem;
+            NWorkflowItem workflow = item.Tag as NWorkflowItem;
             
-            lbName.Text = chart.Name;
+            lbName.Text = workflow.Name;
 
             // The old preview is disposed before it is replaced so its image handle is released on
             // every selection change. It is also set to null so the picture box never paints a
@@ -745,15 +745,15 @@ namespace Cymevio.Database.Main.Controls
                 reportPreview.Image.Dispose();
                 reportPreview.Image = null;
             }
-            GetTempFile(chart);
+            GetTempFile(workflow);
             // The preview is pulled from the project archive only when it has not already been
             // extracted to its temp path. A failed extraction is ignored on purpose: a workflow
             // without a preview just shows an empty picture box.
-            if (!File.Exists(chart.PreviewPath))
+            if (!File.Exists(workflow.PreviewPath))
             {
                 try
                 {
-                    projectService.GetProjectFile(archiveFolder, chart.PreviewName, chart.PreviewPath);
+                    projectService.GetProjectFile(archiveFolder, workflow.PreviewName, workflow.PreviewPath);
                 }
                 catch (Exception)
                 {
@@ -762,11 +762,11 @@ namespace Cymevio.Database.Main.Controls
             // This is checked again because the extraction above may have failed silently. A
             // preview file that cannot be read also leaves the box empty instead of raising an
             // error.
-            if (File.Exists(chart.PreviewPath))
+            if (File.Exists(workflow.PreviewPath))
             {
                 try
                 {
-                    reportPreview.Image = ImageUtility.ImageFromFileReleaseHandle(chart.PreviewPath);
+                    reportPreview.Image = ImageUtility.ImageFromFileReleaseHandle(workflow.PreviewPath);
                 }
                 catch (Exception)
                 {
@@ -796,14 +796,14 @@ namespace Cymevio.Database.Main.Controls
             }
             try
             {
-                NWorkflowItem chart;
+                NWorkflowItem workflow;
                 foreach (ListViewItem item in lvCharts.SelectedItems)
                 {
-                    chart = item.Tag as NWorkflowItem;
+                    workflow = item.Tag as NWorkflowItem;
                     // Each workflow is removed from the archive together with its preview, from
                     // the project list, and from the view, in that order.
-                    projectService.DeleteFile(archiveFolder, chart.Name, chart.PreviewName);
-                    projectService.Project.Workflows.Remove(chart);
+                    projectService.DeleteFile(archiveFolder, workflow.Name, workflow.PreviewName);
+                    projectService.Project.Workflows.Remove(workflow);
                     this.lvCharts.Items.Remove(item);
                 }
             }
