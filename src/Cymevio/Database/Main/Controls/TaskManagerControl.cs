@@ -184,8 +184,8 @@ namespace Cymevio.Database.Main.Controls
         private void btnViewReport_Click(object sender, EventArgs e)
         {
             if (lvCharts.SelectedItems.Count == 0) return;
-            ListViewItem subitem = lvCharts.SelectedItems[0];
-            NWorkflowItem rd = subitem.Tag as NWorkflowItem;
+            ListViewItem item = lvCharts.SelectedItems[0];
+            NWorkflowItem rd = item.Tag as NWorkflowItem;
             GetTempFile(rd);
             projectService.GetProjectFile(archiveFolder, rd.Name, rd.FullPath);
             // The monitor is opened after ExecuteWorkflow returns.
@@ -227,8 +227,8 @@ namespace Cymevio.Database.Main.Controls
             if (IsLicense())
             {
                 if (lvCharts.SelectedItems.Count == 0) return;
-                ListViewItem subitem = lvCharts.SelectedItems[0];
-                NWorkflowItem wfData = subitem.Tag as NWorkflowItem;
+                ListViewItem item = lvCharts.SelectedItems[0];
+                NWorkflowItem wfData = item.Tag as NWorkflowItem;
                 try
                 {
                     // The workflow must be extracted before DesignWorkflow opens it.
@@ -303,8 +303,8 @@ namespace Cymevio.Database.Main.Controls
         {
             if (IsDesignMode()) return;
             if (lvCharts.SelectedItems.Count == 0) return;
-            ListViewItem subitem = lvCharts.SelectedItems[0];
-            NWorkflowItem wfData = subitem.Tag as NWorkflowItem;
+            ListViewItem item = lvCharts.SelectedItems[0];
+            NWorkflowItem wfData = item.Tag as NWorkflowItem;
 
             lbName.Text = wfData.Name;
             // The old image is disposed before it is replaced, so each selection change does not
@@ -371,8 +371,8 @@ namespace Cymevio.Database.Main.Controls
         private NWorkflowItem GetSelectedItem()
         {
             if (lvCharts.SelectedItems.Count == 0) return null;
-            ListViewItem subitem = lvCharts.SelectedItems[0];
-            return subitem.Tag as NWorkflowItem;
+            ListViewItem item = lvCharts.SelectedItems[0];
+            return item.Tag as NWorkflowItem;
         }
 
         private void renameReportToolStripMenuItem_Click(object sender, EventArgs e)
