@@ -110,13 +110,13 @@ namespace Cymevio.Database.Main.Controls {
             string[] fileNames = GuiUtil.OpenFile(null, filter, true);
             // A folder named by the current tick count is made for each call, before the dialog
             // result is checked, so it exists even when the user cancels.
-            string tempFile = Path.Combine(Path.GetTempPath(), DateTime.Now.Ticks.ToString());
-            Directory.CreateDirectory(tempFile);
+            string tempFolder = Path.Combine(Path.GetTempPath(), DateTime.Now.Ticks.ToString());
+            Directory.CreateDirectory(tempFolder);
             if (fileNames != null && fileNames.Length > 0) {
                 foreach (string fileName in fileNames) {
                     try {
                         string shortFileName = Path.GetFileName(fileName);
-                        string tempFilePath = Path.Combine(tempFile, shortFileName);
+                        string tempFilePath = Path.Combine(tempFolder, shortFileName);
                         // Files are copied so later work uses the copy and not the user's
                         // original; a second selected file with the same short name overwrites the
                         // first copy.
@@ -140,15 +140,15 @@ namespace Cymevio.Database.Main.Controls {
         /// <summary>
         /// Export selected result.
         /// </summary>
-        public void ExportSelectedFiles(ListViewEx lvReports) {
-            if (lvReports.SelectedItems.Count == 0) return;
+        public void ExportSelectedFiles(ListViewEx listView) {
+            if (listView.SelectedItems.Count == 0) return;
             Dictionary<string, string> files = new Dictionary<string, string>();
-            foreach (ListViewItem item in lvReports.SelectedItems) {
-                BaseAnaItem reportData = (item.Tag as BaseAnaItem);
-                LoadItem(reportData);
+            foreach (ListViewItem item in listView.SelectedItems) {
+                BaseAnaItem itemData = (item.Tag as BaseAnaItem);
+                LoadItem(itemData);
                 // Dictionary.Add throws if two selected reports share a Name, which aborts the
                 // export.
-                files.Add(reportData.Name, reportData.FullPath);
+                files.Add(itemData.Name, itemData.FullPath);
             }
             FileExportDialog.Show(provider, ims,  files);
         }
@@ -161,11 +161,11 @@ namespace Cymevio.Database.Main.Controls {
         /// Copy or Rename Selected Item.
         /// </summary>
         /// <returns></returns>
-        public bool ItemCopyAndPaste(ListViewEx lvCharts, Refactoring refoption, string archiveFolder) {
+        public bool ItemCopyAndPaste(ListViewEx listView, Refactoring refoption, string archiveFolder) {
             // Only the first selected item is copied or renamed.
-            if (lvCharts.SelectedItems.Count == 0) return false;
+            if (listView.SelectedItems.Count == 0) return false;
             try {
-                ListViewItem item = lvCharts.SelectedItems[0];
+                ListViewItem item = listView.SelectedItems[0];
                 BaseAnaItem itemdata = (item.Tag as BaseAnaItem);
                 LoadItem(itemdata);
 
@@ -174,10 +174,10 @@ namespace Cymevio.Database.Main.Controls {
                 string fullPath = string.Empty;
                 string newfilepath = string.Empty;
 
-                using (TemplateCopyDialog chartCopyDialog = new TemplateCopyDialog(itemdata.FullPath, itemdata.Name, refoption)) {
-                    if (chartCopyDialog.ShowDialog(this) == DialogResult.OK) {
+                using (TemplateCopyDialog copyDialog = new TemplateCopyDialog(itemdata.FullPath, itemdata.Name, refoption)) {
+                    if (copyDialog.ShowDialog(this) == DialogResult.OK) {
                         returnval = true;
-                        newfilepath = chartCopyDialog.NewTemplatePath;
+                        newfilepath = copyDialog.NewTemplatePath;
 
 
                     }
