@@ -197,8 +197,7 @@ namespace Cymevio.Database.Main.Controls {
                     projectService.AddProjectFile(archiveFolder, itemdata.Name, fullPath);
                 } else if (returnval && refoption == Refactoring.Copy) {
                     TemplateManager.CopyTemplate(itemdata.FullPath, newfilepath, out fullPath);
-                    string info = Path.GetFileName(fullPath);
-                    AddItem(info, fullPath);
+                    AddItem(Path.GetFileName(fullPath), fullPath);
                 }
                 return returnval;
             } catch (Exception exc) {
