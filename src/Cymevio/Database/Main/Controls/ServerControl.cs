@@ -423,7 +423,7 @@ namespace Cymevio.Database.Main.Controls
                 case CustomTreeNode.NodeType.Views:
                     // The name is taken from the parent node but is not used by RetrieveViews,
                     // which always loads the current database's views.
-                    RetrieveViews(node, (String)node.Parent.Name);
+                    RetrieveViews(node, node.Parent.Name);
                     break;
                 case CustomTreeNode.NodeType.View:
                     RetrieveViewColumns(node, node.Tag as ViewData);
