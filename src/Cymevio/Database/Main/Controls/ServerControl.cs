@@ -469,8 +469,8 @@ namespace Cymevio.Database.Main.Controls
         {
             // Assumes the host node is the first root node and that a matching child exists. If
             // FindNode returns null, Remove receives null.
-            DevComponents.AdvTree.Node noset = mainTreeView.Nodes[0];
-            DevComponents.AdvTree.Node delete = FindNode(noset, dbName);
+            DevComponents.AdvTree.Node hostNode = mainTreeView.Nodes[0];
+            DevComponents.AdvTree.Node delete = FindNode(hostNode, dbName);
 
             mainTreeView.Nodes[0].Nodes.Remove(delete);
         }
@@ -1228,8 +1228,8 @@ namespace Cymevio.Database.Main.Controls
 
             foreach (String nodeName in nodeList)
             {
-                DevComponents.AdvTree.Node n1 =  FindNode(hostFolderNode, nodeName);
-                if (n1 != null) hostFolderNode.Nodes.Remove(n1);
+                DevComponents.AdvTree.Node staleNode =  FindNode(hostFolderNode, nodeName);
+                if (staleNode != null) hostFolderNode.Nodes.Remove(staleNode);
             }
 
             Cursor.Current = Cursors.Default;
