@@ -458,12 +458,12 @@ namespace Cymevio.Database.Main.Controls
             // types never prompt and never cancel.
             bool contentChanged = false;
 
-            SqlQueryControl editor2 = item.Control as SqlQueryControl;
+            SqlQueryControl sqlEditor = item.Control as SqlQueryControl;
             JsonQueryControl jsoneditor = item.Control as JsonQueryControl;
             LinqToDSQueryControl linQtodsEditor = item.Control as LinqToDSQueryControl;
 
-            if (editor2 != null)
-                contentChanged = editor2.ContentChanged;
+            if (sqlEditor != null)
+                contentChanged = sqlEditor.ContentChanged;
             else if (jsoneditor != null)
                 contentChanged = jsoneditor.ContentChanged;
             else if (linQtodsEditor != null)
@@ -477,9 +477,9 @@ namespace Cymevio.Database.Main.Controls
                     string fname = "";
                     // An existing path is reused without a dialog. LINQ editors have no path check
                     // here and always get a save dialog.
-                    if (editor2 != null && editor2.CurrentFile.Length > 0)
+                    if (sqlEditor != null && sqlEditor.CurrentFile.Length > 0)
                     {
-                        fname = editor2.CurrentFile;
+                        fname = sqlEditor.CurrentFile;
                     }
                     else
                     {
@@ -503,8 +503,8 @@ namespace Cymevio.Database.Main.Controls
                     // that unsaved text is not lost.
                     if (fname.Length > 0)
                     {
-                        if (editor2 != null)
-                            FileUtility.SaveFile(fname, editor2.QueryText);
+                        if (sqlEditor != null)
+                            FileUtility.SaveFile(fname, sqlEditor.QueryText);
                         else if (jsoneditor != null)
                             FileUtility.SaveFile(fname, jsoneditor.QueryText);
                         else if (linQtodsEditor != null)
