@@ -378,7 +378,7 @@ namespace Cymevio.Database.Main.Controls
         private List<DockContainerItem> GetSQLItems()
         {
             List<DockContainerItem> items = new List<DockContainerItem>();
-            foreach (DockContainerItem item in (CollectionBase)mainBar.Items)
+            foreach (DockContainerItem item in mainBar.Items)
             {
                 if (item.Name == "QueryEditor")
                     items.Add(item);
@@ -528,7 +528,7 @@ namespace Cymevio.Database.Main.Controls
             IQueryEditor qe;
             // Every tab with a query editor name must hold an IQueryEditor, or the cast throws.
             // Untitled editors contribute their empty or unset CurrentFile.
-            foreach (DockContainerItem item in (CollectionBase)mainBar.Items)
+            foreach (DockContainerItem item in mainBar.Items)
             {
                 if (item.Name == "QueryEditor" || item.Name == "JsonQueryEditor" || item.Name == "LinqToDSEditor")
                 {
