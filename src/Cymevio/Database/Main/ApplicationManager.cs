@@ -576,7 +576,7 @@ namespace Cymevio.Database.Main
         {
         }
 
-        public string GetProcedureCallSnytax(string procedureName)
+        public string GetProcedureCallSyntax(string procedureName)
         {
             procedureName = SqlUtil.NormalizeSqlName(procedureName);
             switch (Program.Provider.ProviderType)
