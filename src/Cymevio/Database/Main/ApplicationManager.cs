@@ -137,7 +137,7 @@ namespace Cymevio.Database.Main
             Finished = 3
         }
 
-        private ConnectionEventHandler bl;
+        private ConnectionEventHandler onConnect;
         /// <summary>
         /// Custom accessors so handlers can be added and removed from any thread without a lock.
         /// </summary>
@@ -149,37 +149,37 @@ namespace Cymevio.Database.Main
                 // fenced read of the current delegate.
                 ConnectionEventHandler handler =
                     System.Threading.Interlocked.CompareExchange<ConnectionEventHandler>(
-                        ref this.bl, null, null);
-                ConnectionEventHandler handler2;
+                        ref this.onConnect, null, null);
+                ConnectionEventHandler original;
                 // Delegates are immutable, so a new combined delegate is built and swapped in only
                 // if the field still holds the value it was built from. If another thread changed
                 // the field meanwhile, the loop retries with the newer value, so no subscription
                 // is lost.
                 do
                 {
-                    handler2 = handler;
-                    ConnectionEventHandler value2 = 
-                        (ConnectionEventHandler)Delegate.Combine(handler2, value);
+                    original = handler;
+                    ConnectionEventHandler combined = 
+                        (ConnectionEventHandler)Delegate.Combine(original, value);
                     handler = System.Threading.Interlocked.
-                        CompareExchange<ConnectionEventHandler>(ref this.bl, value2, handler2);
-                } while (handler != handler2);
+                        CompareExchange<ConnectionEventHandler>(ref this.onConnect, combined, original);
+                } while (handler != original);
             }
             remove 
             { 
                 ConnectionEventHandler handler =
-                    System.Threading.Interlocked.CompareExchange<ConnectionEventHandler>(ref this.bl,
+                    System.Threading.Interlocked.CompareExchange<ConnectionEventHandler>(ref this.onConnect,
                     null, null);
-                ConnectionEventHandler handler2;
+                ConnectionEventHandler original;
                 // Same retry pattern as add; Delegate.Remove returns null once the last handler is
                 // gone, which leaves the field empty.
                 do
                 {
-                    handler2 = handler;
-                    ConnectionEventHandler value2 = 
-                        (ConnectionEventHandler)Delegate.Remove(handler2, value);
+                    original = handler;
+                    ConnectionEventHandler remaining = 
+                        (ConnectionEventHandler)Delegate.Remove(original, value);
                     handler = System.Threading.Interlocked.
-                        CompareExchange<ConnectionEventHandler>(ref this.bl, value2, handler2);
-                } while (handler != handler2);
+                        CompareExchange<ConnectionEventHandler>(ref this.onConnect, remaining, original);
+                } while (handler != original);
             }
         }
 
@@ -189,8 +189,8 @@ namespace Cymevio.Database.Main
         /// </summary>
         public void FireConnectionEvent(int step, ConnectionStatus status, string msg, Exception exp)
         {
-            if (bl != null) 
-                bl(step, status, msg, exp);
+            if (onConnect != null) 
+                onConnect(step, status, msg, exp);
         }
         //************************************************************
 
@@ -231,7 +231,7 @@ namespace Cymevio.Database.Main
         /// </summary>
         private void backWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            bl.Invoke(e.ProgressPercentage, ConnectionStatus.Continue, 
+            onConnect.Invoke(e.ProgressPercentage, ConnectionStatus.Continue, 
                 e.UserState.ToString(), null);
         }
 
@@ -243,12 +243,12 @@ namespace Cymevio.Database.Main
         {
             if (e.Error != null)
             {
-                bl.Invoke(100, ConnectionStatus.Error,  
+                onConnect.Invoke(100, ConnectionStatus.Error,  
                     Localized.ConnectionFailed, e.Error);
                 return;
             }
             
-            bl.Invoke(100, ConnectionStatus.Finished, "", null);
+            onConnect.Invoke(100, ConnectionStatus.Finished, "", null);
         }
 
         /// <summary>
