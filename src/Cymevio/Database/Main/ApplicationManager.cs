@@ -448,7 +448,7 @@ namespace Cymevio.Database.Main
         public bool NewProject(Form parent, IConnectionService ics)
         {
             string projfile = 
-                GuiUtil.SaveFile(mainFrame, "Project File (*.biproj)|*.biproj",
+                GuiUtil.SaveFile(mainFrame, filter,
                     "");
             if (projfile.Length == 0) return false;
             projectManager.NewProject(projfile);
@@ -460,7 +460,7 @@ namespace Cymevio.Database.Main
         public void OpenProject(Form parent)
         {
             string[] files = GuiUtil.OpenFile(parent, 
-                "Project File (*.biproj)|*.biproj", false);
+                filter, false);
             // A null or empty array means the dialog was cancelled. Only the first file is used.
             if (files == null || files.Length == 0) return;
 
@@ -482,7 +482,7 @@ namespace Cymevio.Database.Main
         public void SaveAsProject(Form parent)
         {
             string projectFileName = GuiUtil.SaveFile(parent,
-                     "Project File (*.biproj)|*.biproj",
+                     filter,
                      "");
             // Checks for both null and empty, because either one means there is no file name to
             // save under.
