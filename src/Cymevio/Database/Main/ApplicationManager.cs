@@ -548,9 +548,9 @@ namespace Cymevio.Database.Main
 
         public void UpdateCheck()
         {
-            Version serVersion = Assembly.GetExecutingAssembly().GetName().Version;
+            Version currentVersion = Assembly.GetExecutingAssembly().GetName().Version;
 
-            using (UpdateCheckForm form = new UpdateCheckForm(serVersion))
+            using (UpdateCheckForm form = new UpdateCheckForm(currentVersion))
             {
                 form.ShowDialog(mainFrame);
             }
@@ -786,14 +786,14 @@ namespace Cymevio.Database.Main
         /// </summary>
         public static string GetSnippetPath(QueryType qtype, string dboName)
         {
-            string str = Path.Combine(appSettings.GeneralSettings.TemplateFolder + 
+            string snippetPath = Path.Combine(appSettings.GeneralSettings.TemplateFolder + 
                                       @"\" + qtype.ToString(), dboName);
 
             // Directory.CreateDirectory also creates any missing parent folders.
-            if (!Directory.Exists(str))
-                Directory.CreateDirectory(str);
+            if (!Directory.Exists(snippetPath))
+                Directory.CreateDirectory(snippetPath);
 
-            return str;
+            return snippetPath;
         }
 
         public static string GetCodePath()
