@@ -58,7 +58,7 @@ namespace Cymevio.Database.Main
 			get { return projManager; }
 		}
 		public ServerControl serverControl;
-		private string sfr = "PROJECT_PASSWORD_PLACEHOLDER";
+		private string projectPassword = "PROJECT_PASSWORD_PLACEHOLDER";
 
 		public static eOffice2007ColorScheme AppColorScheme = eOffice2007ColorScheme.Blue;
 		public static eDotNetBarStyle AppGuiStyle = eDotNetBarStyle.Office2007;
@@ -97,7 +97,7 @@ namespace Cymevio.Database.Main
 			btnQueries.Enabled = false;
 			btnDashboards.Enabled = false;
 
-			projectManager = new BIProjectManager(this.sfr);
+			projectManager = new BIProjectManager(this.projectPassword);
 			projManager = projectManager;
 			AppManager = new ApplicationManager(this, projectManager, workbenchManager, Program.appSettings);
 
@@ -133,14 +133,14 @@ namespace Cymevio.Database.Main
 		public void VisualizeDataSet(DataSet ds, object hint)
 		{
 			Cursor.Current = Cursors.WaitCursor;
-			List<QueryItem> querys = hint as List<QueryItem>;
+			List<QueryItem> queries = hint as List<QueryItem>;
 			try
 			{
 				foreach (DataTable tbl in ds.Tables)
 				{
 					QueryItem qi = null;
 					string query = string.Empty;
-					foreach (QueryItem item in querys)
+					foreach (QueryItem item in queries)
 					{
 						if (item.ResultName.Equals(tbl.TableName))
 						{
@@ -206,15 +206,15 @@ namespace Cymevio.Database.Main
 				#region BsonData
 				if (dbData is db.Mongo.Data.CollectionData && gridView == DataViewType.BsonDataViewer)
 				{
-					object rs2 = Provider.LoadData(name, 1, pageCount);
-					workbenchManager.AddDataViewEditor(rs2, q, 1, false, name, canEdit, pageCount, Provider.SupportPaging, gridView, dbData, Provider.Server.CurrentDatabase.Collections.ToList());
+					object rs = Provider.LoadData(name, 1, pageCount);
+					workbenchManager.AddDataViewEditor(rs, q, 1, false, name, canEdit, pageCount, Provider.SupportPaging, gridView, dbData, Provider.Server.CurrentDatabase.Collections.ToList());
 				}
 				#endregion
 
 				else if (dbData is ViewData)
 				{
-					DataSelectResult rs3 = Provider.LoadData(name, q);
-					workbenchManager.AddDataViewEditor(rs3, q, 1, false, name, false, pageCount, false, gridView, dbData, ((DbBaseCollection<DbBaseData>)Provider.Server.CurrentDatabase.Views).ToList());
+					DataSelectResult rs = Provider.LoadData(name, q);
+					workbenchManager.AddDataViewEditor(rs, q, 1, false, name, false, pageCount, false, gridView, dbData, ((DbBaseCollection<DbBaseData>)Provider.Server.CurrentDatabase.Views).ToList());
 				}
 				else
 				{
@@ -659,11 +659,11 @@ namespace Cymevio.Database.Main
 			{
 				using (UpdateCheckManager updateCheck = new UpdateCheckManager())
 				{
-					Version currenVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
+					Version currentVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
 					// The handler is attached only around CheckForUpdate, so a result raised after
 					// that call returns is not shown.
 					updateCheck.OnUpdate += new UpdateCheckManager.UpdateEvent(updateCheck_OnUpdate);
-					updateCheck.CheckForUpdate("http://www.bi-suite.example/update/", currenVersion);
+					updateCheck.CheckForUpdate("http://www.bi-suite.example/update/", currentVersion);
 					updateCheck.OnUpdate -= new UpdateCheckManager.UpdateEvent(updateCheck_OnUpdate);
 				}
 				settings.LastUpdateCheck = DateTime.Now;
@@ -1173,8 +1173,8 @@ namespace Cymevio.Database.Main
 		/// </summary>
 		private void miOpenProject_Click(object sender, EventArgs e)
 		{
-			BaseItem dci = sender as BaseItem;
-			ProjectFile f = dci.Tag as ProjectFile;
+			BaseItem item = sender as BaseItem;
+			ProjectFile f = item.Tag as ProjectFile;
 			OpenProject(f.FilePath);
 		}
 		#endregion
