@@ -214,7 +214,7 @@ namespace Cymevio.Database.Main
 				else if (dbData is ViewData)
 				{
 					DataSelectResult rs = Provider.LoadData(name, q);
-					workbenchManager.AddDataViewEditor(rs, q, 1, false, name, false, pageCount, false, gridView, dbData, ((DbBaseCollection<DbBaseData>)Provider.Server.CurrentDatabase.Views).ToList());
+					workbenchManager.AddDataViewEditor(rs, q, 1, false, name, false, pageCount, false, gridView, dbData, Provider.Server.CurrentDatabase.Views.ToList());
 				}
 				else
 				{
@@ -222,7 +222,7 @@ namespace Cymevio.Database.Main
 					if (dbData is db.Mongo.Data.CollectionData)
 						objs = Provider.Server.CurrentDatabase.Collections.ToList();
 					else
-						objs = ((DbBaseCollection<DbBaseData>)Provider.Server.CurrentDatabase.Tables).ToList();
+						objs = Provider.Server.CurrentDatabase.Tables.ToList();
 
 					DataSelectResult rs = Provider.LoadData(name, q, 1, pageCount);
 					workbenchManager.AddDataViewEditor(rs, q, 1, false, name, canEdit, pageCount, Provider.SupportPaging, gridView, dbData, objs);
