@@ -1154,8 +1154,7 @@ namespace Cymevio.Database.Main
 		{
 			List<ProjectFile> items = Program.appSettings.ProjectSettings.RecentFiles;
 			int n = 1;
-			int last = items.Count;
-			for (int idx = last; idx > 0; --idx)
+			for (int idx = items.Count; idx > 0; --idx)
 			{
 				ProjectFile item = items[idx - 1];
 				BaseItem itm = new ButtonItem(item.FilePath);
