@@ -42,7 +42,7 @@ namespace App
 
             // A path given on the command line takes priority over reopening the last project.
             if (args.Length > 0)
-                fileName = args[0].ToString();
+                fileName = args[0];
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
