@@ -31,10 +31,10 @@ namespace Cymevio.Dashboard.Core
         private readonly List<IParameterDComponent> parameterComponents = new List<IParameterDComponent>();
 
         /// <summary>
-        /// The project manager has already opened the project with its password, so sfr is not
+        /// The project manager has already opened the project with its password, so password is not
         /// needed again.
         /// </summary>
-        public void InitManager(BIProjectManager pm, NProjectDefinition project, string sfr)
+        public void InitManager(BIProjectManager pm, NProjectDefinition project, string password)
         {
             projectManager = pm;
             this.project = project;

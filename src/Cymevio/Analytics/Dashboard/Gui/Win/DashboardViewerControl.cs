@@ -75,12 +75,12 @@ namespace Cymevio.Analytics.Dashboard.Gui.Win
         /// The file is located by dboardName through the manager, so the manager must be
         /// initialised before the path is resolved.
         /// </summary>
-        public void LoadDashboard(BIProjectManager projectManager, NProjectDefinition project, string dboardName, string dbPath, String sfr)
+        public void LoadDashboard(BIProjectManager projectManager, NProjectDefinition project, string dboardName, string dbPath, String password)
         {
             this.projectManager = projectManager;
             dvManager = new DashboardManager();
 
-            dvManager.InitManager(projectManager, project, sfr);
+            dvManager.InitManager(projectManager, project, password);
 
              dbPath = dvManager.GetFileFullPath(DashboardManager.URL_DASHBOARD, dboardName);
             LoadDashboard(NDashboard.Load(dbPath));
